@@ -117,6 +117,8 @@ public class GameLogic : MonoBehaviour {
             }
 
         }
+        PlayerMove.MoveUpdate();
+        AIPlayerMove.MoveUpdate();
         // This switch runs every frame, even when input is disabled. The states that start
         // coroutines change the state again straight away, so each coroutine starts once.
         switch (TennisState.currentState)
@@ -1050,7 +1052,7 @@ public class GameLogic : MonoBehaviour {
                 if (racketAngle > 1f
                     && TennisScript.AIplayerCurrentHitMethod != TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_HIGH
                     && TennisScript.AIplayerCurrentHitMethod != TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_LOW
-                    && TennisSpace.AIplayerCurrentStandPosition != TennisSpace.positionOfBurden.BURDEN_POSITION_0
+                    && TennisSpace.AIplayerCurrentStandPosition != TennisSpace.AIPlayerStandPosition.AIPLAYER_STAND_BOTTOM_USE_AFTER_LAND
                     && GameRule.currentGameMode != GameRule.GameMode.TRANNING)
                 {
                     Vector3 tennisLastVelocity = (force * deltaTime + GameControl.Tennis.velocity * GameControl.Tennis.mass) / GameControl.Tennis.mass;

@@ -264,6 +264,7 @@ public class GameState : MonoBehaviour
 			GAME_OVER			=	6,
 			GAME_BEFORE_FINISH	=	7,
 			GAME_FINISH			=	8,
-			GAME_NULL			=	9
+			GAME_NULL			=	9,
+			GAME_STORE			=	10
 		}
 }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameAudio;
 
 public partial class TennisHitForce
 {

@@ -1,5 +1,5 @@
 using UnityEngine;
-using TennisScript;
+using TennisFlyPattern = TennisScript.TennisFlyPattern;
 
 public partial class TennisHitForce {
 	

@@ -93,7 +93,7 @@ public class UI_ChooseSet : MonoInstance<UI_ChooseSet>
 				// Resets match progress before a new tournament begins.
 				GameRule.GSCurrentMatch = 0;
 				GameRule.WT1000CurrentMatch = 1;
-				if(GameRule.WorldTourMode[GameData.readWorldTourMode()] == GameRule.GameMode.GRAND_SLIM)
+				if(GameRule.WorldTourMode[GameData.readWorldTourMode()] == false)
 				{
 					GameRule.SaveGameMode(GameRule.GameMode.GRAND_SLIM);
 					tmp = GameRule.WorldTourSumCoin[GameData.readWorldTourMode()];
@@ -106,7 +106,7 @@ public class UI_ChooseSet : MonoInstance<UI_ChooseSet>
 					GameRule.coinGSSixteenPlace = 3*tmp/128;
 					GameRule.coinGSThirtyTwoPlace = 3*tmp/256;
 				}
-				else if(GameRule.WorldTourMode[GameData.readWorldTourMode()] == GameRule.GameMode.WT_1000)
+				else if(GameRule.WorldTourMode[GameData.readWorldTourMode()] == true)
 				{
 					GameRule.SaveGameMode(GameRule.GameMode.WT_1000);
 					tmp = GameRule.WorldTourSumCoin[GameData.readWorldTourMode()];

@@ -88,6 +88,7 @@ public class UI_SetBuyCoin_Creator : MonoBehaviour
     public void Show()
     {
         creator.willDestroy = false;
+        GameState.SetGameState(GameState.gameState.GAME_STORE);
 
         if (UI_buyCoin.instance == null)
         {
@@ -100,11 +101,12 @@ public class UI_SetBuyCoin_Creator : MonoBehaviour
             objectBackground.SetActiveRecursively(true);
         }
 
-        UI_buyCoin.instance.Show(UI_buyCoin.WhichCall.UI_ONE_SET_OVER);
+        UI_buyCoin.instance.Show(UI_buyCoin.WhichCall.UI_ONE_SET_OVER, null, null, null, null, null);
     }
 
     public void hide()
     {
+        GameState.SetGameState(GameState.lastGameState);
         if (creator.willDestroy)
         {
             creator.desdroyUI();

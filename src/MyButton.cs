@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class MyButton_Menu : MonoBehaviour {
+public class MyButton : MonoBehaviour {
 	public enum ButtonState
 	{
 		NORMAL,
@@ -21,6 +21,7 @@ public class MyButton_Menu : MonoBehaviour {
     //用于切换两张图，作为按钮的两种图形
     public GUITexture relativeGUI;
     public Texture[] buttonTexture;
+    public Texture activedTexture;   //shown on this button's own GUITexture while pressed, when set
 	public ButtonActiveType button_actived_type = ButtonActiveType.CHANGE_TEXTURE;
 	public ButtonState button_state ;
 	Texture normalTexture;
@@ -122,7 +123,7 @@ public class MyButton_Menu : MonoBehaviour {
 		{
 			if( IsPosIn(touch.position, renderCamera))
 			{
-                SetState(MyButton_Menu.ButtonState.ACTIVED);
+                SetState(MyButton.ButtonState.ACTIVED);
 				isTouchEnter = true;
 			}
 		}
@@ -131,11 +132,11 @@ public class MyButton_Menu : MonoBehaviour {
 			//重新移入时也要变换状态
 			if( isTouchEnter && IsPosIn(touch.position, renderCamera ))
 			{
-                SetState(MyButton_Menu.ButtonState.ACTIVED);
+                SetState(MyButton.ButtonState.ACTIVED);
 			}
 			else
 			{
-                SetState(MyButton_Menu.ButtonState.NORMAL);
+                SetState(MyButton.ButtonState.NORMAL);
 			}
 		}
 		else if(touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
@@ -145,7 +146,7 @@ public class MyButton_Menu : MonoBehaviour {
 			{
 				isClicked = true;
 			}
-            SetState(MyButton_Menu.ButtonState.NORMAL);
+            SetState(MyButton.ButtonState.NORMAL);
             isTouchEnter = false;
 		}
 	}
@@ -157,7 +158,7 @@ public class MyButton_Menu : MonoBehaviour {
         {
             if (IsPosIn(Input.mousePosition, renderCamera))
             {
-                SetState(MyButton_Menu.ButtonState.ACTIVED);
+                SetState(MyButton.ButtonState.ACTIVED);
                 isTouchEnter = true;
             }
         }
@@ -165,11 +166,11 @@ public class MyButton_Menu : MonoBehaviour {
         {
             if (isTouchEnter && IsPosIn(Input.mousePosition, renderCamera))
             {
-                SetState(MyButton_Menu.ButtonState.ACTIVED);
+                SetState(MyButton.ButtonState.ACTIVED);
             }
             else
             {
-                SetState(MyButton_Menu.ButtonState.NORMAL);
+                SetState(MyButton.ButtonState.NORMAL);
             }
         }
         if (Input.GetMouseButtonUp(0))
@@ -178,7 +179,7 @@ public class MyButton_Menu : MonoBehaviour {
             {
                 isClicked = true;
             }
-            SetState(MyButton_Menu.ButtonState.NORMAL);
+            SetState(MyButton.ButtonState.NORMAL);
             isTouchEnter = false;
         }
     }
@@ -227,6 +228,7 @@ public class MyButton_Menu : MonoBehaviour {
 
     void SetNormal()
     {
+        if (activedTexture != null) guiTexture.texture = normalTexture;
         if (button_actived_type == ButtonActiveType.NONE)
         {
             return;
@@ -261,6 +263,7 @@ public class MyButton_Menu : MonoBehaviour {
             if (AudioControllerUI.instance != null)
                 AudioControllerUI.instance.PlaySound(AudioNameUI.MainMenu_Button);
         }
+        if (activedTexture != null) { normalTexture = guiTexture.texture; guiTexture.texture = activedTexture; }
 
         switch (button_actived_type)
         {
