@@ -160,14 +160,14 @@ static class Builder
 		GameObject g = new GameObject(name);
 		g.transform.parent = s.transform;
 		if (engine != null) g.AddComponent(engine);
-		if (script != null)
+		if (engine == typeof(GUITexture))
 		{
-			// Each blank button has a spot of its own on the screen, so a tap reaches only it.
+			// Each blank button or picture has a spot of its own on the screen, so a tap reaches only it.
 			int k = buttonCount++;
 			g.transform.position = new Vector3(0.03f + (k % 16) * 0.0625f, 0.02f + (k / 16 % 24) / 24f, 0);
 			g.guiTexture.pixelInset = new Rect(-20, -8, 40, 16);
-			g.AddComponent(script);
 		}
+		if (script != null) g.AddComponent(script);
 		b.objects.Add(g);
 		return g;
 	}

@@ -83,7 +83,8 @@ public static class Program
 		Frames(10);
 	}
 
-	// "Script.field" or "Script[i].field": the button held in that field of the (i-th) active script.
+	// "Script.field" or "Script[i].field": the button (or touch area) held in that field of the
+	// (i-th) active script.
 	static string Click(string target)
 	{
 		int dot = target.IndexOf('.'), index = 0;
@@ -95,11 +96,13 @@ public static class Program
 			if (g.activeInHierarchy && g.GetComponent(script) != null) found.Add(g.GetComponent(script));
 		if (index >= found.Count) return "refused: no active " + script + (index > 0 ? "[" + index + "]" : "");
 		FieldInfo f = found[index].GetType().GetField(field);
-		MyButton bt = f == null ? null : f.GetValue(found[index]) as MyButton;
-		if (bt == null) return "refused: " + script + " has no button " + field;
-		if (!bt.gameObject.activeInHierarchy || !bt.guiTexture.enabled) return "refused: " + target + " is hidden";
-		if (bt.button_state == MyButton.ButtonState.DISABLE) return "refused: " + target + " is disabled";
-		Rect r = bt.guiTexture.GetScreenRect(bt.renderCamera);
+		object held = f == null ? null : f.GetValue(found[index]);
+		MyButton bt = held as MyButton;
+		GUITexture area = bt != null ? bt.guiTexture : held as GUITexture;
+		if (area == null) return "refused: " + script + " has no button " + field;
+		if (!area.gameObject.activeInHierarchy || !area.enabled) return "refused: " + target + " is hidden";
+		if (bt != null && bt.button_state == MyButton.ButtonState.DISABLE) return "refused: " + target + " is disabled";
+		Rect r = area.GetScreenRect(bt != null ? bt.renderCamera : null);
 		Tap(r.x + r.width / 2, r.y + r.height / 2);
 		return "";
 	}

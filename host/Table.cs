@@ -8,6 +8,8 @@ using Object = UnityEngine.Object;
 static partial class Table
 {
 	static Node N(string name, params Type[] types) { return new Node(name, types); }
+	/// <summary>Objects that the scripts use as pictures or as models, one for each name.</summary>
+	static Node[] All(Type type, params string[] names) { return Array.ConvertAll(names, n => N(n, type)); }
 	static Node S<T>() { return new Node(typeof(T).Name, new Type[] { typeof(T) }); }
 
 	static Table()
@@ -58,7 +60,8 @@ static partial class Table
 				N("h0", typeof(UI_TourInfoChangeTexture)), N("h1", typeof(UI_TourInfoChangeTexture)), N("h2", typeof(UI_TourInfoChangeTexture)),
 				N("h3", typeof(UI_TourInfoChangeTexture)), N("h4", typeof(UI_TourInfoChangeTexture)), N("h5", typeof(UI_TourInfoChangeTexture)),
 				N("v0", typeof(UI_TourInfoChangeTexture)), N("v1", typeof(UI_TourInfoChangeTexture)), N("v2", typeof(UI_TourInfoChangeTexture)),
-				N("v3", typeof(UI_TourInfoChangeTexture)), N("v4", typeof(UI_TourInfoChangeTexture))),
+				N("v3", typeof(UI_TourInfoChangeTexture)), N("v4", typeof(UI_TourInfoChangeTexture)),
+				N("objectTennis", typeof(Animation))),
 			S<UI_Ranking>().Off().Kids(S<RankingItem>()),
 			S<UI_GameLoading>().Off().Kids(Parts()), S<UI_Background>(),
 			S<UI_Set_Creator>(), S<UI_Store_Creator>(), S<UI_BuyCoin_Creator>(), S<UI_Select_Player_Creator>(), S<UI_Choose_Player_Creator>(),
@@ -87,12 +90,19 @@ static partial class Table
 					N("uiSelectPlayerItemList", typeof(SelectPlayerItemList)).Kids(N("currentItem", typeof(SelectPlayerItem))));
 			case "UI/ChooseSet":
 				return N("ChooseSet", typeof(UI_ChooseSet)).Kids(
-					N("chooseSetList", typeof(UI_ChooseSetList)).Kids(N("setItemTemp", typeof(UI_ChooseSetItem), typeof(UIHideSwitcher))));
+					N("chooseSetList", typeof(UI_ChooseSetList)).Kids(N("setItemTemp", typeof(UI_ChooseSetItem), typeof(UIHideSwitcher)).Kids(
+						All(typeof(GUITexture), "objectBtChoose", "objectLock", "textureChoosed"))));
 			case "UI/UI_Store":
 				return N("UI_Store", typeof(UI_Store)).Kids(
-					N("storeItemList", typeof(StoreItemList)).Kids(N("storeItemTemp", typeof(StoreItem))),
-					N("forBuyGoodWindow", typeof(ForBuyGoodWindow)),
-					N("cameraModel", typeof(Camera_model)).Kids(S<model_man>(), S<model_girl>()));
+					N("storeItemList", typeof(StoreItemList)).Kids(N("storeItemTemp", typeof(StoreItem)).Kids(
+						All(typeof(GUITexture), "objectBuyButton", "objectCap", "objectRacket", "objectScarf", "objectClothes_man", "objectClothes_girl"))),
+					N("forBuyGoodWindow", typeof(ForBuyGoodWindow)).Kids(
+						All(typeof(GUITexture), "objectCap", "objectRacket", "objectScarf", "objectManClothes", "objectGirlClothes")),
+					N("cameraModel", typeof(Camera_model)).Kids(
+						S<model_man>().Kids(All(typeof(MeshRenderer), "objectClothes", "objectClothesNeck", "objectClothesSleeve", "objectRecyleNeck",
+							"objectScarf", "objectRacket", "objectCap", "objectFace", "objectArmsAndLegs", "objectHair1", "objectHair2", "objectHair3")),
+						S<model_girl>().Kids(All(typeof(MeshRenderer), "objectClothes", "objectScarf", "objectRacket", "objectCap", "objectFace",
+							"objectArmsAndLegs", "objectHair"))));
 			case "UI/UI_BuyCoin":
 				return N("UI_BuyCoin", typeof(UI_buyCoin));
 		}

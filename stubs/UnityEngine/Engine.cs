@@ -222,9 +222,13 @@ namespace UnityEngine
 		}
 
 		// As in Unity, an exception in a script is logged and the frame goes on.
+		// The same error again in a row is printed once.
+		static string lastError;
 		static void Report(MonoBehaviour b, Exception e)
 		{
-			Debug.LogError(b.GetType().Name + ": " + e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
+			string error = b.GetType().Name + ": " + e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace;
+			if (error != lastError) Debug.LogError(error);
+			lastError = error;
 		}
 	}
 }
