@@ -69,6 +69,7 @@ static class Builder
 			box.center = n.boxCenter; box.size = n.boxSize;
 		}
 		foreach (Type t in n.types) go.AddComponent(t);
+		if (go.guiTexture != null) Place(go);
 		foreach (Node k in n.kids) Make(k, go.transform, b, false);
 		if (n.inactive) go.SetActive(false);
 		return go;
@@ -155,18 +156,20 @@ static class Builder
 		return null;
 	}
 
+	// Each button or picture has a spot of its own on the screen, so a tap reaches only it.
+	static void Place(GameObject g)
+	{
+		int k = buttonCount++;
+		g.transform.position = new Vector3(0.03f + (k % 16) * 0.0625f, 0.02f + (k / 16 % 24) / 24f, 0);
+		g.guiTexture.pixelInset = new Rect(-20, -8, 40, 16);
+	}
+
 	static GameObject Blank(MonoBehaviour s, string name, Type engine, Type script, Build b)
 	{
 		GameObject g = new GameObject(name);
 		g.transform.parent = s.transform;
 		if (engine != null) g.AddComponent(engine);
-		if (engine == typeof(GUITexture))
-		{
-			// Each blank button or picture has a spot of its own on the screen, so a tap reaches only it.
-			int k = buttonCount++;
-			g.transform.position = new Vector3(0.03f + (k % 16) * 0.0625f, 0.02f + (k / 16 % 24) / 24f, 0);
-			g.guiTexture.pixelInset = new Rect(-20, -8, 40, 16);
-		}
+		if (engine == typeof(GUITexture)) Place(g);
 		if (script != null) g.AddComponent(script);
 		b.objects.Add(g);
 		return g;

@@ -10,6 +10,7 @@ static partial class Table
 	static Node N(string name, params Type[] types) { return new Node(name, types); }
 	/// <summary>Objects that the scripts use as pictures or as models, one for each name.</summary>
 	static Node[] All(Type type, params string[] names) { return Array.ConvertAll(names, n => N(n, type)); }
+	static Node[] Join(Node first, Node[] rest) { List<Node> l = new List<Node>(rest); l.Insert(0, first); return l.ToArray(); }
 	static Node S<T>() { return new Node(typeof(T).Name, new Type[] { typeof(T) }); }
 
 	static Table()
@@ -55,12 +56,12 @@ static partial class Table
 					N("moveMusic", typeof(UI_MoveTheButton)).Set("currentType", UI_MoveTheButton.buttonType.TheMusic),
 					N("moveSound", typeof(UI_MoveTheButton)).Set("currentType", UI_MoveTheButton.buttonType.TheSound))),
 			S<UI_WithdrawData>().Off(), S<UI_QuitGame>().Off(), S<UI_WorldTour>().Off(),
-			N("TourInfo", typeof(UI_TourInfo)).Off(), S<UI_ServeReady>().Off(), S<CoinRotate>().Off(), S<UI_CancelWorldTour>().Off(),
+			N("TourInfo", typeof(UI_TourInfo)).Off(), S<UI_ServeReady>().Off().Kids(N("coin", typeof(CoinRotate))), S<UI_CancelWorldTour>().Off(),
 			S<UI_ProcessShow>().Off().Link("objectHorizontalBlack", "h0,h1,h2,h3,h4,h5").Link("objectverticalBlack", "v0,v1,v2,v3,v4").Kids(
-				N("h0", typeof(UI_TourInfoChangeTexture)), N("h1", typeof(UI_TourInfoChangeTexture)), N("h2", typeof(UI_TourInfoChangeTexture)),
-				N("h3", typeof(UI_TourInfoChangeTexture)), N("h4", typeof(UI_TourInfoChangeTexture)), N("h5", typeof(UI_TourInfoChangeTexture)),
-				N("v0", typeof(UI_TourInfoChangeTexture)), N("v1", typeof(UI_TourInfoChangeTexture)), N("v2", typeof(UI_TourInfoChangeTexture)),
-				N("v3", typeof(UI_TourInfoChangeTexture)), N("v4", typeof(UI_TourInfoChangeTexture)),
+				N("h0", typeof(GUITexture), typeof(UI_TourInfoChangeTexture)), N("h1", typeof(GUITexture), typeof(UI_TourInfoChangeTexture)), N("h2", typeof(GUITexture), typeof(UI_TourInfoChangeTexture)),
+				N("h3", typeof(GUITexture), typeof(UI_TourInfoChangeTexture)), N("h4", typeof(GUITexture), typeof(UI_TourInfoChangeTexture)), N("h5", typeof(GUITexture), typeof(UI_TourInfoChangeTexture)),
+				N("v0", typeof(GUITexture), typeof(UI_TourInfoChangeTexture)), N("v1", typeof(GUITexture), typeof(UI_TourInfoChangeTexture)), N("v2", typeof(GUITexture), typeof(UI_TourInfoChangeTexture)),
+				N("v3", typeof(GUITexture), typeof(UI_TourInfoChangeTexture)), N("v4", typeof(GUITexture), typeof(UI_TourInfoChangeTexture)),
 				N("objectTennis", typeof(Animation))),
 			S<UI_Ranking>().Off().Kids(S<RankingItem>()),
 			S<UI_GameLoading>().Off().Kids(Parts()), S<UI_Background>(),
@@ -94,8 +95,9 @@ static partial class Table
 						All(typeof(GUITexture), "objectBtChoose", "objectLock", "textureChoosed"))));
 			case "UI/UI_Store":
 				return N("UI_Store", typeof(UI_Store)).Kids(
-					N("storeItemList", typeof(StoreItemList)).Kids(N("storeItemTemp", typeof(StoreItem)).Kids(
-						All(typeof(GUITexture), "objectBuyButton", "objectCap", "objectRacket", "objectScarf", "objectClothes_man", "objectClothes_girl"))),
+					N("storeItemList", typeof(StoreItemList)).Kids(N("storeItemTemp", typeof(StoreItem)).Link("btBuy", "objectBuyButton").Kids(
+						Join(N("objectBuyButton", typeof(GUITexture), typeof(MyButton)),
+							All(typeof(GUITexture), "objectCap", "objectRacket", "objectScarf", "objectClothes_man", "objectClothes_girl")))),
 					N("forBuyGoodWindow", typeof(ForBuyGoodWindow)).Kids(
 						All(typeof(GUITexture), "objectCap", "objectRacket", "objectScarf", "objectManClothes", "objectGirlClothes")),
 					N("cameraModel", typeof(Camera_model)).Kids(
