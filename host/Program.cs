@@ -95,8 +95,12 @@ public static class Program
 		foreach (GameObject g in Engine.Objects)
 			if (g.activeInHierarchy && g.GetComponent(script) != null) found.Add(g.GetComponent(script));
 		if (index >= found.Count) return "refused: no active " + script + (index > 0 ? "[" + index + "]" : "");
+		// An array field takes its element's index: btBuys[2].
+		int element = -1, fb = field.IndexOf('[');
+		if (fb > 0) { element = int.Parse(field.Substring(fb + 1, field.Length - fb - 2)); field = field.Substring(0, fb); }
 		FieldInfo f = found[index].GetType().GetField(field);
 		object held = f == null ? null : f.GetValue(found[index]);
+		if (element >= 0) held = held is Array && element < ((Array)held).Length ? ((Array)held).GetValue(element) : null;
 		MyButton bt = held as MyButton;
 		GUITexture area = bt != null ? bt.guiTexture : held as GUITexture;
 		if (area == null) return "refused: " + script + " has no button " + field;
