@@ -1,0 +1,134 @@
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+/// <summary>The court's line calls, the player's run to the ball, and the AI's serve and return choices.</summary>
+public class CourtTests
+{
+	static readonly float netZ = TennisSpace.middleMiddle.z, midX = TennisSpace.middleMiddle.x;
+
+	public CourtTests() { Kit.Fresh(); }
+
+	static Vector3 At(float x, float z) { return new Vector3(x, 0, z); }
+
+	[Fact]
+	public void ABounceIsInOnTheLinesAndOutLongOrWide()
+	{
+		Vector3[] inside = { At(midX, netZ - 8), TennisSpace.leftTop, At(TennisSpace.rightSecondTop.x, netZ + 11) };
+		Vector3[] outside = { At(midX, TennisSpace.middleTop.z - 0.1f), At(midX, TennisSpace.middleBottom.z + 0.1f),
+			At(TennisSpace.leftSecondTop.x + 0.1f, netZ - 5), At(TennisSpace.rightSecondTop.x - 0.1f, netZ + 5) };
+		foreach (Vector3 p in inside)
+		{
+			Assert.False(TennisSpace.ifPlayerOrAIPlayerHitOut(p));
+			Assert.False(TennisSpace.ifTennisLandTooOut(p));
+		}
+		foreach (Vector3 p in outside)
+		{
+			Assert.True(TennisSpace.ifPlayerOrAIPlayerHitOut(p));
+			Assert.True(TennisSpace.ifTennisLandTooOut(p));
+		}
+	}
+
+	[Fact]
+	public void AServeIsInOnlyInTheBoxAcrossFromTheServer()
+	{
+		// The player from the right court serves into the AI's +x box.
+		GameRule.serve_place = GameRule.servePlace.SERVE_PLACE_4_RIGHT;
+		Assert.False(TennisSpace.ifPlayerOrAIPlayerServeOut(At(midX + 2, netZ - 3)));
+		Assert.True(TennisSpace.ifPlayerOrAIPlayerServeOut(At(midX - 2, netZ - 3)));
+		Assert.True(TennisSpace.ifPlayerOrAIPlayerServeOut(At(midX + 2, netZ - 7)));
+		Assert.True(TennisSpace.ifPlayerOrAIPlayerServeOut(At(midX + 2, netZ + 3)));
+		// The AI from its right court serves into the player's -x box.
+		GameRule.serve_place = GameRule.servePlace.SERVE_PLACE_1_RIGHT;
+		Assert.False(TennisSpace.ifPlayerOrAIPlayerServeOut(At(midX - 2, netZ + 3)));
+		Assert.True(TennisSpace.ifPlayerOrAIPlayerServeOut(At(midX + 2, netZ + 3)));
+		Assert.True(TennisSpace.ifPlayerOrAIPlayerServeOut(At(midX - 4.5f, netZ + 3)));
+	}
+
+	[Fact]
+	public void APlayerRunReachesItsSpotAndThenTheBallCanBeHit()
+	{
+		GameObject player = new GameObject("player");
+		player.tag = "Player";
+		player.AddComponent<MoveDriver>();
+		player.transform.position = TennisSpace.PlayerBottomPosition;
+		PlayerMove.staticTransform = player.transform;
+		GameControl.Tennis = null;
+		GameLogic.canPlayerHitTennis = false;
+		AIPlayerDifficulty.playerAddSpeed = 0;
+		TennisHitForce.isAfterFall = false;
+		TennisScript.playerCurrentHitMethod = TennisScript.playerHitMethod.PLAYER_HIT_METHOD_AFTER_LAND;
+
+		Vector3 ball = TennisSpace.PlayerBottomPosition + new Vector3(-2, 1, -1);
+		PlayerMove.NewRunToTheBestPlaceToHitTennis(player.transform.position, ball, new Vector3(0, 0, 20));
+		Vector3 spot = new Vector3(ball.x + 0.8f, 0, ball.z);
+		Engine.Step();
+		Assert.False(GameLogic.canPlayerHitTennis);
+		Assert.True((player.transform.position - spot).magnitude < (TennisSpace.PlayerBottomPosition - spot).magnitude);
+		for (int i = 0; i < 30; i++) Engine.Step();
+		Assert.True((player.transform.position - spot).magnitude < 0.001f);
+		Assert.True(GameLogic.canPlayerHitTennis);
+		Assert.Equal(PlayerMove.PlayerRunMode.PLAYER_MODE_RIGHT_HAND_AFTER_LAND, PlayerMove.playerCurrentRunMode);
+		PlayerMove.staticTransform = null;
+	}
+
+	[Fact]
+	public void TheAIServesARealServeFromItsToss()
+	{
+		// The toss as GameLogic.AI_startThrowTennis makes it; the hit comes 0.3 s later.
+		GameObject ball = new GameObject("tennis");
+		Rigidbody body = ball.AddComponent<Rigidbody>();
+		body.position = new Vector3(midX + 1, 2.071669f, TennisSpace.AIRunToBottomZ);
+		body.velocity = new Vector3(0.5f, 5.5f, 0f);
+		GameControl.Tennis = body;
+		for (int i = 0; i < 19; i++) Engine.Step();
+
+		int strongest = System.Array.IndexOf(GameData.readRankingScores(), 1);
+		foreach (GameRule.GameMode mode in new[] { GameRule.GameMode.TRANNING, GameRule.GameMode.QUICK_PLAYER })
+		{
+			GameRule.currentGameMode = mode;
+			GameData.saveCurrentAIDressNumber(strongest);
+			AIPlayerDifficulty.hasInit = false;
+			AIPlayerDifficulty.InitAICapacity();
+			for (int fault = 0; fault < 2; fault++)
+			{
+				GameRule.currentServeFailNum = fault;
+				for (int i = 0; i < 20; i++)
+				{
+					AIPlayerDifficulty.ResetServeParameter();
+					TennisScript.TennisFlyPattern serve = AIPlayerDifficulty.GetAIServeHitMethod();
+					Assert.InRange(serve, TennisScript.TennisFlyPattern.HIT_FAQIU1, TennisScript.TennisFlyPattern.HIT_FAQIU4);
+				}
+			}
+		}
+		GameRule.currentServeFailNum = 0;
+		GameControl.Tennis = null;
+	}
+
+	[Fact]
+	public void TheAIReturnsMostBallsIntoThePlayersCourt()
+	{
+		GameRule.currentGameMode = GameRule.GameMode.QUICK_PLAYER;
+		AIPlayerDifficulty.hasInit = false;
+		AIPlayerDifficulty.InitAICapacity();
+		Vector3 rally = new Vector3(0, -3, -22);
+		int shots = 0, inCourt = 0;
+		for (int point = 0; point < 200; point++)
+		{
+			AIPlayerDifficulty.notOutContinueCount_sum = AIPlayerDifficulty.outContinueCount_sum = 0;
+			AIPlayerDifficulty.SetHitMethodParameter();
+			AIPlayerDifficulty.SetHitSideParameter();
+			Assert.NotEqual(TennisScript.TennisFlyPattern.HIT_TOPSPIN, AIPlayerDifficulty.GetAIPlayerHitMethod(Vector3.zero));
+			for (int shot = 0; shot < 5; shot++)
+			{
+				TennisScript.TennisFlyPattern method = AIPlayerDifficulty.GetAIPlayerHitMethod(rally);
+				Assert.InRange(method, TennisScript.TennisFlyPattern.HIT_TOPSPIN, TennisScript.TennisFlyPattern.HIT_ZHENGPAI);
+				Vector3 land = AIPlayerDifficulty.GetAIPlayerLandPositionDepandHitMethod(method, rally);
+				Assert.True(land.z > netZ);
+				shots++;
+				if (!TennisSpace.ifPlayerOrAIPlayerHitOut(land)) inCourt++;
+			}
+		}
+		Assert.InRange(inCourt, shots * 3 / 4, shots - 1);
+	}
+}
