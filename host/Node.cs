@@ -12,6 +12,7 @@ class Node
 	public Node[] kids = new Node[0];
 	public Vector3 position, boxSize, boxCenter;
 	public bool hasBox, inactive;
+	public float bounciness;
 	public Dictionary<string, string> links = new Dictionary<string, string>();
 	public Dictionary<string, object> values = new Dictionary<string, object>();
 
@@ -21,6 +22,8 @@ class Node
 	public Node At(float x, float y, float z) { position = new Vector3(x, y, z); return this; }
 	public Node Box(float cx, float cy, float cz, float sx, float sy, float sz) { hasBox = true; boxCenter = new Vector3(cx, cy, cz); boxSize = new Vector3(sx, sy, sz); return this; }
 	public Node Off() { inactive = true; return this; }
+	/// <summary>The bounciness of the box's physic material, as the scene sets it.</summary>
+	public Node Bounce(float b) { bounciness = b; return this; }
 	/// <summary>An inspector field wired to another object of the same scene or prefab, by name.</summary>
 	public Node Link(string field, string node) { links[field] = node; return this; }
 	/// <summary>A plain inspector value (a number, an enum) set on this object's scripts.</summary>
@@ -67,6 +70,7 @@ static class Builder
 		{
 			BoxCollider box = go.AddComponent<BoxCollider>();
 			box.center = n.boxCenter; box.size = n.boxSize;
+			box.material.bounciness = n.bounciness;
 		}
 		foreach (Type t in n.types) go.AddComponent(t);
 		if (go.guiTexture != null) Place(go);

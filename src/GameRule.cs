@@ -192,8 +192,8 @@ public class GameRule
 	}
 	
 	/// <summary>
-	/// Default target of the player's serve: the middle of the service box across the net, the -x
-	/// box from place 3 and the +x box from place 4.
+	/// Default target of the player's serve: the middle of the service line across the net, the -x
+	/// box from place 3 and the +x box from place 4 (the caller moves it 0.5 into the box).
 	/// </summary>
 	public static Vector3 GetDestinationPoint()
 	{
@@ -208,7 +208,6 @@ public class GameRule
 		}
 		Vector3 destination	=	TennisSpace.middleSecondTop;
 		destination.x	=	(TennisSpace.middleSecondTop.x + boxSide.x) / 2;
-		destination.z	=	(TennisSpace.middleSecondTop.z + TennisSpace.middleMiddle.z) / 2;
 		return destination;
 	}
 	

@@ -10,12 +10,13 @@ namespace UnityEngine
 		Vector3 m_velocity;
 		float m_mass = 1f;
 		bool m_useGravity = true;
+		internal Vector3 m_force;
 		public Vector3 velocity { get { return m_velocity; } set { m_velocity = value; } }
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		public float mass { get { return m_mass; } set { m_mass = value; } }
 		public bool useGravity { get { return m_useGravity; } set { m_useGravity = value; } }
-		// Unity's default force mode: a force over one fixed step.
-		public void AddForce(Vector3 force) { m_velocity = m_velocity + force / m_mass * Time.fixedDeltaTime; }
+		// Unity's default force mode: a force over the next fixed step; until then velocity reads as before.
+		public void AddForce(Vector3 force) { m_force = m_force + force; }
 	}
 
 	public class PhysicMaterial : Object
@@ -71,6 +72,8 @@ namespace UnityEngine
 			}
 			foreach (Rigidbody body in bodies)
 			{
+				body.velocity = body.velocity + body.m_force / body.mass * dt;
+				body.m_force = Vector3.zero;
 				if (body.useGravity) body.velocity = body.velocity + gravity * dt;
 				Vector3 from = body.position, to = from + body.velocity * dt;
 				foreach (BoxCollider box in boxes)
@@ -148,7 +151,20 @@ namespace UnityEngine
 				if (t1 < tOut) tOut = t1;
 				if (tIn > tOut) return false;
 			}
-			if (axis < 0) return false;
+			if (axis < 0)
+			{
+				// It starts on or inside the box (a body set down there): it touches the nearest face
+				// if it moves into it.
+				float best = float.MaxValue;
+				for (int i = 0; i < 3; i++)
+				{
+					if (p0[i] - lo[i] < best) { best = p0[i] - lo[i]; axis = i; sign = -1; }
+					if (hi[i] - p0[i] < best) { best = hi[i] - p0[i]; axis = i; sign = 1; }
+				}
+				if ((p1[axis] - p0[axis]) * sign >= 0) return false;
+				p0[axis] = sign > 0 ? hi[axis] : lo[axis];
+				from = new Vector3(p0[0], p0[1], p0[2]);
+			}
 			hit = from + (to - from) * tIn;
 			float[] n = { 0, 0, 0 };
 			n[axis] = sign;
