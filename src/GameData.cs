@@ -361,6 +361,7 @@ public class GameData {
 	public static int readWorldTourSaveAIPlayerServer(int mode)				{ return PlayerPrefs.GetInt(TourKey("WorldTourSaveAIPlayerServer", mode), 1); }
 	public static void saveWorldTourSaveAIPlayerServer(int mode, int value)	{ PlayerPrefs.SetInt(TourKey("WorldTourSaveAIPlayerServer", mode), value); }
 
+	public static int readWorldTourSaveCurrentMatchNumber(int mode)			{ return PlayerPrefs.GetInt(TourKey("WorldTourSaveCurrentMatchNumber", mode), 0); }
 	public static void saveWorldTourSaveCurrentMatchNumber(int mode, int match)	{ PlayerPrefs.SetInt(TourKey("WorldTourSaveCurrentMatchNumber", mode), match); }
 	public static void saveWorldTourSaveAINumber(int mode, int aiNumber)		{ PlayerPrefs.SetInt(TourKey("WorldTourSaveAINumber", mode), aiNumber); }
 

@@ -106,6 +106,11 @@ public class UI_TourInfo : MonoBehaviour {
 	public void Show()
 	{
 		gameObject.SetActiveRecursively(true);
+		// A match left with Save & Quit brings back its round and its draw, also after a restart.
+		if(GameData.readWorldTourSaveState(GameData.readWorldTourMode()) == 1)
+		{
+			RestoreDraw(GameData.readWorldTourMode());
+		}
 		// ProcessShow also clamps the round counters that MakeDraw reads.
 		uiProcessShow.Show();
 
@@ -188,6 +193,28 @@ public class UI_TourInfo : MonoBehaviour {
 		}
 
 		GameData.saveCurrentAIDressNumber(playerVsAI[0, 1]);
+	}
+
+	/// <summary>
+	/// The draw and round saved with the tour's match: column 0 from slots 0..15, column 1 from 16..31.
+	/// </summary>
+	static void RestoreDraw(int tour)
+	{
+		for(int i = 0; i < 16; i++)
+		{
+			playerVsAI[i, 0] = GameData.worldTourSaveAIPLayers[tour, i];
+			playerVsAI[i, 1] = GameData.worldTourSaveAIPLayers[tour, i + 16];
+		}
+		if(GameRule.WorldTourMode[tour])
+		{
+			GameRule.WT1000CurrentMatch = GameData.readWorldTourSaveCurrentMatchNumber(tour);
+		}
+		else
+		{
+			GameRule.GSCurrentMatch = GameData.readWorldTourSaveCurrentMatchNumber(tour);
+		}
+		drawTour = tour;
+		drawRound = CurrentRound();
 	}
 
 	/// <summary>
