@@ -101,7 +101,7 @@ namespace UnityEngine
 		public string text { get { return m_text; } set { m_text = value; } }
 	}
 
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 
 	public class AnimationState
 	{

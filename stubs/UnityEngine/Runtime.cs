@@ -16,8 +16,8 @@ namespace UnityEngine
 		public static float timeScale { get { return m_timeScale; } set { m_timeScale = value; } }
 	}
 
-	public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
-	public enum KeyCode { None = 0, Escape = 27 }
+	public enum TouchPhase { Began = 0, Moved = 1, Ended = 3, Canceled = 4 }
+	public enum KeyCode { Escape = 27 }
 
 	public struct Touch
 	{
@@ -105,7 +105,7 @@ namespace UnityEngine
 		public static bool verbose = true;
 	}
 
-	/// <summary>Saved preferences, kept in one file: PLAYERPREFS_FILE, else playerprefs.txt in the working folder.</summary>
+	/// <summary>Saved preferences (numbers, under plain keys), kept in one file, a key and its value a line: PLAYERPREFS_FILE, else playerprefs.txt in the working folder.</summary>
 	public class PlayerPrefs
 	{
 		static Dictionary<string, string> values;
@@ -122,7 +122,7 @@ namespace UnityEngine
 						foreach (string line in File.ReadAllLines(path))
 						{
 							int tab = line.IndexOf('\t');
-							if (tab > 0) values[Unescape(line.Substring(0, tab))] = Unescape(line.Substring(tab + 1));
+							if (tab > 0) values[line.Substring(0, tab)] = line.Substring(tab + 1);
 						}
 				}
 				return values;
@@ -135,30 +135,13 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { Values[key] = value.ToString(); }
 		public static float GetFloat(string key, float defaultValue = 0) { string v; return Values.TryGetValue(key, out v) ? float.Parse(v, System.Globalization.CultureInfo.InvariantCulture) : defaultValue; }
 		public static void SetFloat(string key, float value) { Values[key] = value.ToString("R", System.Globalization.CultureInfo.InvariantCulture); }
-		public static string GetString(string key, string defaultValue = "") { string v; return Values.TryGetValue(key, out v) ? v : defaultValue; }
-		public static void SetString(string key, string value) { Values[key] = value; }
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { Values.Remove(key); }
-		public static void DeleteAll() { Values.Clear(); }
 		public static void Save()
 		{
 			List<string> lines = new List<string>();
-			foreach (KeyValuePair<string, string> p in Values) lines.Add(Escape(p.Key) + "\t" + Escape(p.Value));
+			foreach (KeyValuePair<string, string> p in Values) lines.Add(p.Key + "\t" + p.Value);
 			string dir = Path.GetDirectoryName(Path.GetFullPath(path));
 			Directory.CreateDirectory(dir);
 			File.WriteAllLines(path, lines.ToArray());
-		}
-		static string Escape(string s) { return s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n"); }
-		static string Unescape(string s)
-		{
-			System.Text.StringBuilder b = new System.Text.StringBuilder();
-			for (int i = 0; i < s.Length; i++)
-			{
-				char c = s[i];
-				if (c == '\\' && i + 1 < s.Length) { c = s[++i]; if (c == 'n') c = '\n'; else if (c == 't') c = '\t'; }
-				b.Append(c);
-			}
-			return b.ToString();
 		}
 	}
 }
