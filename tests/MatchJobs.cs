@@ -31,12 +31,16 @@ public class MatchJobs
 	}
 
 	[Fact]
-	public void APlayedPointShowsOnTheScore()
+	public void APlayedPointShowsItsBannerAndTheScore()
 	{
 		using (HostRun host = new HostRun())
 		{
-			string show = host.Run(Play(new string[0], 1)).Split("> show")[2];
-			Assert.True(show.Contains("Playing_UI/playerScores: 15") || show.Contains("Playing_UI/AIScores: 15"), show);
+			// The point ends a few seconds after the serve; its banner shows for a second.
+			string[] watch = Enumerable.Repeat(new[] { "wait 0.5", "show" }, 16).SelectMany(s => s).ToArray();
+			string[] shows = host.Run(Play(new string[0], 0, new[] { "tap 400 240", "wait 0.3", "swipe 400 100 400 300 0.2" }.Concat(watch).ToArray())).Split("> show");
+			Assert.Contains(shows, s => s.Contains("Playing_UI/BigScoresShow: "));
+			string last = shows.Last();
+			Assert.True(last.Contains("Playing_UI/playerScores: 15") || last.Contains("Playing_UI/AIScores: 15"), last);
 		}
 	}
 

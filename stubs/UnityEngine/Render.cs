@@ -124,10 +124,13 @@ namespace UnityEngine
 				return s;
 			}
 		}
-		public void CrossFade(string animation, float fadeLength) { }
-		public bool Play() { return true; }
+		// The game's clips on GUI elements show them (the banner is switched on by its clip alone);
+		// nothing else of a clip is played.
+		void Shows() { GUIElement g = GetComponent<GUIElement>(); if (g != null) g.enabled = true; }
+		public void CrossFade(string animation, float fadeLength) { Shows(); }
+		public bool Play() { Shows(); return true; }
 		public void Stop() { }
-		public AnimationState PlayQueued(string animation) { return this[animation]; }
+		public AnimationState PlayQueued(string animation) { Shows(); return this[animation]; }
 	}
 }
 
