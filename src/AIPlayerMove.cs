@@ -257,29 +257,18 @@ public class AIPlayerMove
 		{
 			return;
 		}
-		if (AIplayerCurrentMoveState != AIPlayerMoveState.AIPLAYER_NOT_MOVE)
+		if (AIplayerCurrentMoveState != AIPlayerMoveState.AIPLAYER_NOT_MOVE
+			&& PlayerMove.StepToward(AITransform, AIPlayerRunToDestination, currentRunSpeed))
 		{
-			Vector3 position = AITransform.position;
-			Vector3 toDestination = AIPlayerRunToDestination - position;
-			float distance = toDestination.magnitude;
-			float step = currentRunSpeed * Time.deltaTime;
-			if (distance > step)
+			AIPlayerMoveState arrivedState = AIplayerCurrentMoveState;
+			AIplayerCurrentMoveState = AIPlayerMoveState.AIPLAYER_NOT_MOVE;
+			if (arrivedState == AIPlayerMoveState.AIPLAYER_RUN_TO_HIT)
 			{
-				AITransform.position = position + toDestination * (step / distance);
+				ReachHitPlace();
 			}
-			else
+			else if (arrivedState == AIPlayerMoveState.AIPLAYER_RUN_TO_RESET)
 			{
-				AITransform.position = AIPlayerRunToDestination;
-				AIPlayerMoveState arrivedState = AIplayerCurrentMoveState;
-				AIplayerCurrentMoveState = AIPlayerMoveState.AIPLAYER_NOT_MOVE;
-				if (arrivedState == AIPlayerMoveState.AIPLAYER_RUN_TO_HIT)
-				{
-					ReachHitPlace();
-				}
-				else if (arrivedState == AIPlayerMoveState.AIPLAYER_RUN_TO_RESET)
-				{
-					AIPlayerAnimationController.PlayAIAnimation(AIPlayerAnimationControl.AIPlayerAnimationState.AIPLAYER_ANIMATION_TO_IDLE);
-				}
+				AIPlayerAnimationController.PlayAIAnimation(AIPlayerAnimationControl.AIPlayerAnimationState.AIPLAYER_ANIMATION_TO_IDLE);
 			}
 		}
 		if (waitingToHit && GameControl.Tennis)

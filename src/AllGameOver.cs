@@ -95,9 +95,7 @@ public class AllGameOver : MonoBehaviour {
 				guiWhoWin.text = "CHAMPION";
 				// Any value but -1 shows the won cup on the tournament card.
 				GameData.readWorldTourWinChampion ()[currentEvent] = 1;
-				GameRule.CalculateLeftScores ();
-				prize = RoundPrize ();
-				GameData.savePlayerSumCoin (GameData.readPlayerSumCoin () + prize);
+				prize = PayRoundPrize ();
 			}
 			else {
 				nextFirstUI = UI_Control.loadFirstUI.FIRST_UI_WORLD_TOUR_CONTINUE_NEXT_MATCH;
@@ -105,9 +103,7 @@ public class AllGameOver : MonoBehaviour {
 		}
 		else {
 			guiWhoWin.text = "YOU LOSE";
-			GameRule.CalculateLeftScores ();
-			prize = RoundPrize ();
-			GameData.savePlayerSumCoin (GameData.readPlayerSumCoin () + prize);
+			prize = PayRoundPrize ();
 		}
 		earnedMoney.text = "+ " + GameRule.GetCoinString (prize);
 		// The match is over, so there is nothing of it left to resume.
@@ -125,19 +121,8 @@ public class AllGameOver : MonoBehaviour {
 		// The tours show the sets won by each side as the match score.
 		playerVSAIscores.text = GameInning.PlayerWinBigInningNum.ToString () + "  :  " + GameInning.AIPlayerWinBigInningNum.ToString ();
 
-		// With no first serves the rate would divide by zero, so "--" is shown instead.
-		if (GameInning.firstServeSum_player == 0) {
-			guiFirstServe_Player.text = "--";
-		}
-		else {
-			guiFirstServe_Player.text = (100 * GameInning.firstServeSuccess_player / GameInning.firstServeSum_player).ToString ("F1") + "%";
-		}
-		if (GameInning.firstServeSum_AI == 0) {
-			guiFirstServe_AI.text = "--";
-		}
-		else {
-			guiFirstServe_AI.text = (100 * GameInning.firstServeSuccess_AI / GameInning.firstServeSum_AI).ToString ("F1") + "%";
-		}
+		guiFirstServe_Player.text = FirstServeRate (GameInning.firstServeSuccess_player, GameInning.firstServeSum_player);
+		guiFirstServe_AI.text = FirstServeRate (GameInning.firstServeSuccess_AI, GameInning.firstServeSum_AI);
 
 		guiAces_Player.text = GameInning.aces_player.ToString ();
 		guiAces_AI.text = GameInning.aces_AI.ToString ();
@@ -158,6 +143,27 @@ public class AllGameOver : MonoBehaviour {
 	public void Hide(){
 		gameObject.SetActiveRecursively (false);
 		AndroidUnityInteract.hideFeatureView ();
+	}
+
+	/// <summary>
+	/// First serves in, as a whole percent. With no first serves the rate would divide by zero, so
+	/// "--" is shown instead.
+	/// </summary>
+	string FirstServeRate(int success, int sum){
+		if(sum == 0){
+			return "--";
+		}
+		return (100 * success / sum).ToString("F1") + "%";
+	}
+
+	/// <summary>
+	/// Works out the prize money of the tournament again and pays the prize of the round reached.
+	/// </summary>
+	int PayRoundPrize(){
+		GameRule.CalculateLeftScores();
+		int prize = RoundPrize();
+		GameData.savePlayerSumCoin(GameData.readPlayerSumCoin() + prize);
+		return prize;
 	}
 
 	/// <summary>

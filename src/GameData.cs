@@ -42,7 +42,7 @@ public class GameData {
 	/// </summary>
 	public static int[] worldTourLock				=	new int[GlobalDefine.worldTourNumber];
 	/// <summary>
-	/// 1-based rank of each of the 32 players, set by ScoresSystemRanking.
+	/// 1-based rank of each of the 32 players, set by Rank.
 	/// </summary>
 	public static int[] scoresRanking				=	new int[GlobalDefine.AI_NUMBER];
 	/// <summary>
@@ -63,6 +63,17 @@ public class GameData {
 	static int[] girlRacketEquip		=	new int[GlobalDefine.RACKET_NUMBER];
 	static int[] girlClothesEquip		=	new int[GlobalDefine.GIRL_CLOTHES_NUMBER];
 	static int[] girlScarfEquip			=	new int[GlobalDefine.SCARF_NUMBER];
+
+	// The arrays that LoadArrays reads and Save writes, each under its key. scoresRankingBefore is
+	// not here: it is loaded after the first ranking.
+	static string[] arrayKeys = {
+		"PlayerCurrentAddress", "PlayerGirlCurrentDress", "WorldTourLock", "WorldTourWinChampion", "AICurrentScores",
+		"ManCapEquip", "ManRacketEquip", "ManClothesEquip", "ManScarfEquip",
+		"GirlCapEquip", "GirlRacketEquip", "GirlClothesEquip", "GirlScarfEquip" };
+	static int[][] arrays = {
+		PlayerCurrentAddress, playerGirlCurrentDress, worldTourLock, worldTourWinChampion, aiCurrentScores,
+		manCapEquip, manRacketEquip, manClothesEquip, manScarfEquip,
+		girlCapEquip, girlRacketEquip, girlClothesEquip, girlScarfEquip };
 
 	/// <summary>
 	/// Loads the arrays; what is not saved yet keeps its default. Owned items start at 0 (not
@@ -87,19 +98,8 @@ public class GameData {
 
 	static void LoadArrays()
 	{
-		LoadArray("PlayerCurrentAddress", PlayerCurrentAddress);
-		LoadArray("PlayerGirlCurrentDress", playerGirlCurrentDress);
-		LoadArray("WorldTourLock", worldTourLock);
-		LoadArray("WorldTourWinChampion", worldTourWinChampion);
-		LoadArray("AICurrentScores", aiCurrentScores);
-		LoadArray("ManCapEquip", manCapEquip);
-		LoadArray("ManRacketEquip", manRacketEquip);
-		LoadArray("ManClothesEquip", manClothesEquip);
-		LoadArray("ManScarfEquip", manScarfEquip);
-		LoadArray("GirlCapEquip", girlCapEquip);
-		LoadArray("GirlRacketEquip", girlRacketEquip);
-		LoadArray("GirlClothesEquip", girlClothesEquip);
-		LoadArray("GirlScarfEquip", girlScarfEquip);
+		for(int i = 0; i < arrays.Length; i++)
+			LoadArray(arrayKeys[i], arrays[i]);
 	}
 
 	/// <summary>
@@ -107,20 +107,9 @@ public class GameData {
 	/// </summary>
 	public static void Save()
 	{
-		SaveArray("PlayerCurrentAddress", PlayerCurrentAddress);
-		SaveArray("PlayerGirlCurrentDress", playerGirlCurrentDress);
-		SaveArray("WorldTourLock", worldTourLock);
-		SaveArray("WorldTourWinChampion", worldTourWinChampion);
-		SaveArray("AICurrentScores", aiCurrentScores);
+		for(int i = 0; i < arrays.Length; i++)
+			SaveArray(arrayKeys[i], arrays[i]);
 		SaveArray("ScoresRankingBefore", scoresRankingBefore);
-		SaveArray("ManCapEquip", manCapEquip);
-		SaveArray("ManRacketEquip", manRacketEquip);
-		SaveArray("ManClothesEquip", manClothesEquip);
-		SaveArray("ManScarfEquip", manScarfEquip);
-		SaveArray("GirlCapEquip", girlCapEquip);
-		SaveArray("GirlRacketEquip", girlRacketEquip);
-		SaveArray("GirlClothesEquip", girlClothesEquip);
-		SaveArray("GirlScarfEquip", girlScarfEquip);
 		PlayerPrefs.Save();
 	}
 
@@ -455,8 +444,7 @@ public class GameData {
 	}
 
 	/// <summary>
-	/// Restores the tie-break state straight into GameRule.isSetDetermineVictory (the caller
-	/// ignores any result).
+	/// Restores the tie-break state straight into GameRule.isSetDetermineVictory.
 	/// </summary>
 	public static void readWorldTourSaveIsSetDetermineVictory(int mode)
 	{

@@ -228,7 +228,10 @@ public class MyButton : MonoBehaviour {
 
     void SetNormal()
     {
-        if (activedTexture != null) guiTexture.texture = normalTexture;
+        if (activedTexture != null)
+        {
+            guiTexture.texture = normalTexture;
+        }
         if (button_actived_type == ButtonActiveType.NONE)
         {
             return;
@@ -263,7 +266,11 @@ public class MyButton : MonoBehaviour {
             if (AudioControllerUI.instance != null)
                 AudioControllerUI.instance.PlaySound(AudioNameUI.MainMenu_Button);
         }
-        if (activedTexture != null) { normalTexture = guiTexture.texture; guiTexture.texture = activedTexture; }
+        if (activedTexture != null)
+        {
+            normalTexture = guiTexture.texture;
+            guiTexture.texture = activedTexture;
+        }
 
         switch (button_actived_type)
         {

@@ -24,7 +24,6 @@ public class PlayerAnimationControl : MonoBehaviour
 		/// </summary>
 		PLAYER_ANIMATION_FROM_THORWTENNIS_TO_IDLE,
 		PLAYER_ANIMATION_TO_IDLE,
-		PLAYER_ANIMATION_FORM_IDLE_TO_SERVEIDLE,
 		PLAYER_ANIMATION_FROM_IDLE_TO_RUN,
 		PLAYER_ANIMATION_FROM_IDLE_TO_RUN_BACK,
 		PLAYER_ANIMATION_FORM_IDLE_TO_BOUNCE,
@@ -123,12 +122,6 @@ public class PlayerAnimationControl : MonoBehaviour
 	/// </summary>
 	public static float jumpTime = 0.2f;
 	
-	// Use this for initialization
-	void Start () 
-	{
-		
-	}
-	
 	// play animation
 	public void PlayPlayerAnimation(PlayerAnimationState currentAnimationState)
 	{
@@ -138,12 +131,6 @@ public class PlayerAnimationControl : MonoBehaviour
 		{
 			switch (currentAnimationState)
 			{
-			// stopBounce runs first so a running bounce loop cannot hand the physical ball back
-			// out after the serve pose starts.
-			case PlayerAnimationState.PLAYER_ANIMATION_FORM_IDLE_TO_SERVEIDLE:
-				stopBounce();
-				gameObject.animation.CrossFade("serveIdle",0.1f);
-				break;
 			case PlayerAnimationState.PLAYER_ANIMATION_FROM_IDLE_TO_THROWTENNIS:
 				gameObject.animation.CrossFade("throwTennis",0.1f);
 				// ClampForever holds the last throw frame until a BEGINHIT request switches to the
@@ -155,14 +142,8 @@ public class PlayerAnimationControl : MonoBehaviour
 				gameObject.animation.CrossFade("hitTennis",0.1f);
 				break;
 			case PlayerAnimationState.PLAYER_ANIMATION_FROM_THORWTENNIS_TO_IDLE:
-				if (GameControl.isBoyPlaying)
-				{
-					animation.CrossFade("WaitMan",0.1f);
-				}
-				else
-				{
-					animation.CrossFade("idle",0.1f);
-				}
+			case PlayerAnimationState.PLAYER_ANIMATION_TO_IDLE:
+				PlayIdle();
 				break;
 			case PlayerAnimationState.PLAYER_ANIMATION_FROM_IDLE_TO_RUN:
 				// The speed is set before CrossFade so the blend starts at that rate.
@@ -281,18 +262,6 @@ public class PlayerAnimationControl : MonoBehaviour
 				animation["RightMove"].wrapMode = WrapMode.Loop;
 				animation.CrossFade("RightMove",0.1f);
 				break;
-			case PlayerAnimationState.PLAYER_ANIMATION_TO_IDLE:
-				// Each path back to idle picks "WaitMan" or "idle" using the same isBoyPlaying
-				// test.
-				if (GameControl.isBoyPlaying)
-				{
-					animation.CrossFade("WaitMan",0.1f);
-				}
-				else
-				{
-					animation.CrossFade("idle",0.1f);
-				}
-				break;
 			case PlayerAnimationState.PLAYER_ANIMATION_FROM_IDLE_TO_WIN:
 				animation["Win"].speed = winSpeed;
 				animation.CrossFade("Win",0.1f);
@@ -314,14 +283,7 @@ public class PlayerAnimationControl : MonoBehaviour
 		{
 			// The request is ignored but the pose is still reset, so the player never stays frozen
 			// in a stroke.
-			if (GameControl.isBoyPlaying)
-			{
-				animation.CrossFade("WaitMan",0.1f);
-			}
-			else
-			{
-				animation.CrossFade("idle",0.1f);
-			}
+			PlayIdle();
 		}
 	}
 	
@@ -331,7 +293,12 @@ public class PlayerAnimationControl : MonoBehaviour
 		// StopAllCoroutines also ends a running bounce loop and any pending ball swap.
 		animation.Stop();
 		StopAllCoroutines();
-		
+		PlayIdle();
+	}
+	
+	// the idle pose: "WaitMan" for the boy, "idle" for the girl
+	void PlayIdle()
+	{
 		if (GameControl.isBoyPlaying)
 		{
 			animation.CrossFade("WaitMan",0.1f);
@@ -345,7 +312,7 @@ public class PlayerAnimationControl : MonoBehaviour
 	// do bounce
 	IEnumerator StartBounce(float time)
 	{
-		// This loop never ends by itself. Only stopBounce (serveIdle, throwTennis) or
+		// This loop never ends by itself. Only stopBounce (throwTennis) or
 		// StopAllPlayerAnimation ends it.
 		while(true)
 		{
@@ -374,12 +341,8 @@ public class PlayerAnimationControl : MonoBehaviour
 	IEnumerator appear(float time)
 	{
 		yield return new WaitForSeconds(time);
-		// This reverses addForce: the held ball shows again and the physical ball is parked
-		// without gravity or speed.
-		PlayerMove.objectTennis_player.active = true;
-		GameControl.Tennis.gameObject.active = false;
-		GameControl.Tennis.rigidbody.useGravity=false;
-		GameControl.Tennis.rigidbody.velocity = Vector3.zero;
+		// This reverses addForce.
+		HoldBall();
 	}
 	
 	void stopBounce()
@@ -388,9 +351,15 @@ public class PlayerAnimationControl : MonoBehaviour
 		// pending addForce or appear.
 		StopAllCoroutines();
 		// The balls are forced into the held state whatever point of the bounce was interrupted.
-		GameControl.Tennis.gameObject.active = false;
-		GameControl.Tennis.rigidbody.useGravity=false;
-		GameControl.Tennis.rigidbody.velocity = Vector3.zero;
+		HoldBall();
+	}
+	
+	// the held ball shows and the physical ball is parked without gravity or speed
+	void HoldBall()
+	{
 		PlayerMove.objectTennis_player.active = true;
+		GameControl.Tennis.gameObject.active = false;
+		GameControl.Tennis.rigidbody.useGravity = false;
+		GameControl.Tennis.rigidbody.velocity = Vector3.zero;
 	}
 }

@@ -223,34 +223,23 @@ public class PlayerMove
 		{
 			return;
 		}
-		if (playerCurrentMoveState != PlayerMoveState.PLAYER_NOT_MOVE)
+		if (playerCurrentMoveState != PlayerMoveState.PLAYER_NOT_MOVE
+			&& StepToward(playerTransform, PlayerRunToDestination, currentRunSpeed))
 		{
-			Vector3 position = playerTransform.position;
-			Vector3 toDestination = PlayerRunToDestination - position;
-			float distance = toDestination.magnitude;
-			float step = currentRunSpeed * Time.deltaTime;
-			if (distance > step)
+			PlayerMoveState arrivedState = playerCurrentMoveState;
+			playerCurrentMoveState = PlayerMoveState.PLAYER_NOT_MOVE;
+			if (arrivedState == PlayerMoveState.PLAYER_RUN_TO_HIT)
 			{
-				playerTransform.position = position + toDestination * (step / distance);
+				GameLogic.canPlayerHitTennis = true;
+				if (playerCurrentRunMode != PlayerRunMode.PLAYER_MODE_NULL)
+				{
+					waitingToHit = true;
+					PlayStrokeAnimation(true);
+				}
 			}
 			else
 			{
-				playerTransform.position = PlayerRunToDestination;
-				PlayerMoveState arrivedState = playerCurrentMoveState;
-				playerCurrentMoveState = PlayerMoveState.PLAYER_NOT_MOVE;
-				if (arrivedState == PlayerMoveState.PLAYER_RUN_TO_HIT)
-				{
-					GameLogic.canPlayerHitTennis = true;
-					if (playerCurrentRunMode != PlayerRunMode.PLAYER_MODE_NULL)
-					{
-						waitingToHit = true;
-						PlayStrokeAnimation(true);
-					}
-				}
-				else
-				{
-					PlayerAnimationController.PlayPlayerAnimation(PlayerAnimationControl.PlayerAnimationState.PLAYER_ANIMATION_TO_IDLE);
-				}
+				PlayerAnimationController.PlayPlayerAnimation(PlayerAnimationControl.PlayerAnimationState.PLAYER_ANIMATION_TO_IDLE);
 			}
 		}
 		if (waitingToHit && GameControl.Tennis)
@@ -400,6 +389,25 @@ public class PlayerMove
 				return;
 		}
 		PlayerAnimationController.PlayPlayerAnimation(isReady ? ready : hit);
+	}
+
+	/// <summary>
+	/// Moves mover toward destination by speed times Time.deltaTime; true once it stands there.
+	/// The AI's runs use it too.
+	/// </summary>
+	internal static bool StepToward(Transform mover, Vector3 destination, float speed)
+	{
+		Vector3 position = mover.position;
+		Vector3 toDestination = destination - position;
+		float distance = toDestination.magnitude;
+		float step = speed * Time.deltaTime;
+		if (distance > step)
+		{
+			mover.position = position + toDestination * (step / distance);
+			return false;
+		}
+		mover.position = destination;
+		return true;
 	}
 
 	/// <summary>

@@ -48,7 +48,7 @@ public class UI_TourInfo : MonoBehaviour {
 	{
 		if(coinChange)
 		{
-			coin.text = GameRule.GetCoinString(GameData.readPlayerSumCoin());
+			addCoins();
 			coinChange = false;
 		}
 
@@ -96,7 +96,7 @@ public class UI_TourInfo : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// BillingManager sends this to the object "TourInfo" after a purchase.
+	/// Shows the balance. BillingManager also sends this to the object "TourInfo" after a purchase.
 	/// </summary>
 	private void addCoins()
 	{
@@ -126,7 +126,7 @@ public class UI_TourInfo : MonoBehaviour {
 		{
 			opponentName.text = AIPlayerInfo.AI_Girl_Name[playerVsAI[0, 1]];
 		}
-		coin.text = GameRule.GetCoinString(GameData.readPlayerSumCoin());
+		addCoins();
 
 		SetButtonEnable(true);
 	}
