@@ -1,11 +1,10 @@
 using System;
 using System.IO;
-using System.Reflection;
 using System.Runtime.Loader;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
-/// <summary>What the rule tests share: a fresh saved-data file and an empty engine per test, objects built in place, and a restart of the game's code.</summary>
+/// <summary>What the rule tests share: a fresh saved-data file and an empty engine per test, the host's table, and a restart of the game's code.</summary>
 static class Kit
 {
 	static bool hostStarted;
@@ -34,32 +33,6 @@ static class Kit
 		Console.SetOut(TextWriter.Null);
 		try { Program.Main(new string[0]); }
 		finally { Console.SetIn(input); Console.SetOut(output); }
-	}
-
-	/// <summary>An object with script T, its empty inspector fields filled with blank parts.</summary>
-	public static T Make<T>(string name, Component parent = null) where T : Component
-	{
-		GameObject g = new GameObject(name);
-		if (parent != null) g.transform.parent = parent.transform;
-		T s = g.AddComponent<T>();
-		Fill(s);
-		return s;
-	}
-
-	/// <summary>Fills each empty engine-typed field: a child holding that part (a GameObject gets a GUITexture and a Renderer, a button a GUITexture).</summary>
-	public static void Fill(Component s)
-	{
-		foreach (FieldInfo f in s.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
-		{
-			Type t = f.FieldType;
-			bool part = t == typeof(GameObject) || t == typeof(MyButton) || typeof(Component).IsAssignableFrom(t) && t.Assembly == typeof(Object).Assembly;
-			if (!part || (Object)f.GetValue(s) != null) continue;
-			GameObject g = new GameObject(f.Name);
-			g.transform.parent = s.transform;
-			if (t == typeof(GameObject)) { g.AddComponent<GUITexture>(); g.AddComponent<Renderer>(); f.SetValue(s, g); continue; }
-			if (t == typeof(MyButton)) g.AddComponent<GUITexture>();
-			f.SetValue(s, t == typeof(Transform) ? (object)g.transform : g.AddComponent(t));
-		}
 	}
 
 	/// <summary>The game's code loaded afresh, as at a restart, reading the saved-data file again.</summary>

@@ -36,12 +36,7 @@ public class ScreenRuleTests
 	[Fact]
 	public void TheGameOverOverlayOpensThePanelOfItsMode()
 	{
-		GameOver_UI ui = Kit.Make<GameOver_UI>("GameOver_UI");
-		ui.uiGamePause = Kit.Make<GamePause>("GamePause", ui);
-		ui.uiSingleGameOver = Kit.Make<SingleGameOver>("SingleGameOver", ui);
-		ui.uiQuickPlayGameOver = Kit.Make<QuickPlayGameOver>("QuickPlayGameOver", ui);
-		ui.uiAllGameOver = Kit.Make<AllGameOver>("AllGameOver", ui);
-		ui.uiTheSamePart = Kit.Make<TheSamePart>("TheSamePart", ui);
+		GameOver_UI ui = GameOverPrefab();
 		var cases = new[] {
 			Tuple.Create(GameOver_UI.ShowGameOverMode.GAME_PAUSE, GameRule.GameMode.GRAND_SLIM, false, (Component)ui.uiGamePause),
 			Tuple.Create(GameOver_UI.ShowGameOverMode.SINGLE_GAME_OVER, GameRule.GameMode.GRAND_SLIM, false, (Component)ui.uiSingleGameOver),
@@ -82,6 +77,12 @@ public class ScreenRuleTests
 		}
 	}
 
+	/// <summary>The match's end-of-game panels, as the host's table builds the prefab.</summary>
+	static GameOver_UI GameOverPrefab()
+	{
+		return ((GameObject)Object.Instantiate(Resources.Load("UI/GameOver_UI"))).GetComponent<GameOver_UI>();
+	}
+
 	/// <summary>A tour match over in the given round, its end screen shown and Next pressed.</summary>
 	static UI_Control.loadFirstUI EndTourMatch(GameRule.GameMode mode, int tour, int round, bool playerWon)
 	{
@@ -92,7 +93,7 @@ public class ScreenRuleTests
 		GameData.saveWorldTourMode(tour);
 		GameData.saveWorldTourSaveState(tour, 0);
 		GameData.readWorldTourWinChampion()[tour] = -1;
-		AllGameOver end = Kit.Make<AllGameOver>("AllGameOver");
+		AllGameOver end = GameOverPrefab().uiAllGameOver;
 		end.Show();
 		Assert.Equal(-1, GameData.readWorldTourSaveState(tour));
 		end.btNext.isClicked = true;
