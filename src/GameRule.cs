@@ -61,7 +61,6 @@ public class GameRule
 	/// <summary>
 	/// Who served the first point of the tie-break being played; the other side serves the next set.
 	/// </summary>
-	private static servePlayer		tieBreakFirstServer	=	servePlayer.PLAYER;
 	
 	//=====================================
 	// Coins
@@ -316,6 +315,7 @@ public class GameRule
 	private static void WinGame(bool playerWon)
 	{
 		bool wasTieBreak	=	isSetDetermineVictory;
+		int tieBreakPoints	=	GameInning.player_scores + GameInning.AI_player_scores;
 		GameInning.player_scores		=	0;
 		GameInning.AI_player_scores		=	0;
 		if(playerWon)
@@ -326,8 +326,11 @@ public class GameRule
 		GameInning.SetsStatistic_AI[GameInning.currentSetsNumber]		=	GameInning.AIPlayerWinSmallInningNum;
 		GameOver_UI.currentGameOverMode	=	GameOver_UI.ShowGameOverMode.SINGLE_GAME_OVER;
 		
+		// After a tie-break the side that received its first point serves. The serve changed after
+		// its first point and then every two, so the last point's server tells who that was, also
+		// for a tie-break resumed from a saved match.
 		if(wasTieBreak)
-			ChangeServePlayer(OtherSide(tieBreakFirstServer));
+			ChangeServePlayer(tieBreakPoints / 2 % 2 == 0 ? OtherSide(serve_player) : serve_player);
 		else
 			ChangeServePlayer(OtherSide(serve_player));
 		
@@ -346,7 +349,6 @@ public class GameRule
 		else if(isDetermineEnable && wonGames == 6 && lostGames == 6)
 		{
 			isSetDetermineVictory	=	true;
-			tieBreakFirstServer		=	serve_player;
 		}
 	}
 	

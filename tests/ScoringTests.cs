@@ -130,6 +130,21 @@ public class ScoringTests
 	}
 
 	[Fact]
+	public void AResumedTieBreakHandsTheNextSetToItsFirstReceiver()
+	{
+		// Resumed at 6-6 in the tie-break, 3-2 in points: the player serves the 6th point, so the
+		// AI served the first.
+		GameInning.PlayerWinSmallInningNum = GameInning.AIPlayerWinSmallInningNum = 6;
+		GameRule.isSetDetermineVictory = true;
+		GameInning.player_scores = 3;
+		GameInning.AI_player_scores = 2;
+		GameRule.ChangeServePlayer(GameRule.servePlayer.PLAYER);
+		Points(true, 4);
+		Assert.Equal(1, GameInning.PlayerWinBigInningNum);
+		Assert.Equal(GameRule.servePlayer.PLAYER, GameRule.serve_player);
+	}
+
+	[Fact]
 	public void WithoutTieBreaksSixAllPlaysOnToTwoGamesClear()
 	{
 		GameRule.isDetermineEnable = false;
