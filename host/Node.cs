@@ -13,6 +13,7 @@ class Node
 	public Vector3 position, boxSize, boxCenter;
 	public bool hasBox, inactive;
 	public float bounciness;
+	public int stripRow, stripButtons;
 	public Dictionary<string, string> links = new Dictionary<string, string>();
 	public Dictionary<string, object> values = new Dictionary<string, object>();
 
@@ -28,6 +29,8 @@ class Node
 	public Node Link(string field, string node) { links[field] = node; return this; }
 	/// <summary>A plain inspector value (a number, an enum) set on this object's scripts.</summary>
 	public Node Set(string field, object value) { values[field] = value; return this; }
+	/// <summary>A strip's card template: its pictures and buttons lie in the strip's first window, from this row of spots up.</summary>
+	public Node Strip(int row) { stripRow = row; return this; }
 }
 
 /// <summary>Builds the table's objects and fills the inspector fields as DESIGN.md says.</summary>
@@ -73,7 +76,7 @@ static class Builder
 			box.material.bounciness = n.bounciness;
 		}
 		foreach (Type t in n.types) go.AddComponent(t);
-		if (go.guiTexture != null) Place(go);
+		if (go.guiTexture != null) Place(go, b);
 		foreach (Node k in n.kids) Make(k, go.transform, b, false);
 		if (n.inactive) go.SetActive(false);
 		return go;
@@ -160,11 +163,21 @@ static class Builder
 		return null;
 	}
 
-	// Each button or picture has a spot of its own on the screen, so a tap reaches only it.
-	static void Place(GameObject g)
+	// Each button or picture has a spot of its own on the screen, so a tap reaches only it. A strip
+	// lays its cards 0.25 of the screen apart from its template, so the template's pictures lie at
+	// the centre of the first card and its buttons each in a row of its own, above all other spots.
+	static void Place(GameObject g, Build b)
 	{
-		int k = buttonCount++;
-		g.transform.position = new Vector3(0.03f + (k % 16) * 0.0625f, 0.02f + (k / 16 % 24) / 24f, 0);
+		Node card = null, n;
+		for (Transform t = g.transform; t != null && card == null; t = t.parent)
+			if (b.nodes.TryGetValue(t.gameObject, out n) && n.stripRow > 0) card = n;
+		if (card != null)
+			g.transform.position = new Vector3(0.125f, 0.02f + (card.stripRow + (g.GetComponent<MyButton>() != null ? card.stripButtons++ : 0)) / 24f, 0);
+		else
+		{
+			int k = buttonCount++;
+			g.transform.position = new Vector3(0.03f + (k % 16) * 0.0625f, 0.02f + (k / 16 % 18) / 24f, 0);
+		}
 		g.guiTexture.pixelInset = new Rect(-20, -8, 40, 16);
 	}
 
@@ -173,8 +186,8 @@ static class Builder
 		GameObject g = new GameObject(name);
 		g.transform.parent = s.transform;
 		if (engine != null) g.AddComponent(engine);
-		if (engine == typeof(GUITexture)) Place(g);
 		if (script != null) g.AddComponent(script);
+		if (engine == typeof(GUITexture)) Place(g, b);
 		b.objects.Add(g);
 		return g;
 	}

@@ -85,17 +85,17 @@ static partial class Table
 				return S<UI_Background>();
 			case "UI/ChoosePlayer":
 				return N("ChoosePlayer", typeof(UI_ChoosePlayer)).Kids(
-					S<UI_ChoosePlayerList>().Kids(N("setItemTemp", typeof(UI_ChoosePlayerItem), typeof(ChoosePlayerItem))));
+					S<UI_ChoosePlayerList>().Kids(N("setItemTemp", typeof(UI_ChoosePlayerItem), typeof(ChoosePlayerItem)).Strip(20)));
 			case "UI/SelectPlayer":
 				return N("SelectPlayer", typeof(UI_SelectPlayer)).Kids(
 					N("uiSelectPlayerItemList", typeof(SelectPlayerItemList)).Kids(N("currentItem", typeof(SelectPlayerItem))));
 			case "UI/ChooseSet":
 				return N("ChooseSet", typeof(UI_ChooseSet)).Kids(
-					N("chooseSetList", typeof(UI_ChooseSetList)).Kids(N("setItemTemp", typeof(UI_ChooseSetItem), typeof(UIHideSwitcher)).Kids(
+					N("chooseSetList", typeof(UI_ChooseSetList)).Kids(N("setItemTemp", typeof(UI_ChooseSetItem), typeof(UIHideSwitcher)).Strip(18).Kids(
 						All(typeof(GUITexture), "objectBtChoose", "objectLock", "textureChoosed"))));
 			case "UI/UI_Store":
 				return N("UI_Store", typeof(UI_Store)).Kids(
-					N("storeItemList", typeof(StoreItemList)).Kids(N("storeItemTemp", typeof(StoreItem)).Link("btBuy", "objectBuyButton").Kids(
+					N("storeItemList", typeof(StoreItemList)).Kids(N("storeItemTemp", typeof(StoreItem)).Strip(22).Link("btBuy", "objectBuyButton").Kids(
 						Join(N("objectBuyButton", typeof(GUITexture), typeof(MyButton)),
 							All(typeof(GUITexture), "objectCap", "objectRacket", "objectScarf", "objectClothes_man", "objectClothes_girl")))),
 					N("forBuyGoodWindow", typeof(ForBuyGoodWindow)).Kids(

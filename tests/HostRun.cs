@@ -22,6 +22,9 @@ class HostRun : IDisposable
 		}
 	}
 
+	/// <summary>A value saved before the game starts, as an earlier play left it.</summary>
+	public void Save(string key, object value) { File.AppendAllText(prefs, key + "\t" + value + "\n"); }
+
 	/// <summary>A saved value, as the game wrote it.</summary>
 	public string Saved(string key)
 	{

@@ -44,16 +44,20 @@ public class MenuJobs
 	}
 
 	[Fact]
-	public void WorldTourShowsTheDrawAndTheCoinTossLoadsTheMatch()
+	public void WorldTourCardShowsItsDrawAndTheCoinTossLoadsTheMatch()
 	{
 		using (HostRun host = new HostRun())
 		{
-			string o = host.Run("click UI_MainMenu.btWorldTour", "wait 2", "click UI_ChoosePlayer.btNext", "wait 2",
-				"click UI_ChooseSet.btNext", "wait 2", "show", "click UI_TourInfo.btNext", "wait 2", "click UI_ServeReady.btReady", "wait 6", "show");
+			host.Save("HasChoosePlayer", 1);
+			host.Save("WorldTourLock_1", -1);
+			// The first active card is the strip's template; Sandstone is the second card.
+			string o = host.Run("click UI_MainMenu.btWorldTour", "wait 2", "click UI_ChooseSetItem[2].btChoose", "wait 2", "show",
+				"click UI_TourInfo.btNext", "wait 2", "click UI_ServeReady.btReady", "wait 6", "show");
 			string[] shows = o.Split("> show");
-			Assert.Contains("TourInfo/tourName: ", shows[1]);
+			Assert.Contains("TourInfo/tourName: Sandstone World Tour 1000", shows[1]);
 			Assert.Contains("TourInfo/opponentName: ", shows[1]);
 			Assert.Contains("scene: hardcourt", shows[2]);
+			Assert.Equal("1", host.Saved("WorldTourMode"));
 		}
 	}
 
