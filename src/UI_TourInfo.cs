@@ -106,8 +106,9 @@ public class UI_TourInfo : MonoBehaviour {
 	public void Show()
 	{
 		gameObject.SetActiveRecursively(true);
-		// A match left with Save & Quit brings back its round and its draw, also after a restart.
-		if(GameData.readWorldTourSaveState(GameData.readWorldTourMode()) == 1)
+		// A tour left between matches (state 0) or with Save & Quit (state 1) brings back its round
+		// and its draw, also after a restart.
+		if(GameData.readWorldTourSaveState(GameData.readWorldTourMode()) >= 0)
 		{
 			RestoreDraw(GameData.readWorldTourMode());
 		}

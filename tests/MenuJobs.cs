@@ -44,19 +44,25 @@ public class MenuJobs
 	}
 
 	[Fact]
-	public void WorldTourCardShowsItsDrawAndTheCoinTossLoadsTheMatch()
+	public void WorldTourCardShowsItsSavedDrawAndTheCoinTossLoadsTheMatch()
 	{
 		using (HostRun host = new HostRun())
 		{
 			host.Save("HasChoosePlayer", 1);
+			host.Save("ChooseWhichPlayer", 0);
 			host.Save("WorldTourLock_1", -1);
+			// Sandstone was put aside between matches (state 0) in its quarter-final: slot 16 is the next opponent.
+			host.Save("WorldTourSaveState_1", 0);
+			host.Save("WorldTourSaveCurrentMatchNumber_1", 2);
+			for (int i = 0; i < 32; i++) host.Save("WorldTourSaveAIPlayers_1_" + i, i);
 			// The first active card is the strip's template; Sandstone is the second card.
 			string o = host.Run("click UI_MainMenu.btWorldTour", "wait 2", "click UI_ChooseSetItem[2].btChoose", "wait 2", "show",
-				"click UI_TourInfo.btNext", "wait 2", "click UI_ServeReady.btReady", "wait 6", "show");
+				"click UI_TourInfo.btNext", "wait 2", "show", "click UI_ServeReady.btReady", "wait 6", "show");
 			string[] shows = o.Split("> show");
 			Assert.Contains("TourInfo/tourName: Sandstone World Tour 1000", shows[1]);
-			Assert.Contains("TourInfo/opponentName: ", shows[1]);
-			Assert.Contains("scene: hardcourt", shows[2]);
+			Assert.Contains("TourInfo/opponentName: Quentin Sayer", shows[1]);
+			Assert.Contains("UI_ServeReady/playerName: Quentin Sayer", shows[2]);
+			Assert.Contains("scene: hardcourt", shows[3]);
 			Assert.Equal("1", host.Saved("WorldTourMode"));
 		}
 	}
