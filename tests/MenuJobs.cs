@@ -109,16 +109,28 @@ public class MenuJobs
 	}
 
 	[Fact]
-	public void ShortOfCoinsOpensTheCoinShopWhichNeverPays()
+	public void ShortOfCoinsOpensTheCoinShopWhichNeverPaysButThePhonesPurchaseAdds()
 	{
-		using (HostRun host = new HostRun())
-		{
-			string o = host.Run("click UI_MainMenu.btStore", "wait 2", "click StoreItem[1].btBuy", "wait 1", "click ForBuyGoodWindow.btYes", "wait 2",
-				"show", "click UI_buyCoin.btBuys[2]", "wait 2", "show");
-			string[] shows = o.Split("> show");
-			Assert.Equal(6, shows[1].Split("UI_BuyCoin/moneys").Length - 1);
-			Assert.Contains("UI_BuyCoin/SumCoin: 100,000", shows[2]);
-		}
+		GameRun game = new GameRun();
+		string o = game.Run("click UI_MainMenu.btStore", "wait 2", "click StoreItem[1].btBuy", "wait 1", "click ForBuyGoodWindow.btYes", "wait 2",
+			"show", "click UI_buyCoin.btBuys[2]", "wait 2", "show");
+		string[] shows = o.Split("> show");
+		Assert.Equal(6, shows[1].Split("UI_BuyCoin/moneys").Length - 1);
+		Assert.Contains("UI_BuyCoin/SumCoin: 100,000", shows[2]);
+
+		game.PhoneCalls("onPurcaseSuccess", "tennis_product_3");
+		Assert.Contains("UI_BuyCoin/SumCoin: 1,300,000", game.Run("show"));
+		Assert.Equal(1300000, Kit.Call(Kit.Restarted("GameData"), "readPlayerSumCoin"));
+	}
+
+	[Fact]
+	public void AWatchedVideoAddsCoinsToTheTournamentChoice()
+	{
+		GameRun game = new GameRun();
+		game.Run("click UI_MainMenu.btWorldTour", "wait 2", "click UI_ChoosePlayer.btNext", "wait 2");
+		game.PhoneCalls("UnityPlayerdFinished");
+		Assert.Contains("ChooseSet/coin: 104,000", game.Run("show"));
+		Assert.Equal(104000, Kit.Call(Kit.Restarted("GameData"), "readPlayerSumCoin"));
 	}
 
 	[Fact]
