@@ -19,7 +19,9 @@ public class AIPlayerAnimationController {
 		// and cached.
 		if (AIAnCtrl == null)
 		{
-			AIAnCtrl = GameObject.FindWithTag("AIPlayer").GetComponent<AIPlayerAnimationControl>();
+			GameObject AIplayer = GameObject.FindWithTag("AIPlayer");
+			if (AIplayer)
+				AIAnCtrl = AIplayer.GetComponent<AIPlayerAnimationControl>();
 		}
 		if (AIAnCtrl)
 		{

@@ -74,9 +74,9 @@ public class GameControl : MonoBehaviour
 		{
 			Resources.UnloadAsset(staticPlayer);
 		}
-		if(objectAIplayer)
+		if(staticAI)
 		{
-			Resources.UnloadAsset(objectAIplayer);
+			Resources.UnloadAsset(staticAI);
 		}
 		if(GameData.readIsBoyPlaying() == true)
 		{
@@ -84,8 +84,8 @@ public class GameControl : MonoBehaviour
         	staticAI = Resources.Load(Store.AI_man_player) as GameObject;
 		}else
 		{
-			objectPlayer = Resources.Load(Store.girl_player) as GameObject;
-        	objectAIplayer = Resources.Load(Store.AI_girl_player) as GameObject;
+			staticPlayer = Resources.Load(Store.girl_player) as GameObject;
+        	staticAI = Resources.Load(Store.AI_girl_player) as GameObject;
 		}
 	}
     /// <summary>

@@ -528,7 +528,7 @@ public class GameLogic : MonoBehaviour {
         {
             AIPlayerMove.stopMove();
             TennisState.SetCurrentState(TennisState.state.TENNIS_STATE_NULL);
-            yield return 0;
+            yield break;
         }
         Vector3 destination = GameRule.GetDestinationPoint();
 		// Destination z is moved 0.5 further before any swipe adjustment.
@@ -696,7 +696,7 @@ public class GameLogic : MonoBehaviour {
         Vector3 SupportForce = Vector3.zero;
         Vector3 AntimissileForce = Vector3.zero;
 
-        if (TennisHitForce.playerRacketAngle > 1f)
+        if (racketAngle > 1f)
         {
             AntimissileForce = TennisHitForce.PlayerSimulateTheTennisAntimissileWithLossingEnergyAndCancelXaxisVelocity(GameControl.Tennis.velocity, GameControl.Tennis.mass, deltatime, racketAngle,0.3f);
         }

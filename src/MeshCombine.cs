@@ -22,10 +22,10 @@ public class MeshCombine : MonoBehaviour {
 			
 		} 
 		transform.GetComponent<MeshFilter>().mesh = new Mesh(); 
-		// mergeSubMeshes is false, so each source keeps its own submesh; matrices are not applied
-		// and stay world-space.
-		transform.GetComponent<MeshFilter>().mesh.CombineMeshes(combine, false, false);
-		// Reactivates the whole hierarchy, the children disabled above included.
-		transform.gameObject.SetActiveRecursively(true);
+		// mergeSubMeshes is false, so each source keeps its own submesh; each is placed by its
+		// world matrix.
+		transform.GetComponent<MeshFilter>().mesh.CombineMeshes(combine, false, true);
+		// Reactivates this object alone; the children stay off.
+		transform.gameObject.active = true;
 	}
 }

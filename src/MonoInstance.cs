@@ -16,9 +16,10 @@ public class MonoInstance<T> :MonoBehaviour where T:MonoInstance<T>
 	}
 	
 	/// <summary>
-	/// Any instance being destroyed clears the field, a duplicate included.
+	/// Only the kept instance clears the field when it is destroyed; a duplicate leaves it.
 	/// </summary>
 	public void OnDestroy(){
-		instance=null;
+		if( instance==this )
+			instance=null;
 	}
 }

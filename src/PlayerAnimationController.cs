@@ -16,7 +16,9 @@ public class PlayerAnimationController
 		// stale reference is looked up again after a scene reload.
 		if(!playerAnCtrl)
 		{
-			playerAnCtrl = GameObject.FindWithTag("Player").GetComponent<PlayerAnimationControl>();
+			GameObject player = GameObject.FindWithTag("Player");
+			if(player)
+				playerAnCtrl = player.GetComponent<PlayerAnimationControl>();
 		}
 		if(playerAnCtrl)
 		{
