@@ -339,7 +339,8 @@ public class UI_ChooseSetList : MonoBehaviour
 		
 		beginAccRunTrigger = false;
 		
-		currentLeftNumber = 1;
+		// The card on slot 0 leads the window CreateSetItem laid out, as in SetGroundInRightPos.
+		currentLeftNumber = (int)((showPicturePos[0].x - setItemList[0].transform.position.x) / xSpace + 0.5f) + 1;
 		
 		currentRunObject = runObject.NULL;
 		

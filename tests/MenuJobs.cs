@@ -68,6 +68,21 @@ public class MenuJobs
 	}
 
 	[Fact]
+	public void ASavedTournamentPastTheFirstWindowIsChosenByATapOnItsCard()
+	{
+		using (HostRun host = new HostRun())
+		{
+			host.Save("HasChoosePlayer", 1);
+			host.Save("ChooseWhichPlayer", 0);
+			host.Save("WorldTourLock_6", -1);
+			host.Save("WorldTourMode", 6);
+			// The strip opens on Riverbank's window; after the template, card [7] is Riverbank.
+			string o = host.Run("click UI_MainMenu.btWorldTour", "wait 2", "click UI_ChooseSetItem[7].btChoose", "wait 2", "show");
+			Assert.Contains("TourInfo/tourName: Riverbank Grand Slam", o);
+		}
+	}
+
+	[Fact]
 	public void LockedTournamentStaysLocked()
 	{
 		using (HostRun host = new HostRun())
