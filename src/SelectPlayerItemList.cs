@@ -237,6 +237,8 @@ public class SelectPlayerItemList : MonoBehaviour
 				RecyleTheItemPositions(playerItemList[i].transform,false);
 			}
 		}
+		// A wrap changes the leftmost card, which the arrow moves walk from.
+		SetMinLeftNum();
 	}
 	
 	private void RecyleTheItemPositions(Transform Item,bool toLeft)

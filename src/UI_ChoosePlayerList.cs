@@ -436,6 +436,8 @@ public class UI_ChoosePlayerList : MonoBehaviour
 				RecyleTheItemPositions(setItemList[i].transform,false);
 			}
 		}
+		// A wrap changes the leftmost card, which the arrow moves walk from.
+		SetMinLeftNum();
 	}
 	
 	private void RecyleTheItemPositions(Transform Item,bool toLeft)

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>What the store strip, the game-over overlay, the menu start and a tour match's end show and keep.</summary>
+/// <summary>What the store and opponent strips, the game-over overlay, the menu start and a tour match's end show and keep.</summary>
 public class ScreenRuleTests
 {
 	public ScreenRuleTests()
@@ -31,6 +31,22 @@ public class ScreenRuleTests
 		Assert.Equal(StoreItem.ItemState.NULL_HAVE_EQUIP, items[1].currentItemState);
 		Assert.Equal(StoreItem.ItemState.EQUIP_NOT_EQUIP, items[0].currentItemState);
 		Assert.Equal(1, ((int[])Kit.Call(Kit.Restarted("GameData"), "readBoyPlayerCurrentDress"))[10]);
+	}
+
+	[Fact]
+	public void TheLeftArrowDuringAFlingBringsOnlyTheNextOpponent()
+	{
+		SelectPlayerItemList list = ((GameObject)Object.Instantiate(Resources.Load("UI/SelectPlayer"))).transform.GetComponentsInChildren<SelectPlayerItemList>()[0];
+		list.Show();
+		// A quick swipe right wraps the rightmost card to the left end, and the strip runs on.
+		for (int i = 0; i <= 12; i++)
+		{
+			Input.SetTouch(new Touch { position = new Vector2(100 + 50 * i, 240), deltaPosition = new Vector2(i == 0 ? 0 : 50, 0),
+				phase = i == 0 ? TouchPhase.Began : i < 12 ? TouchPhase.Moved : TouchPhase.Ended });
+			Engine.Step();
+		}
+		list.ClickedNextTexture(SelectPlayerItemList.runObject.MOVE_RIGHT);
+		Assert.InRange(list.playerItemList[SelectPlayerItemList.currentLeftNumber - 1].transform.position.x, -1.2f, 0f);
 	}
 
 	[Fact]
