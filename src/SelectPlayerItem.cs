@@ -43,6 +43,9 @@ public class SelectPlayerItem : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(isInScreen()){
+			if(isTextureItSelf && !mainChildTexture.enabled){
+				mainChildTexture.enabled=true;
+			}
 			if(!mainChildTexture.gameObject.active ){
 				// Reactivating the whole tree restores children deactivated while off screen.
 				gameObject.SetActiveRecursively(true);

@@ -68,19 +68,22 @@ public class StoreItem : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(isInScreen()){
-			// Checking the child's active flag avoids re-activating every frame; SetStateShow is
-			// re-applied because SetActiveRecursively turns on every child, including the buy
-			// button and selected mark the state may hide.
-			if(mainChildTexture.gameObject.active == false){
+			// Checking the texture's active and enabled flags avoids re-activating every frame;
+			// SetStateShow is re-applied because SetActiveRecursively turns on every child,
+			// including the buy button and selected mark the state may hide.
+			if(mainChildTexture.gameObject.active == false || mainChildTexture.enabled == false){
 				gameObject.SetActiveRecursively(true);
+				mainChildTexture.enabled = true;
 				SetStateShow(currentItemState);
 			}
 		}else{
-			if(mainChildTexture.gameObject.active == true){
+			if(mainChildTexture.gameObject.active == true && mainChildTexture.enabled == true){
 				// Children are turned off but the root stays active so Update keeps running and
-				// can show the entry again.
+				// can show the entry again; the disabled texture marks it hidden when it is the
+				// root's own.
 				gameObject.SetActiveRecursively(false);
 				gameObject.active = true;
+				mainChildTexture.enabled = false;
 			}
 		}
 	}

@@ -34,6 +34,22 @@ public class ScreenRuleTests
 	}
 
 	[Fact]
+	public void StripItemsWithTheirOwnTextureShowAgainWhenTheyScrollBack()
+	{
+		GameObject entry = new GameObject("entry"), mark = new GameObject("mark"), card = new GameObject("card");
+		entry.AddComponent<GUITexture>(); entry.AddComponent<StoreItem>();
+		mark.transform.parent = entry.transform;
+		card.AddComponent<GUITexture>(); card.AddComponent<SelectPlayerItem>();
+		foreach (float x in new[] { 5f, 0.5f })
+		{
+			entry.transform.position = card.transform.position = new Vector3(x, 0.5f, 0);
+			Engine.Step();
+		}
+		Assert.True(mark.active);
+		Assert.True(card.guiTexture.enabled);
+	}
+
+	[Fact]
 	public void TheLeftArrowDuringAFlingBringsOnlyTheNextOpponent()
 	{
 		SelectPlayerItemList list = ((GameObject)Object.Instantiate(Resources.Load("UI/SelectPlayer"))).transform.GetComponentsInChildren<SelectPlayerItemList>()[0];
