@@ -152,6 +152,7 @@ public class model_girl : MonoBehaviour
 			return ;
 		}
 		
+		objectClothes.active = true;
 		// The texture depends on both the picked clothes and the skin in slot 0, so readDressAndOn
 		// must run first or slot 0 is 0.
 		objectClothes.renderer.sharedMaterial.mainTexture = Resources.Load(Store.girlClothes[Store.AI_Girl_picture_to_clothes[index, currentDress[0]]]) as Texture;

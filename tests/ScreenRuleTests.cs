@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>What the store and opponent strips, the game-over overlay, the menu start and a tour match's end show and keep.</summary>
+/// <summary>What the store and opponent strips, the store's model, the game-over overlay, the menu start and a tour match's end show and keep.</summary>
 public class ScreenRuleTests
 {
 	public ScreenRuleTests()
@@ -63,6 +63,17 @@ public class ScreenRuleTests
 		}
 		list.ClickedNextTexture(SelectPlayerItemList.runObject.MOVE_RIGHT);
 		Assert.InRange(list.playerItemList[SelectPlayerItemList.currentLeftNumber - 1].transform.position.x, -1.2f, 0f);
+	}
+
+	[Fact]
+	public void ClothesPickedForAGirlWearingNoneAreShown()
+	{
+		GameObject store = (GameObject)Object.Instantiate(Resources.Load("UI/UI_Store"));
+		model_girl girl = store.transform.GetComponentsInChildren<model_girl>()[0];
+		GameData.readGirlPlayerCurrentDress()[1] = -1;
+		girl.readDressAndOn();
+		girl.dressClothes(2);
+		Assert.True(girl.objectClothes.active);
 	}
 
 	[Fact]
