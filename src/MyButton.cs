@@ -252,7 +252,14 @@ public class MyButton : MonoBehaviour {
         }
 
 
-        relativeGUI.texture = buttonTexture[0];
+        if (button_actived_type == ButtonActiveType.CHANGE_TEXTURE)
+        {
+            relativeGUI.texture = buttonTexture[0];
+        }
+        else if (button_actived_type == ButtonActiveType.CHANGE_COLOR)
+        {
+            guiTexture.color = normalColor;
+        }
         transform.localScale = normalScale;
         guiTexture.pixelInset = normalPixelInset;
     }

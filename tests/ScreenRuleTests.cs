@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>What the store and opponent strips, the store's model, the game-over overlay, the menu start and a tour match's end show and keep.</summary>
+/// <summary>What the store and opponent strips, the store's model, a colour button, the game-over overlay, the menu start and a tour match's end show and keep.</summary>
 public class ScreenRuleTests
 {
 	public ScreenRuleTests()
@@ -74,6 +74,22 @@ public class ScreenRuleTests
 		girl.readDressAndOn();
 		girl.dressClothes(2);
 		Assert.True(girl.objectClothes.active);
+	}
+
+	[Fact]
+	public void AColourButtonTakesItsNormalColourBackWhenReleased()
+	{
+		GameObject g = new GameObject("bt");
+		g.AddComponent<GUITexture>().pixelInset = new Rect(0, 0, 40, 16);
+		MyButton bt = g.AddComponent<MyButton>();
+		bt.button_actived_type = MyButton.ButtonActiveType.CHANGE_COLOR;
+		foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Ended })
+		{
+			Input.SetTouch(new Touch { position = new Vector2(5, 5), phase = phase });
+			Engine.Step();
+		}
+		Assert.True(bt.isClicked);
+		Assert.Equal((Color)bt.normalColor, g.guiTexture.color);
 	}
 
 	[Fact]
