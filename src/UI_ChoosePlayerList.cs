@@ -401,7 +401,7 @@ public class UI_ChoosePlayerList : MonoBehaviour
 			{
                 setItemList[i-1].AIPhoto.texture = Resources.Load(Store.manFaceDir + i) as Texture;
 			}
-			for(int i = 30; i < setNumber; i++)
+			for(int i = 30; i <= setNumber; i++)
 			{
                 setItemList[i-1].AIPhoto.texture = Resources.Load(Store.manFaceDir + i) as Texture;
 			}
@@ -412,9 +412,9 @@ public class UI_ChoosePlayerList : MonoBehaviour
 			{
                 setItemList[i-1].AIPhoto.texture = Resources.Load(Store.girlFaceDir + i) as Texture;
 			}
-			for(int i = 30; i < setNumber; i++)
+			for(int i = 30; i <= setNumber; i++)
 			{
-                setItemList[i-1].AIPhoto.texture = Resources.Load(Store.manFaceDir + i) as Texture;
+                setItemList[i-1].AIPhoto.texture = Resources.Load(Store.girlFaceDir + i) as Texture;
 			}
 		}
 		
