@@ -401,11 +401,11 @@ public class SelectPlayerItemList : MonoBehaviour
 		// Reseeded from the clock on every Show so the order differs each time. The long tick
 		// count is truncated to int.
 		Random.seed = (int)System.DateTime.Now.Ticks;
-		// Range(0,i) excludes i, and the moved-down randNum[i] refills the taken slot, so each of
-		// randNum[0..30] is used once. At i 0 the range is empty and returns 0.
+		// Range(0,i+1) may pick i itself, and the moved-down randNum[i] refills the taken slot, so
+		// each of randNum[0..30] is used once.
 		for(int i=30;i>=0;i--)
 		{
-			int num = Random.Range(0,i);//get random number from 0 to i-1
+			int num = Random.Range(0,i+1);//get random number from 0 to i
 			AI_rand[i] = randNum[num];
 			randNum[num] = randNum[i];
 		}

@@ -278,7 +278,7 @@ public class Store {
 	//球拍提升力
 	public static float[] racketAddForce = {0.075f, 0.15f, 0.15f, 0.225f, 0.225f, 0.3f, 0.375f};
 	//帽子提升力
-	public static float[] capAddForce = {0.045f, 0.08f, 0.08f, 0.135f, 0.135f, 0.225f, 0.225f};
+	public static float[] capAddForce = {0.045f, 0.09f, 0.09f, 0.135f, 0.135f, 0.225f, 0.225f};
 	//围巾速度
 	public static float[] scarfAddSpeed = {0.045f, 0.09f, 0.09f, 0.135f, 0.135f, 0.225f, 0.225f};
 	//男生衣架速度

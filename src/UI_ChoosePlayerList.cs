@@ -561,7 +561,7 @@ public class UI_ChoosePlayerList : MonoBehaviour
 		// Fisher-Yates style shuffle of 0..31 into AI_rand; each value is used once.
 		for(int i = 31; i >= 0; i--)
 		{
-			int rand = Random.Range(0,i);
+			int rand = Random.Range(0,i+1);
 			AI_rand[i] = AI_init[rand];
 			AI_init[rand] = AI_init[i];
 		}

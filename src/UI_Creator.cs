@@ -132,17 +132,17 @@ public class UI_SetBuyCoin_Creator : MonoBehaviour
 
     public void SetButtonEnable(bool enable)
     {
-        if (UI_ChooseSet.instance != null) UI_ChooseSet.instance.SetButtonEnable(enable);
+        if (UI_buyCoin.instance != null) UI_buyCoin.instance.SetButtonEnable(enable);
     }
 
     public void enableButtons()
     {
-        if (UI_ChooseSet.instance != null) UI_ChooseSet.instance.SetButtonEnable(true);
+        if (UI_buyCoin.instance != null) UI_buyCoin.instance.SetButtonEnable(true);
     }
 
     public void disableButtons()
     {
-        if (UI_ChooseSet.instance != null) UI_ChooseSet.instance.SetButtonEnable(false);
+        if (UI_buyCoin.instance != null) UI_buyCoin.instance.SetButtonEnable(false);
     }
 
 }

@@ -66,9 +66,9 @@ public class UI_MoveTheButton : MonoBehaviour {
 					currentState=buttonState.TouchMove;
 				break;
 				case buttonState.TouchMove:                                           
-					// Horizontal drag is scaled by 2/width to fit GUITexture's 0..1 space, so the
+					// Horizontal drag is scaled by 1/width to fit GUITexture's 0..1 space, so the
 					// knob tracks the finger.
-					float dx=2*Input.GetTouch(0).deltaPosition.x/Screen.width;
+					float dx=Input.GetTouch(0).deltaPosition.x/Screen.width;
 					// Moves below 0.001 inch are ignored, which filters out jitter.
 					float shift=Input.GetTouch(0).deltaPosition.magnitude/GlobalDefine.GetDPI();
 					if(shift>0.001f)

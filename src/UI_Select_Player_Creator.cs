@@ -46,7 +46,7 @@ public class UI_Select_Player_Creator : MonoBehaviour {
 	}
 	
 	public bool isShowing(){
-		return gameObject.active;
+		return MonoInstance<UI_SelectPlayer>.instance!=null && MonoInstance<UI_SelectPlayer>.instance.gameObject.active;
 	}
 
 

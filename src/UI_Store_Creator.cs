@@ -94,9 +94,7 @@ public class UI_Store_Creator : MonoBehaviour {
 	public void SetButtonEnable(bool enable)
 	{
 		if(MonoInstance<UI_Store>.instance !=null){
-			// Every item button is always enabled; only the store's own buttons follow the
-			// argument.
-			MonoInstance<UI_Store>.instance.storeItemList.SetAllButtonEnable(true);
+			MonoInstance<UI_Store>.instance.storeItemList.SetAllButtonEnable(enable);
 			MonoInstance<UI_Store>.instance.SetButtonEnable(enable);
 		}
 	}
