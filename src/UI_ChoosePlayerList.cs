@@ -401,7 +401,7 @@ public class UI_ChoosePlayerList : MonoBehaviour
 			{
                 setItemList[i-1].AIPhoto.texture = Resources.Load(Store.manFaceDir + i) as Texture;
 			}
-			for(int i = 30; i < setNumber; i++)
+			for(int i = 30; i <= setNumber; i++)
 			{
                 setItemList[i-1].AIPhoto.texture = Resources.Load(Store.manFaceDir + i) as Texture;
 			}
@@ -412,9 +412,9 @@ public class UI_ChoosePlayerList : MonoBehaviour
 			{
                 setItemList[i-1].AIPhoto.texture = Resources.Load(Store.girlFaceDir + i) as Texture;
 			}
-			for(int i = 30; i < setNumber; i++)
+			for(int i = 30; i <= setNumber; i++)
 			{
-                setItemList[i-1].AIPhoto.texture = Resources.Load(Store.manFaceDir + i) as Texture;
+                setItemList[i-1].AIPhoto.texture = Resources.Load(Store.girlFaceDir + i) as Texture;
 			}
 		}
 		
@@ -436,6 +436,8 @@ public class UI_ChoosePlayerList : MonoBehaviour
 				RecyleTheItemPositions(setItemList[i].transform,false);
 			}
 		}
+		// A wrap changes the leftmost card, which the arrow moves walk from.
+		SetMinLeftNum();
 	}
 	
 	private void RecyleTheItemPositions(Transform Item,bool toLeft)
@@ -559,7 +561,7 @@ public class UI_ChoosePlayerList : MonoBehaviour
 		// Fisher-Yates style shuffle of 0..31 into AI_rand; each value is used once.
 		for(int i = 31; i >= 0; i--)
 		{
-			int rand = Random.Range(0,i);
+			int rand = Random.Range(0,i+1);
 			AI_rand[i] = AI_init[rand];
 			AI_init[rand] = AI_init[i];
 		}

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>What the store strip, the game-over overlay, the menu start and a tour match's end show and keep.</summary>
+/// <summary>What the store and opponent strips, the store's model, a colour button, the game-over overlay, the menu start and a tour match's end show and keep.</summary>
 public class ScreenRuleTests
 {
 	public ScreenRuleTests()
@@ -31,6 +31,65 @@ public class ScreenRuleTests
 		Assert.Equal(StoreItem.ItemState.NULL_HAVE_EQUIP, items[1].currentItemState);
 		Assert.Equal(StoreItem.ItemState.EQUIP_NOT_EQUIP, items[0].currentItemState);
 		Assert.Equal(1, ((int[])Kit.Call(Kit.Restarted("GameData"), "readBoyPlayerCurrentDress"))[10]);
+	}
+
+	[Fact]
+	public void StripItemsWithTheirOwnTextureShowAgainWhenTheyScrollBack()
+	{
+		GameObject entry = new GameObject("entry"), mark = new GameObject("mark"), card = new GameObject("card");
+		entry.AddComponent<GUITexture>(); entry.AddComponent<StoreItem>();
+		mark.transform.parent = entry.transform;
+		card.AddComponent<GUITexture>(); card.AddComponent<SelectPlayerItem>();
+		foreach (float x in new[] { 5f, 0.5f })
+		{
+			entry.transform.position = card.transform.position = new Vector3(x, 0.5f, 0);
+			Engine.Step();
+		}
+		Assert.True(mark.active);
+		Assert.True(card.guiTexture.enabled);
+	}
+
+	[Fact]
+	public void TheLeftArrowDuringAFlingBringsOnlyTheNextOpponent()
+	{
+		SelectPlayerItemList list = ((GameObject)Object.Instantiate(Resources.Load("UI/SelectPlayer"))).transform.GetComponentsInChildren<SelectPlayerItemList>()[0];
+		list.Show();
+		// A quick swipe right wraps the rightmost card to the left end, and the strip runs on.
+		for (int i = 0; i <= 12; i++)
+		{
+			Input.SetTouch(new Touch { position = new Vector2(100 + 50 * i, 240), deltaPosition = new Vector2(i == 0 ? 0 : 50, 0),
+				phase = i == 0 ? TouchPhase.Began : i < 12 ? TouchPhase.Moved : TouchPhase.Ended });
+			Engine.Step();
+		}
+		list.ClickedNextTexture(SelectPlayerItemList.runObject.MOVE_RIGHT);
+		Assert.InRange(list.playerItemList[SelectPlayerItemList.currentLeftNumber - 1].transform.position.x, -1.2f, 0f);
+	}
+
+	[Fact]
+	public void ClothesPickedForAGirlWearingNoneAreShown()
+	{
+		GameObject store = (GameObject)Object.Instantiate(Resources.Load("UI/UI_Store"));
+		model_girl girl = store.transform.GetComponentsInChildren<model_girl>()[0];
+		GameData.readGirlPlayerCurrentDress()[1] = -1;
+		girl.readDressAndOn();
+		girl.dressClothes(2);
+		Assert.True(girl.objectClothes.active);
+	}
+
+	[Fact]
+	public void AColourButtonTakesItsNormalColourBackWhenReleased()
+	{
+		GameObject g = new GameObject("bt");
+		g.AddComponent<GUITexture>().pixelInset = new Rect(0, 0, 40, 16);
+		MyButton bt = g.AddComponent<MyButton>();
+		bt.button_actived_type = MyButton.ButtonActiveType.CHANGE_COLOR;
+		foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Ended })
+		{
+			Input.SetTouch(new Touch { position = new Vector2(5, 5), phase = phase });
+			Engine.Step();
+		}
+		Assert.True(bt.isClicked);
+		Assert.Equal((Color)bt.normalColor, g.guiTexture.color);
 	}
 
 	[Fact]
