@@ -31,27 +31,26 @@ public class UI_BuyCoin_Creator : MonoBehaviour {
 	}
 	
 	public bool isShowing(){
-		return gameObject.active;
+		return MonoInstance<UI_buyCoin>.instance!=null && MonoInstance<UI_buyCoin>.instance.gameObject.active;
 	}
 
 	
 	//--------------- ok --------------------
 	public void SetButtonEnable(bool enable)
 	{
-		// Button calls go to the UI_ChooseSet instance, not to UI_buyCoin.
-		if(MonoInstance<UI_ChooseSet>.instance !=null){
-			MonoInstance<UI_ChooseSet>.instance.SetButtonEnable(enable);
+		if(MonoInstance<UI_buyCoin>.instance !=null){
+			MonoInstance<UI_buyCoin>.instance.SetButtonEnable(enable);
 		}
 	}
 	//-------------public -----------------
 	public void enableButtons(){
-		if(MonoInstance<UI_ChooseSet>.instance!=null){
-			MonoInstance<UI_ChooseSet>.instance.SetButtonEnable(true);
+		if(MonoInstance<UI_buyCoin>.instance!=null){
+			MonoInstance<UI_buyCoin>.instance.SetButtonEnable(true);
 		}
 	}
 	public void disableButtons(){
-		if(MonoInstance<UI_ChooseSet>.instance!=null){
-			MonoInstance<UI_ChooseSet>.instance.SetButtonEnable(false);
+		if(MonoInstance<UI_buyCoin>.instance!=null){
+			MonoInstance<UI_buyCoin>.instance.SetButtonEnable(false);
 		}
 	}
 }

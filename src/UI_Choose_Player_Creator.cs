@@ -40,7 +40,7 @@ public class UI_Choose_Player_Creator : MonoBehaviour {
 	}
 	
 	public bool isShowing(){
-		return gameObject.active;
+		return MonoInstance<UI_ChoosePlayer>.instance!=null && MonoInstance<UI_ChoosePlayer>.instance.gameObject.active;
 	}
 	
 	

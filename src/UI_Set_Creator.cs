@@ -42,7 +42,7 @@ public class UI_Set_Creator : MonoBehaviour {
 	}
 	
 	public bool isShowing(){
-		return gameObject.active;
+		return MonoInstance<UI_ChooseSet>.instance!=null && MonoInstance<UI_ChooseSet>.instance.gameObject.active;
 	}
 	
 	//-------------------------------- set all button enable -------------------------

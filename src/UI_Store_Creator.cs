@@ -76,7 +76,7 @@ public class UI_Store_Creator : MonoBehaviour {
 			creator.desdroyUI();
 	}
 	public bool isShowing(){
-		return gameObject.active;
+		return MonoInstance<UI_Store>.instance!=null && MonoInstance<UI_Store>.instance.gameObject.active;
 	}
 
 	//-------------- public all enable or disable ------------
