@@ -777,7 +777,7 @@ public partial class TennisHitForce
                 volleyStandPosition.y = 0;
 
                 //选择靠后的站位点。
-                if (volleyStandPosition.magnitude > 0.1f)
+                if (oldStandPosition2.magnitude > 0.1f)
                 {
                     if (afterStandPosition.magnitude > 0.1f)
                     {
@@ -843,9 +843,9 @@ public partial class TennisHitForce
 
                 //高手往前计算落地后的反弹求站位点。
                 float reachTimeAfterLand = 1000f;
-                // When the ball's time to the volley z is no more than the player's time to get
-                // there, a volley is returned at once.
-                if (realReachTimeOfBall <= reachTimeBeforeHit)
+                // When the player gets to the volley z no later than the ball, a volley is
+                // returned at once.
+                if (reachTimeBeforeHit <= realReachTimeOfBall)
                 {
                     TennisScript.playerCurrentHitMethod = TennisScript.playerHitMethod.PLAYER_HIT_METHOD_VOLLEY;
                     return oldStandPosition;
@@ -874,7 +874,7 @@ public partial class TennisHitForce
                     TennisScript.playerCurrentHitMethod = TennisScript.playerHitMethod.PLAYER_HIT_METHOD_AFTER_LAND;
                     return AfterStandPositionOld;
                 }
-                else if (volleyStandPosition2.magnitude > 0.1f)
+                else if (oldStandPosition.magnitude > 0.1f)
                 {
                     TennisScript.playerCurrentHitMethod = TennisScript.playerHitMethod.PLAYER_HIT_METHOD_VOLLEY;
                     return oldStandPosition;

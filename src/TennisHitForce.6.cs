@@ -70,7 +70,7 @@ public partial class TennisHitForce
 			volleyPositionHit.y = 0.0f;
 			// A result within 0.1 of the origin is treated as "no usable position", so that option
 			// is skipped.
-			if(volleyPositionHit.magnitude > 0.1f)
+			if(volleyHit.magnitude > 0.1f)
 			{
 				if(afterLandPositionHit.magnitude > 0.1f)
 				{
@@ -131,8 +131,8 @@ public partial class TennisHitForce
 			//网球到达网前球拍的时间
 			float hitVolleyTennisTime = Mathf.Abs((volleyPosition.z - GameControl.Tennis.position.z) / velocity.z);
 			float hitAfterLandTime = 1000.0f;
-			// The volley is taken when the AI arrives no later than the ball.
-			if(hitVolleyTennisTime <= hitVolleyTime)
+			// The volley is taken when there is one and the AI arrives no later than the ball.
+			if(volley.magnitude > 0.1f && hitVolleyTime <= hitVolleyTennisTime)
 			{
 				TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_VOLLEY;
 				return volley;
@@ -169,19 +169,19 @@ public partial class TennisHitForce
 
 				// Otherwise any usable volley position is returned even though the AI was judged
 				// late for it.
-				if (volleyPosition.magnitude > 0.1f) {
+				if (volley.magnitude > 0.1f) {
 					TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_VOLLEY;
 					return volley;
 				}
 					if(hitVolleyTime <= hitAfterLandTime)
 					{
-						TennisScript.playerCurrentHitMethod = TennisScript.playerHitMethod.PLAYER_HIT_METHOD_VOLLEY;
+						TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_VOLLEY;
 						return volley;
 					}
 					else
 					{
-						TennisScript.playerCurrentHitMethod = TennisScript.playerHitMethod.PLAYER_HIT_METHOD_AFTER_LAND;
-						return GetPlayerOrAIafterLandStandPosition(Force,mass,time,currentPosition,currentMethod,true);
+						TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_AFTER_LAND;
+						return GetPlayerOrAIafterLandStandPosition(Force,mass,time,currentPosition,currentMethod,false);
 					}
 			}
 

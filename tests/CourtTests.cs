@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>The court's line calls, the player's run to the ball, and the AI's serve and return choices.</summary>
+/// <summary>The court's line calls, the player's run to the ball, the AI's serve and return choices, and where and how both strike the ball.</summary>
 public class CourtTests
 {
 	static readonly float netZ = TennisSpace.middleMiddle.z, midX = TennisSpace.middleMiddle.x;
@@ -130,5 +130,52 @@ public class CourtTests
 			}
 		}
 		Assert.InRange(inCourt, shots * 3 / 4, shots - 1);
+	}
+
+	// The AI and the player where given, the ball, and a flat drive coming in; AI run speed as at start.
+	static Rigidbody Rally(Vector3 ai, Vector3 player)
+	{
+		GameLogic.AIplayer = new GameObject("AI").transform;
+		GameLogic.AIplayer.position = ai;
+		GameLogic.player = new GameObject("player").transform;
+		GameLogic.player.position = player;
+		AIPlayerDifficulty.runSpeed = 5.5f;
+		TennisScript.currentTennisFlyPattern = TennisScript.TennisFlyPattern.HIT_ZHENGPAI;
+		TennisState.currentState = TennisState.state.TENNIS_STATE_IS_RUNNING_TO_ME;
+		return GameControl.Tennis = new GameObject("tennis").AddComponent<Rigidbody>();
+	}
+
+	// The same place or flight seen from the other end of the court.
+	static Vector3 Mirror(Vector3 p) { return new Vector3(p.x, p.y, 2 * netZ - p.z); }
+
+	[Fact]
+	public void NearTheNetTheAIAndThePlayerGoWhereTheyCanReachTheBall()
+	{
+		Rigidbody ball = Rally(Vector3.zero, At(-4, netZ + 3));
+		// After a slice the AI plays from mid-court as from the net.
+		AIPlayerMove.AIplayerHitMethod = TennisScript.TennisFlyPattern.HIT_BACKSPIN;
+		// AI, ball, ball's velocity: late for the volley but in time after the bounce; a ball too low
+		// to volley; too low to volley and too far to reach after the bounce; too low to volley, from
+		// behind the service line.
+		Vector3[,] rallies = { { At(-4, netZ - 6), new Vector3(0.5f, 1, netZ + 8), new Vector3(0, 3, -14) },
+			{ At(-4, netZ - 3), new Vector3(-3, 1, netZ + 4), new Vector3(0, 3, -8) },
+			{ At(-4, netZ - 3), new Vector3(0.5f, 1, netZ + 4), new Vector3(0, 2, -10) },
+			{ At(-4, netZ - 9), new Vector3(4, 1, netZ + 4), new Vector3(0, 2, -10) } };
+		for (int i = 0; i < rallies.GetLength(0); i++)
+		{
+			GameLogic.AIplayer.position = rallies[i, 0];
+			ball.position = rallies[i, 1];
+			TennisScript.playerCurrentHitMethod = TennisScript.playerHitMethod.PLAYER_HIT_METHOD_BLOCK;
+			Vector3 spot = TennisHitForce.GetAIPlayerBestStandPositionAndSetHitMethod(rallies[i, 2], 1, 1, rallies[i, 1], TennisScript.TennisFlyPattern.HIT_ZHENGPAI);
+			Assert.Equal(TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_AFTER_LAND, TennisScript.AIplayerCurrentHitMethod);
+			Assert.InRange(spot.z, 1, netZ);
+			Assert.Equal(TennisScript.playerHitMethod.PLAYER_HIT_METHOD_BLOCK, TennisScript.playerCurrentHitMethod);
+		}
+		// The player at the net, the last ball seen from the other end.
+		ball.position = Mirror(rallies[2, 1]);
+		Vector3 playerSpot = TennisHitForce.GetPlayerBestStandPositionAndSetHitMethod(new Vector3(0, 2, 10), 1, 1, ball.position, TennisScript.TennisFlyPattern.HIT_ZHENGPAI);
+		Assert.Equal(TennisScript.playerHitMethod.PLAYER_HIT_METHOD_AFTER_LAND, TennisScript.playerCurrentHitMethod);
+		Assert.InRange(playerSpot.z, netZ + 3, TennisSpace.middleBottom.z);
+		AIPlayerMove.AIplayerHitMethod = TennisScript.TennisFlyPattern.HIT_ZHENGPAI;
 	}
 }
