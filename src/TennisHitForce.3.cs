@@ -124,7 +124,7 @@ public partial class TennisHitForce
 			float t1 = g / 2.0f;
 			float t2 = -bounceVelocity.y;
 			float a = currentLowestCheckHigh - bouncePosition.y;
-			if (nextVelocity.y < 0) {
+			if (bounceVelocity.y < 0) {
 				
 				
 				
@@ -241,9 +241,9 @@ public partial class TennisHitForce
 				a = currentEnterCheckHigh - bouncePosition.y;
 
 				// The - root is the earlier crossing, on the way up. This branch covers a ball
-				// still rising at middleMiddle.
+				// still rising at the bounce z; an apex under the upper height ends the window at it.
 				float lowestMoveTime = (-t2 - Mathf.Sqrt (
-					Mathf.Abs(Mathf.Pow (t2, 2) - 4 * t1 * a)
+					highestPosition < currentEnterCheckHigh ? 0 : Mathf.Abs(Mathf.Pow (t2, 2) - 4 * t1 * a)
 				)) / (2 * t1);
 
 				LowestPointHigh = bouncePosition.z + lowestMoveTime * bounceVelocity.z;
@@ -433,7 +433,7 @@ public partial class TennisHitForce
 			float a = currentLowestCheckHigh - bouncePosition.y;
 			// The same three cases as above, now for the low smash band from mixHitable to
 			// maxHitable. Success here sets the LOW method.
-			if (nextVelocity.y < 0) {
+			if (bounceVelocity.y < 0) {
 
 
 
@@ -525,7 +525,7 @@ public partial class TennisHitForce
 				a = currentEnterCheckHigh - bouncePosition.y;
 
 				float lowestMoveTime = (-t2 - Mathf.Sqrt (
-					Mathf.Abs(Mathf.Pow (t2, 2) - 4 * t1 * a)
+					highestPosition < currentEnterCheckHigh ? 0 : Mathf.Abs(Mathf.Pow (t2, 2) - 4 * t1 * a)
 				)) / (2 * t1);
 
 				LowestPointHigh = bouncePosition.z + lowestMoveTime * bounceVelocity.z;

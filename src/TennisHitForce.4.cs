@@ -93,7 +93,7 @@ public partial class TennisHitForce {
 			float t3max1 = gremtation / 2;
 			float t3max2 = -topNetTennisVelocity.y;
 			float t3max3 = hight7 - v3middle.y;
-			if (tennisToGroundVelocity.y < 0) {
+			if (topNetTennisVelocity.y < 0) {
 				// The root of g/2 t² - v t + (h - y0) = 0 gives the time to reach height h. Abs
 				// hides a negative discriminant, so a height the ball never reaches still yields a
 				// time instead of NaN.
@@ -153,8 +153,8 @@ public partial class TennisHitForce {
 				float t3max32 = -topNetTennisVelocity.y;
 				float t3max33 = hight8 - v3middle.y;
 				// The minus root picks the earlier, ascending crossing, unlike the plus root used
-				// when the ball is falling.
-				float t3 = (-t3max32 - Mathf.Sqrt (Mathf.Abs (Mathf.Pow (t3max32, 2) - 4 * t3max31 * t3max33))) / (2 * t3max31);
+				// when the ball is falling. An apex under hight8 ends the window at the apex.
+				float t3 = (-t3max32 - Mathf.Sqrt (highHeight < hight8 ? 0 : Mathf.Abs (Mathf.Pow (t3max32, 2) - 4 * t3max31 * t3max33))) / (2 * t3max31);
 				t3max = v3middle.z + t3 * topNetTennisVelocity.z;
 
 				if (v3middle.y < hight7) {
@@ -245,7 +245,7 @@ public partial class TennisHitForce {
 			float t3max11 = gremtation / 2;
 			float t3max12 = -topNetTennisVelocity.y;
 			float t3max13 = hight11 - v3middle.y;
-			if (tennisToGroundVelocity.y < 0) {
+			if (topNetTennisVelocity.y < 0) {
 				float t3 = (-t3max12 + Mathf.Sqrt (Mathf.Abs (Mathf.Pow (t3max12, 2) - 4 * t3max11 * t3max13))) / (2 * t3max11);
 				t3min = v3middle.z + t3 * topNetTennisVelocity.z;
 				if (v3middle.y > hight12) {
@@ -289,7 +289,8 @@ public partial class TennisHitForce {
 				float t3max1 = gremtation / 2;
 				float t3max2 = -topNetTennisVelocity.y;
 				float t3max3 = hight12 - v3middle.y;
-				float t3 = (-t3max2 - Mathf.Sqrt (Mathf.Abs (Mathf.Pow (t3max2, 2) - 4 * t3max1 * t3max3))) / (2 * t3max1);
+				// An apex under hight12 ends the window at the apex.
+				float t3 = (-t3max2 - Mathf.Sqrt (highHeight < hight12 ? 0 : Mathf.Abs (Mathf.Pow (t3max2, 2) - 4 * t3max1 * t3max3))) / (2 * t3max1);
 				t3min = v3middle.z + t3 * topNetTennisVelocity.z;
 
 				if (v3middle.y < hight11) {

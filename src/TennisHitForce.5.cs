@@ -343,9 +343,8 @@ public partial class TennisHitForce
                     }
                     if ((GameLogic.AIplayer.position - newBestHiPosition).magnitude > (GameLogic.AIplayer.position - newFinalBestHiPosition).magnitude)
                     {
-                        // On this AI path the band test is made on the earlier point, not on the
-                        // falling one.
-                        if (newBestHiPosition.x < 5.54711f && newBestHiPosition.x > -4.366076f)
+                        // As for the player, the shifted falling point must lie inside the x band.
+                        if (newFinalBestHiPosition.x < 5.54711f && newFinalBestHiPosition.x > -4.366076f)
                         {
                             isAfterFall = true;
                             bestHiPosition = finalBestHight;
@@ -414,6 +413,7 @@ public partial class TennisHitForce
             netPosition.x = netPosition.x + netVelocity.x * t2;
             netPosition.y = netPosition.y + Mathf.Pow(t2, 2) * tennisMinAccerlate / 2;
             netPosition.z = netPosition.z + netVelocity.z * t2;
+            netVelocity.y = 0;
         }
         float downHigh = TennisSpace.game_hit_fail_high.volleyLowestHigh;
         float highHigh = TennisSpace.game_hit_fail_high.volleyLargestHigh;
@@ -439,7 +439,8 @@ public partial class TennisHitForce
             float a2 = tennisMinAccerlate / 2;
             float b2 = -netVelocity.y;
             float c2 = highHigh - netPosition.y;
-            float t3 = (-b2 + Mathf.Sqrt(Mathf.Abs(Mathf.Pow(b2, 2) - 4 * a2 * c2))) / (2 * a2);
+            // A ball already under the high height can be hit from this point on.
+            float t3 = netPosition.y < highHigh ? 0 : (-b2 + Mathf.Sqrt(Mathf.Abs(Mathf.Pow(b2, 2) - 4 * a2 * c2))) / (2 * a2);
             minZ = netPosition.z + t3 * netVelocity.z;
         }
         //首先找到能到达的最佳落点，找到站位点，如果站位点在限定的区域内，就用它。
@@ -530,6 +531,7 @@ public partial class TennisHitForce
             netPosition.x = netPosition.x + netVelocity.x * t2;
             netPosition.y = netPosition.y + Mathf.Pow(t2, 2) * tennisMinAccerlate / 2;
             netPosition.z = netPosition.z + netVelocity.z * t2;
+            netVelocity.y = 0;
         }
         float downHigh = TennisSpace.game_hit_fail_high.volleyLowestHigh;
         float highHigh = TennisSpace.game_hit_fail_high.volleyLargestHigh;
@@ -552,7 +554,8 @@ public partial class TennisHitForce
             float a2 = tennisMinAccerlate / 2;
             float b2 = -netVelocity.y;
             float c2 = highHigh - netPosition.y;
-            float t3 = (-b2 + Mathf.Sqrt(Mathf.Abs(Mathf.Pow(b2, 2) - 4 * a2 * c2))) / (2 * a2);
+            // A ball already under the high height can be hit from this point on.
+            float t3 = netPosition.y < highHigh ? 0 : (-b2 + Mathf.Sqrt(Mathf.Abs(Mathf.Pow(b2, 2) - 4 * a2 * c2))) / (2 * a2);
             maxZ = netPosition.z + t3 * netVelocity.z;
         }
         //首先找到能到达的最佳落点，找到站位点，如果站位点在限定的区域内，就用它。

@@ -147,6 +147,7 @@ public class CourtTests
 
 	// The same place or flight seen from the other end of the court.
 	static Vector3 Mirror(Vector3 p) { return new Vector3(p.x, p.y, 2 * netZ - p.z); }
+	static Vector3 Turned(Vector3 v) { return new Vector3(v.x, v.y, -v.z); }
 
 	[Fact]
 	public void NearTheNetTheAIAndThePlayerGoWhereTheyCanReachTheBall()
@@ -177,5 +178,41 @@ public class CourtTests
 		Assert.Equal(TennisScript.playerHitMethod.PLAYER_HIT_METHOD_AFTER_LAND, TennisScript.playerCurrentHitMethod);
 		Assert.InRange(playerSpot.z, netZ + 3, TennisSpace.middleBottom.z);
 		AIPlayerMove.AIplayerHitMethod = TennisScript.TennisFlyPattern.HIT_ZHENGPAI;
+	}
+
+	[Fact]
+	public void EachStrokesSpotLiesWhereTheBallPassesAtThatStrokesHeight()
+	{
+		Rigidbody ball = Rally(At(midX, 8), Mirror(At(midX, 8)));
+		Vector3 from = new Vector3(midX, 1, 22);
+		// Lobs that rise over the net and fall at the AI's hit plane, to the high and to the low smash
+		// height: the AI smashes them where it stands, and so does the player at the other end.
+		Vector3[] lobs = { new Vector3(0, 6, -18), new Vector3(0, 5, -22) };
+		for (int i = 0; i < lobs.Length; i++)
+		{
+			ball.position = from;
+			Assert.Equal(8, TennisHitForce.GetAIPlayerHighPressureHighAndLow(lobs[i]).z, 2);
+			Assert.Equal(i == 0 ? TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_HIGH : TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_LOW, TennisScript.AIplayerCurrentHitMethod);
+			ball.position = Mirror(from);
+			Assert.Equal(Mirror(At(midX, 8)).z, TennisHitForce.GetPlayerHighPressureHighAndLow(Turned(lobs[i])).z, 2);
+			Assert.Equal((int)TennisScript.AIplayerCurrentHitMethod, (int)TennisScript.playerCurrentHitMethod);
+		}
+		// A lob still rising at the AI's volley line is volleyed where it comes down to the volley
+		// height; a ball already under that height where the AI stands.
+		GameLogic.AIplayer.position = At(midX, 9);
+		GameLogic.player.position = Mirror(At(midX, 9));
+		float top = 0.5f + 5.5f * 5.5f / (2 * PhysicsCalculate.g), topZ = 22 - 25 * 5.5f / PhysicsCalculate.g;
+		float down = topZ - 25 * Mathf.Sqrt(2 * (top - TennisSpace.game_hit_fail_high.volleyLargestHigh) / PhysicsCalculate.g);
+		Vector3[,] volleys = { { new Vector3(midX, 0.5f, 22), new Vector3(0, 5.5f, -25), At(midX, down) }, { from, new Vector3(0, 3, -25), At(midX, 9) } };
+		for (int i = 0; i < volleys.GetLength(0); i++)
+		{
+			Assert.Equal(volleys[i, 2].z, TennisHitForce.GetAIPlayerVolleyStandPosition(volleys[i, 1], volleys[i, 0]).z, 2);
+			Assert.Equal(Mirror(volleys[i, 2]).z, TennisHitForce.GetPlayerVolleyStandPosition(Turned(volleys[i, 1]), Mirror(volleys[i, 0])).z, 2);
+		}
+		// A ball bouncing away wide, with the AI out wide, is taken on its way up, as it comes down
+		// outside the side band.
+		GameLogic.AIplayer.position = At(6, 0);
+		TennisHitForce.GetPlayerOrAIafterLandStandPosition(new Vector3(4, 3, -15), 1, 1, from, TennisScript.TennisFlyPattern.HIT_ZHENGPAI, false);
+		Assert.False(TennisHitForce.isAfterFall);
 	}
 }
