@@ -268,7 +268,7 @@ public class PhysicsCalculate
         }
         else if (bestTennisZPos > (player_bestPosition_z - longBestPositionExtendTime - shortBestPositionExtendTime - longOutBestPositionExtendTime))
         {
-            GameLogic.bestHitTime = (player_bestPosition_z - longBestPositionExtendTime - shortBestPositionExtendTime - bestTennisZPos) / longOutBestPositionExtendTime - 1;
+            GameLogic.bestHitTime = -(player_bestPosition_z - longBestPositionExtendTime - shortBestPositionExtendTime - bestTennisZPos) / longOutBestPositionExtendTime;
         }
         else
         {
@@ -543,9 +543,8 @@ public class PhysicsCalculate
             high = all_high - 1;
         }
         float pass_net_high = pass_net_min_high + Mathf.Abs(high * (land_max_high - pass_net_min_high) / all_high);
-        // Any level below about 9 gives a height under land_max_high - 0.1, so zero is returned
-        // unless the minimum was already close.
-        if (pass_net_high < land_max_high - 0.1f)
+        // Only a height under the minimum clearance returns zero.
+        if (pass_net_high < pass_net_min_high - 0.1f)
         {
             return Vector3.zero;
         }

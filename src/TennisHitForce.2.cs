@@ -681,9 +681,9 @@ public partial class TennisHitForce {
         // away gets no support force.
         if (tempAngle < 90 && tempAngle > -90)
         {
-            // The support force is the projection onto the normal. The sideways x part is passed
-            // through unchanged.
-            float supportY = hitForce.magnitude * Mathf.Cos(tempAngle * Mathf.Deg2Rad);
+            // The support force is the projection of the z-y part onto the normal. The sideways x
+            // part is passed through unchanged.
+            float supportY = racquetForce.magnitude * Mathf.Cos(tempAngle * Mathf.Deg2Rad);
 
 
             Vector3 supportV = Vector3.zero;
@@ -728,7 +728,7 @@ public partial class TennisHitForce {
 
         if (tempAngle < 90 && tempAngle > -90)
         {
-            float supportY = hitForce.magnitude * Mathf.Cos(tempAngle * Mathf.Deg2Rad);
+            float supportY = racquetForce.magnitude * Mathf.Cos(tempAngle * Mathf.Deg2Rad);
 
 
             Vector3 supportV = Vector3.zero;

@@ -17,6 +17,7 @@ public partial class TennisHitForce {
 		float deltaBarrierPoint = netHigh + deltaHighBarrierPoint;
 		float  heightPoint = 0.2598967f;
 		deltaHigh += 0.4f;
+		deltaBarrierPoint += 0.4f;
 		// Balls at or below this height give a zero angle and clear the racket velocity. The
 		// caller treats an angle of 1 or less as no stroke.
 		if(tennisPosition.y <= heightPoint){

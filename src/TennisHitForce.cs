@@ -188,7 +188,7 @@ public partial class TennisHitForce {
 			float tmpAngle0 = 50;
 			float resultSinAngle0 = GetTheAngleWithNegative(middlePosition - tennisPosition, TennisSpace.rightSecondTop - tennisPosition);
 
-			if (fingerAngle > tmpAngle0)
+			if (fingerAngle < tmpAngle0)
 			{
 				float tmpAngleX = Mathf.Abs(fingerAngle / tmpAngle0 * 90);
 				fingerAngle = Mathf.Sin(tmpAngleX * Mathf.Deg2Rad) * resultSinAngle0; 

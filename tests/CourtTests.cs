@@ -215,4 +215,57 @@ public class CourtTests
 		TennisHitForce.GetPlayerOrAIafterLandStandPosition(new Vector3(4, 3, -15), 1, 1, from, TennisScript.TennisFlyPattern.HIT_ZHENGPAI, false);
 		Assert.False(TennisHitForce.isAfterFall);
 	}
+
+	[Fact]
+	public void TheAIsReturnCrossesTheNetAtTheHeightOfItsLevel()
+	{
+		Rally(At(midX, 1), Vector3.zero);
+		TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_AFTER_LAND;
+		GameRule.currentGameMode = GameRule.GameMode.QUICK_PLAYER;
+		AIPlayerDifficulty.hasInit = false;
+		AIPlayerDifficulty.InitAICapacity();
+		AIPlayerDifficulty.SetAIplayerPassNetHighDifficulity();
+		// The level sets the height in tenths from the lowest clearance up to the stroke's own arc.
+		Vector3 from = new Vector3(midX, 1, 1), stroke = new Vector3(0, 6, 20);
+		float t = (netZ - from.z) / stroke.z, g = PhysicsCalculate.g;
+		float arc = from.y + stroke.y * t - g * t * t / 2, lowest = PhysicsCalculate.GetPassNetLowestHigh(midX, TennisScript.TennisFlyPattern.HIT_ZHENGPAI);
+		float height = lowest + (AIPlayerDifficulty.GetAIplayerPassNetHighDifficulity() - 1) * (arc - lowest) / 10;
+		Vector3 shot = PhysicsCalculate.AIplayerDecideThePastNetHigh(from, At(midX, 20), stroke);
+		t = (netZ - from.z) / shot.z;
+		Assert.Equal(height, from.y + shot.y * t - g * t * t / 2, 2);
+	}
+
+	[Fact]
+	public void TimingAimAndRacketMathsFollowTheirInputs()
+	{
+		Rigidbody ball = Rally(Vector3.zero, Vector3.zero);
+		// The timing ratio falls from 0 to -1 over the 5 m beyond the in-time band, which ends 4.5 m
+		// short of the best spot, 0.3 m behind the run's end.
+		PlayerMove.PlayerRunToDestination = At(midX, 24);
+		foreach (float beyond in new[] { 0.5f, 4.5f })
+		{
+			ball.position = At(midX, 24.3f - 4.5f - beyond);
+			PhysicsCalculate.SetPlayerBestHitTimeRadio();
+			Assert.Equal(-beyond / 5, GameLogic.bestHitTime, 3);
+		}
+		// A backspin's racket angle holds steady through its best band of heights.
+		ball.position = new Vector3(midX, 1.5f, 22);
+		Assert.Equal(TennisHitForce.BackspinSetAngle(ball.position, Vector3.zero), TennisHitForce.BackspinSetAngle(new Vector3(midX, 1.75f, 22), Vector3.zero));
+		// A wider swipe to the right aims wider.
+		float[] aim = new float[3], swipe = { 10, 30, 60 };
+		for (int i = 0; i < 3; i++)
+			aim[i] = Mathf.Abs(TennisHitForce.GetTheAngleByFingerDirection(new Vector3(100 * Mathf.Tan(swipe[i] * Mathf.Deg2Rad), 100, 0), ball.position, TennisSpace.leftSecondTop,
+				(TennisSpace.middleSecondTop + TennisSpace.middleTop) / 2, TennisSpace.rightSecondTop, -80, 80, -80, 80));
+		Assert.True(aim[0] < aim[1] && aim[1] < aim[2]);
+		// A sideways part of the hit adds no lift or depth to the racket's push.
+		Vector3 straight = new Vector3(0, 5, -20), sideways = new Vector3(8, 5, -20);
+		Vector3 push = TennisHitForce.GetTheSupportForceFromPlayerHitForce(straight, 85, 1), sidePush = TennisHitForce.GetTheSupportForceFromPlayerHitForce(sideways, 85, 1);
+		Assert.True(push.magnitude > 1);
+		Assert.Equal(push.y, sidePush.y, 3);
+		Assert.Equal(push.z, sidePush.z, 3);
+		push = TennisHitForce.GetTheSupportForceFromAIPlayerHitForce(Turned(straight), 85, 1);
+		sidePush = TennisHitForce.GetTheSupportForceFromAIPlayerHitForce(Turned(sideways), 85, 1);
+		Assert.True(push.magnitude > 1);
+		Assert.Equal(push.y, sidePush.y, 3);
+	}
 }
