@@ -194,7 +194,7 @@ public class PhysicsCalculate
                         }
                         else
                         {
-                            finalPosition.x = TennisSpace.rightSecondTop.x - ((angleWithMinus - rightMaxAngle) / (80f - rightMaxAngle)) * snsorWidthShort;
+                            finalPosition.x = TennisSpace.rightSecondTop.x - ((angleWithMinus - rightMaxAngle) / (90f - rightMaxAngle)) * snsorWidthShort;
                         }
                     } break;
                 case GameRule.servePlace.SERVE_PLACE_4_RIGHT:

@@ -861,9 +861,8 @@ public partial class TennisHitForce {
 			 x = middlePosition.z;
 			float tmpValue = (x - lValue) / kValue;
 			
-			// The test uses 0.2 but the clamp uses 0.5, so a value between those two bounds is
-			// moved further in.
-			if (tmpValue > TennisSpace.leftTop.x - 0.2f){
+			// x is clamped 0.5 inside the sidelines.
+			if (tmpValue > TennisSpace.leftTop.x - 0.5f){
 				tmpValue = TennisSpace.leftTop.x - 0.5f;
 			}
 			else if (tmpValue < TennisSpace.rightTop.x + 0.5f){
