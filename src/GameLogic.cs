@@ -568,7 +568,7 @@ public class GameLogic : MonoBehaviour {
         Vector3 AntimissileForce = Vector3.zero;
         // Angles of 1 degree or less count as a miss. No counter-force is added, and the hit sound
         // is also skipped below.
-        if (TennisHitForce.playerRacketAngle > 1f)
+        if (racketAngle > 1f)
         {
             AntimissileForce = TennisHitForce.PlayerSimulateTheTennisAntimissileWithLossingEnergyAndCancelXaxisVelocity(GameControl.Tennis.velocity, GameControl.Tennis.mass, deltatime, racketAngle, 0.3f);
         }
