@@ -570,10 +570,10 @@ public class GameLogic : MonoBehaviour {
         // is also skipped below.
         if (racketAngle > 1f)
         {
-            AntimissileForce = TennisHitForce.PlayerSimulateTheTennisAntimissileWithLossingEnergyAndCancelXaxisVelocity(GameControl.Tennis.velocity, GameControl.Tennis.mass, deltatime, racketAngle, 0.3f);
+            AntimissileForce = TennisHitForce.PlayerSimulateTheTennisAntimissileWithLossingEnergyAndCancelXaxisVelocity(GameControl.Tennis.velocity, GameControl.Tennis.mass, deltatime, racketAngle, RacketParameter.racketAntimissileRemainRadio);
         }
         Vector3 hitForce = TennisHitForce.GetForceByMassAndVelocity(racketVelocity, 1, deltatime);
-        SupportForce = TennisHitForce.GetTheSupportForceFromPlayerHitForce(hitForce, racketAngle, 1);
+        SupportForce = TennisHitForce.GetTheSupportForceFromPlayerHitForce(hitForce, racketAngle, RacketParameter.racketHitRemainRadio);
         Vector3 force = SupportForce + AntimissileForce;
         GameControl.Tennis.AddForce(force);
         // The force is scaled by deltatime as an impulse, then added to mass times the current
@@ -698,10 +698,10 @@ public class GameLogic : MonoBehaviour {
 
         if (racketAngle > 1f)
         {
-            AntimissileForce = TennisHitForce.PlayerSimulateTheTennisAntimissileWithLossingEnergyAndCancelXaxisVelocity(GameControl.Tennis.velocity, GameControl.Tennis.mass, deltatime, racketAngle,0.3f);
+            AntimissileForce = TennisHitForce.PlayerSimulateTheTennisAntimissileWithLossingEnergyAndCancelXaxisVelocity(GameControl.Tennis.velocity, GameControl.Tennis.mass, deltatime, racketAngle,RacketParameter.racketAntimissileRemainRadio);
         }
         Vector3 hitForce = TennisHitForce.GetForceByMassAndVelocity(racketVelocity, 1, deltatime);
-        SupportForce = TennisHitForce.GetTheSupportForceFromPlayerHitForce(hitForce, racketAngle, 1);
+        SupportForce = TennisHitForce.GetTheSupportForceFromPlayerHitForce(hitForce, racketAngle, RacketParameter.racketHitRemainRadio);
 
         Vector3 force = SupportForce + AntimissileForce;
         if (IsHit && GameRule.currentGameMode != GameRule.GameMode.TRANNING)
@@ -1021,9 +1021,9 @@ public class GameLogic : MonoBehaviour {
             {
                 Vector3 AntimissileForce = Vector3.zero;
                 
-                AntimissileForce = TennisHitForce.AIPlayerSimulateTheTennisAntimissileWithLossingEnergyAndCancelXaxisVelocity(GameControl.Tennis.velocity, GameControl.Tennis.mass, deltaTime, racketAngle, 0.25f);
+                AntimissileForce = TennisHitForce.AIPlayerSimulateTheTennisAntimissileWithLossingEnergyAndCancelXaxisVelocity(GameControl.Tennis.velocity, GameControl.Tennis.mass, deltaTime, racketAngle, RacketParameter.AIracketAntimissileRemainRadio);
                 Vector3 hitForce = TennisHitForce.GetForceByMassAndVelocity(racketVelocity, 1, deltaTime);
-                Vector3 SupportForce = TennisHitForce.GetTheSupportForceFromAIPlayerHitForce(hitForce, racketAngle, 1);
+                Vector3 SupportForce = TennisHitForce.GetTheSupportForceFromAIPlayerHitForce(hitForce, racketAngle, RacketParameter.AIracketHitRemainRadio);
                 Vector3 force = SupportForce + AntimissileForce;
                 Vector3 currentTestVelocity = (force * deltaTime + GameControl.Tennis.velocity * GameControl.Tennis.mass) / GameControl.Tennis.mass;
                 Vector3 currentLandPosition1 = TennisHitForce.GetLandPositionWithVelocity(currentTestVelocity, GameControl.Tennis.position,true);
