@@ -559,7 +559,7 @@ public class GameLogic : MonoBehaviour {
 
             destination = PhysicsCalculate.PlayerGetServePosition(leftMaxAngle,rightMaxAngle ,finger_para.direction, GameControl.Tennis.position, destination);
         }
-        TennisHitForce.GetPlayerRacketVelocityAndAngle(transform.position, GameControl.Tennis.position, GameControl.Tennis.velocity, GameControl.Tennis.mass, TennisScript.currentTennisFlyPattern,1,deltatime, destination);
+        TennisHitForce.GetPlayerRacketVelocityAndAngle(transform.position, GameControl.Tennis.position, GameControl.Tennis.velocity, GameControl.Tennis.mass, TennisScript.currentTennisFlyPattern,RacketParameter.racketMass,deltatime, destination);
         TennisScript.tr.time = TennisScript.trTime;
         TennisState.SetCurrentState(TennisState.state.TENNIS_STATE_PLAYER_HAS_SERVE);
         Vector3 racketVelocity = TennisHitForce.playerRacketHitVelocity;
@@ -572,7 +572,7 @@ public class GameLogic : MonoBehaviour {
         {
             AntimissileForce = TennisHitForce.PlayerSimulateTheTennisAntimissileWithLossingEnergyAndCancelXaxisVelocity(GameControl.Tennis.velocity, GameControl.Tennis.mass, deltatime, racketAngle, RacketParameter.racketAntimissileRemainRadio);
         }
-        Vector3 hitForce = TennisHitForce.GetForceByMassAndVelocity(racketVelocity, 1, deltatime);
+        Vector3 hitForce = TennisHitForce.GetForceByMassAndVelocity(racketVelocity, RacketParameter.racketMass, deltatime);
         SupportForce = TennisHitForce.GetTheSupportForceFromPlayerHitForce(hitForce, racketAngle, RacketParameter.racketHitRemainRadio);
         Vector3 force = SupportForce + AntimissileForce;
         GameControl.Tennis.AddForce(force);
@@ -662,7 +662,7 @@ public class GameLogic : MonoBehaviour {
             }
 
             TennisScript.SetCurrentHitMethod(Player.currentMethod);
-            TennisHitForce.GetPlayerRacketVelocityAndAngle(transform.position, GameControl.Tennis.position, GameControl.Tennis.velocity, GameControl.Tennis.mass, Player.currentMethod, 1, deltaTime, Vector3.zero);
+            TennisHitForce.GetPlayerRacketVelocityAndAngle(transform.position, GameControl.Tennis.position, GameControl.Tennis.velocity, GameControl.Tennis.mass, Player.currentMethod, RacketParameter.racketMass, deltaTime, Vector3.zero);
             Player_ServeAndHitTennisDoTheSameThing(deltaTime, true);
             TennisState.SetCurrentState(TennisState.state.TENNIS_STATE_IS_RUNNING_TO_AI);
         }
@@ -700,7 +700,7 @@ public class GameLogic : MonoBehaviour {
         {
             AntimissileForce = TennisHitForce.PlayerSimulateTheTennisAntimissileWithLossingEnergyAndCancelXaxisVelocity(GameControl.Tennis.velocity, GameControl.Tennis.mass, deltatime, racketAngle,RacketParameter.racketAntimissileRemainRadio);
         }
-        Vector3 hitForce = TennisHitForce.GetForceByMassAndVelocity(racketVelocity, 1, deltatime);
+        Vector3 hitForce = TennisHitForce.GetForceByMassAndVelocity(racketVelocity, RacketParameter.racketMass, deltatime);
         SupportForce = TennisHitForce.GetTheSupportForceFromPlayerHitForce(hitForce, racketAngle, RacketParameter.racketHitRemainRadio);
 
         Vector3 force = SupportForce + AntimissileForce;
@@ -1004,7 +1004,7 @@ public class GameLogic : MonoBehaviour {
             {
                 landPosition = AIPlayerDifficulty.GetAIPlayerLandPositionDepandHitMethod(AIPlayerMove.AIplayerHitMethod, GameControl.Tennis.velocity);
             }
-            TennisHitForce.GetAIPlayerRacketVelocityAndAngle(landPosition, GameControl.Tennis.position, GameControl.Tennis.velocity, GameControl.Tennis.mass, AIPlayerMove.AIplayerHitMethod, 1, deltaTime);
+            TennisHitForce.GetAIPlayerRacketVelocityAndAngle(landPosition, GameControl.Tennis.position, GameControl.Tennis.velocity, GameControl.Tennis.mass, AIPlayerMove.AIplayerHitMethod, RacketParameter.AIracketMass, deltaTime);
             Vector3 racketVelocity = TennisHitForce.AIPlayerRacketHitVelocity;
             float racketAngle = TennisHitForce.AIPlayerRacketAngle;
 
@@ -1022,7 +1022,7 @@ public class GameLogic : MonoBehaviour {
                 Vector3 AntimissileForce = Vector3.zero;
                 
                 AntimissileForce = TennisHitForce.AIPlayerSimulateTheTennisAntimissileWithLossingEnergyAndCancelXaxisVelocity(GameControl.Tennis.velocity, GameControl.Tennis.mass, deltaTime, racketAngle, RacketParameter.AIracketAntimissileRemainRadio);
-                Vector3 hitForce = TennisHitForce.GetForceByMassAndVelocity(racketVelocity, 1, deltaTime);
+                Vector3 hitForce = TennisHitForce.GetForceByMassAndVelocity(racketVelocity, RacketParameter.AIracketMass, deltaTime);
                 Vector3 SupportForce = TennisHitForce.GetTheSupportForceFromAIPlayerHitForce(hitForce, racketAngle, RacketParameter.AIracketHitRemainRadio);
                 Vector3 force = SupportForce + AntimissileForce;
                 Vector3 currentTestVelocity = (force * deltaTime + GameControl.Tennis.velocity * GameControl.Tennis.mass) / GameControl.Tennis.mass;
