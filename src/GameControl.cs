@@ -106,7 +106,7 @@ public class GameControl : MonoBehaviour
 		// The same tour index picks both the court prefab and the physics branch below, so the two
 		// stay in step.
 		int index = GameRule.WorldTourGroud [currentNumber];
-		Instantiate(Resources.Load(Store.ground[GameRule.WorldTourGroud [currentNumber]]));
+		Instantiate(Resources.Load(Store.ground[index]));
 		// The court type picks the ball physics. Grass bounces lowest (0.55) with the strongest
 		// pull (-220), clay highest (0.8) with the weakest (-140), and hard sits between (0.65,
 		// -180). The spin ratios keep the same order, grass < hard < clay, and each X ratio is no
