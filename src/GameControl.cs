@@ -193,7 +193,7 @@ public class GameControl : MonoBehaviour
 			MainCamera.follow = objectPlayer.transform;
 			
 			//init player's preview address
-			GameObject [] PlayerPreviewObject = new GameObject[11];
+			GameObject [] PlayerPreviewObject = new GameObject[GlobalDefine.MAN_LIMB];
 			PlayerPreviewObject [0] = GameObject.FindWithTag ("Man_ArmsAndLegs");
 			PlayerPreviewObject [1] = GameObject.FindWithTag ("Man_Clothes");
 			PlayerPreviewObject [2] = GameObject.FindWithTag ("Man_Sleeve");
@@ -315,7 +315,7 @@ public class GameControl : MonoBehaviour
 				PlayerPreviewObject [10].SetActive (false);
 			}
 			
-			GameObject [] AIPreviewObject = new GameObject[11];
+			GameObject [] AIPreviewObject = new GameObject[GlobalDefine.MAN_LIMB];
 			AIPreviewObject [0] = GameObject.FindWithTag ("AI_Man_ArmsAndLegs");
 			AIPreviewObject [1] = GameObject.FindWithTag ("AI_Man_Clothes");
 			AIPreviewObject [2] = GameObject.FindWithTag ("AI_Man_Sleeve");
@@ -464,7 +464,7 @@ public class GameControl : MonoBehaviour
 			
 			// Girl slots are 0 arms and legs, 1 clothes, 2 braid, 3 and 4 caps, 5 face, 6 racket.
 			// This order matches playerGirlCurrentDress and Store.AI_girl_limb.
-			GameObject [] PlayerPreviewObject = new GameObject[7];
+			GameObject [] PlayerPreviewObject = new GameObject[GlobalDefine.GIRL_LIMB];
 			PlayerPreviewObject [0] = GameObject.FindWithTag ("Girl_ArmsAndLegs");
 			PlayerPreviewObject [1] = GameObject.FindWithTag ("Girl_Clothes");
 			PlayerPreviewObject [2] = GameObject.FindWithTag ("Girl_Braid");
@@ -539,7 +539,7 @@ public class GameControl : MonoBehaviour
 			}
 			
 			
-			GameObject [] AIPreviewObject = new GameObject[7];
+			GameObject [] AIPreviewObject = new GameObject[GlobalDefine.GIRL_LIMB];
 			AIPreviewObject [0] = GameObject.FindWithTag ("AI_Girl_ArmsAndLegs");
 			AIPreviewObject [1] = GameObject.FindWithTag ("AI_Girl_Clothes");
 			AIPreviewObject [2] = GameObject.FindWithTag ("AI_Girl_Braid");
