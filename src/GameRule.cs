@@ -58,10 +58,6 @@ public class GameRule
 	/// </summary>
 	public static int				quickPlayerSetNumber	=	1;
 	
-	/// <summary>
-	/// Who served the first point of the tie-break being played; the other side serves the next set.
-	/// </summary>
-	
 	//=====================================
 	// Coins
 	/// <summary>
