@@ -140,23 +140,23 @@ public class GameRule
 	public static void CalculateLeftScores()
 	{
 		int mode	=	GameData.readWorldTourMode();
-		int tmp		=	WorldTourSumCoin[mode];
+		int totalPrize	=	WorldTourSumCoin[mode];
 		if(WorldTourMode[mode])
 		{
-			coinWTChampionPlace		=	tmp / 3;
-			coinWTSecondPlace		=	tmp / 6;
-			coinWTFourPlace			=	tmp / 12;
-			coinWTEightPlace		=	tmp / 24;
-			coinWTSixteenPlace		=	tmp / 48;
+			coinWTChampionPlace		=	totalPrize / 3;
+			coinWTSecondPlace		=	totalPrize / 6;
+			coinWTFourPlace			=	totalPrize / 12;
+			coinWTEightPlace		=	totalPrize / 24;
+			coinWTSixteenPlace		=	totalPrize / 48;
 		}
 		else
 		{
-			coinGSChampionPlace		=	tmp / 4;
-			coinGSSecondPlace		=	tmp / 8;
-			coinGSFourPlace			=	tmp / 16;
-			coinGSEightPlace		=	tmp / 32;
-			coinGSSixteenPlace		=	3 * tmp / 128;
-			coinGSThirtyTwoPlace	=	3 * tmp / 256;
+			coinGSChampionPlace		=	totalPrize / 4;
+			coinGSSecondPlace		=	totalPrize / 8;
+			coinGSFourPlace			=	totalPrize / 16;
+			coinGSEightPlace		=	totalPrize / 32;
+			coinGSSixteenPlace		=	3 * totalPrize / 128;
+			coinGSThirtyTwoPlace	=	3 * totalPrize / 256;
 		}
 	}
 	
