@@ -65,7 +65,7 @@ public class GlobalDefine {
 		return Screen.dpi == 0 ? DEAULT_SCREEN_DPI : Screen.dpi;		
 	}
 	
-	public static Vector3 SetWorldToScreenPoint(Camera cam,Vector3 screenPoint)
+	public static Vector3 ScreenToWorldPoint(Camera cam,Vector3 screenPoint)
 	{
 	    return cam.ScreenToWorldPoint(screenPoint);
 	}
