@@ -32,7 +32,7 @@ public class TennisScript : MonoBehaviour
 
 	/// <summary>
 	/// Topspin pulls the ball down with 6 units of extra force; backspin lifts it by 1, and the
-	/// backspin flight solve above reads this value.
+	/// backspin flight solves in GameLogic, PhysicsCalculate and TennisHitForce read this value.
 	/// </summary>
 	public static Vector3 topspinAddforce = new Vector3(0,-6.0f,0);
 	public static Vector3 backspinAddforce = new Vector3(0,1.0f,0);
