@@ -146,7 +146,7 @@ public class AIPlayerDifficulty
 		{
 			scale = 1.5f;
 		}
-		// The base thresholds are those in TennisHitForce.7/.8 (1.8-0.4, 1, 2, 1.2 and 1.7).
+		// The base thresholds are those in TennisHitForce.PlayerRacketAngleAndLanding/.RacketVelocities (1.8-0.4, 1, 2, 1.2 and 1.7).
 		zhengPaiFingerLengthAdd = 1.4f * (scale - 1f);
 		TopspinFingerLengthAdd = 1f * (scale - 1f);
 		BackspinFingerLengthAdd = 2f * (scale - 1f);
