@@ -60,7 +60,7 @@ public partial class TennisHitForce {
 	{
 		// The rebound with 30% of the reflected impulse and no sideways part gives the ball speed
 		// right after contact; the flight solve below starts from that speed.
-		Vector3 forceOfRacket = PlayerSimulateTheTennisAntimissileWithLossingEnergyAndCancelXaxisVelocity(tennisVelocity,tennisMass,deltaTime,playerRacketAngle,0.3f);
+		Vector3 forceOfRacket = PlayerSimulateTheTennisAntimissileWithLossingEnergyAndCancelXaxisVelocity(tennisVelocity,tennisMass,deltaTime,playerRacketAngle,RacketParameter.racketAntimissileRemainRadio);
 		Vector3 hitAfterSpeed = (forceOfRacket)*(deltaTime)/tennisMass+tennisVelocity;
 		
 		// Cotangent of the racket angle ties the needed vertical change to the z distance; an
@@ -90,7 +90,7 @@ public partial class TennisHitForce {
 	//根据手指位置确定上旋方式的击球角度，方向
 	public static void PlayerTopspinSetRacketVelocity(Vector3 tennisPosition,Vector3 tennisVelocity,float tennisMass,float racketMass,float deltaTime,Vector3 longestPosition)
 	{
-		Vector3 forceOfRacket = PlayerSimulateTheTennisAntimissileWithLossingEnergyAndCancelXaxisVelocity(tennisVelocity,tennisMass,deltaTime,playerRacketAngle,0.3f);
+		Vector3 forceOfRacket = PlayerSimulateTheTennisAntimissileWithLossingEnergyAndCancelXaxisVelocity(tennisVelocity,tennisMass,deltaTime,playerRacketAngle,RacketParameter.racketAntimissileRemainRadio);
 		Vector3 hitAfterSpeed = (forceOfRacket)*(deltaTime)/tennisMass+tennisVelocity;
 		
 		float k_angle = 1.0f/Mathf.Tan(playerRacketAngle*Mathf.Deg2Rad);
@@ -108,7 +108,7 @@ public partial class TennisHitForce {
 	//根据手指位置确定下旋方式的击球角度，方向
 	public static void PlayerBackspinSetRacketVelocity(Vector3 tennisPosition,Vector3 tennisVelocity,float tennisMass,float racketMass,float deltaTime,Vector3 longestPosition)
 	{
-		Vector3 forceOfRacket = PlayerSimulateTheTennisAntimissileWithLossingEnergyAndCancelXaxisVelocity(tennisVelocity,tennisMass,deltaTime,playerRacketAngle,0.3f);
+		Vector3 forceOfRacket = PlayerSimulateTheTennisAntimissileWithLossingEnergyAndCancelXaxisVelocity(tennisVelocity,tennisMass,deltaTime,playerRacketAngle,RacketParameter.racketAntimissileRemainRadio);
 		Vector3 hitAfterSpeed = (forceOfRacket)*(deltaTime)/tennisMass+tennisVelocity;
 		
 		// Backspin's constant upward force lowers the effective gravity; with backspinAddforce.y =
@@ -131,7 +131,7 @@ public partial class TennisHitForce {
 	//根据手指位置确定正拍方式的击球角度，方向，仅发球时使用
 	public static void PlayerServeZhengPaiSetRacketVelocity(Vector3 playerPosition,Vector3 tennisPosition,Vector3 tennisVelocity,float tennisMass,float racketMass,float deltaTime,Vector3 longestPosition)
 	{
-		Vector3 forceOfRacket = PlayerSimulateTheTennisAntimissileWithLossingEnergyAndCancelXaxisVelocity(tennisVelocity,tennisMass,deltaTime,playerRacketAngle,0.3f);
+		Vector3 forceOfRacket = PlayerSimulateTheTennisAntimissileWithLossingEnergyAndCancelXaxisVelocity(tennisVelocity,tennisMass,deltaTime,playerRacketAngle,RacketParameter.racketAntimissileRemainRadio);
 		Vector3 hitAfterSpeed = (forceOfRacket)*(deltaTime)/tennisMass+tennisVelocity;
 		
 		float k_angle = 1.0f/Mathf.Tan(playerRacketAngle*Mathf.Deg2Rad);
@@ -149,7 +149,7 @@ public partial class TennisHitForce {
 	//根据手指位置确定下旋方式的击球角度，方向,仅用于发球时
 	public static void PlayerServeBackspinSetRacketVelocity(Vector3 playerPosition,Vector3 tennisPosition,Vector3 tennisVelocity,float tennisMass,float racketMass,float deltaTime,Vector3 longestPosition)
 	{
-		Vector3 forceOfRacket = PlayerSimulateTheTennisAntimissileWithLossingEnergyAndCancelXaxisVelocity(tennisVelocity,tennisMass,deltaTime,playerRacketAngle,0.3f);
+		Vector3 forceOfRacket = PlayerSimulateTheTennisAntimissileWithLossingEnergyAndCancelXaxisVelocity(tennisVelocity,tennisMass,deltaTime,playerRacketAngle,RacketParameter.racketAntimissileRemainRadio);
 		Vector3 hitAfterSpeed = (forceOfRacket)*(deltaTime)/tennisMass+tennisVelocity;
 		
 		float g = 9.8f - TennisScript.backspinAddforce.y/GameControl.Tennis.mass;
@@ -472,7 +472,7 @@ public partial class TennisHitForce {
 	public static void AIPlayerZHENGPAISetRacketVelocity(Vector3 tennisPosition,Vector3 tennisVelocity,float tennisMass,float racketMass,float deltaTime,Vector3 longestPosition)
 	{
 		// The AI keeps 25% of the reflected impulse where the player keeps 30%.
-		Vector3 forceOfRacket = AIPlayerSimulateTheTennisAntimissileWithLossingEnergyAndCancelXaxisVelocity(tennisVelocity,tennisMass,deltaTime,AIPlayerRacketAngle,0.25f);
+		Vector3 forceOfRacket = AIPlayerSimulateTheTennisAntimissileWithLossingEnergyAndCancelXaxisVelocity(tennisVelocity,tennisMass,deltaTime,AIPlayerRacketAngle,RacketParameter.AIracketAntimissileRemainRadio);
 		
 		Vector3 hitAfterSpeed = (forceOfRacket)*(deltaTime)/tennisMass+tennisVelocity;
 		
@@ -495,7 +495,7 @@ public partial class TennisHitForce {
 	//根据手指位置确定下旋方式的击球角度，方向
 	public static void AIPlayerBackspinSetRacketVelocity(Vector3 tennisPosition,Vector3 tennisVelocity,float tennisMass,float racketMass,float deltaTime,Vector3 longestPosition)
 	{
-		Vector3 forceOfRacket = AIPlayerSimulateTheTennisAntimissileWithLossingEnergyAndCancelXaxisVelocity(tennisVelocity,tennisMass,deltaTime,AIPlayerRacketAngle,0.25f);
+		Vector3 forceOfRacket = AIPlayerSimulateTheTennisAntimissileWithLossingEnergyAndCancelXaxisVelocity(tennisVelocity,tennisMass,deltaTime,AIPlayerRacketAngle,RacketParameter.AIracketAntimissileRemainRadio);
 		Vector3 hitAfterSpeed = (forceOfRacket)*(deltaTime)/tennisMass+tennisVelocity;
 		
 		
