@@ -6,14 +6,13 @@ public partial class TennisHitForce {
 	public static Vector3 GetAIPlayerHighPressureHighAndLow(Vector3 tennisVelocity){
 		//现在假定AIplayer的移动速度是恒定不变的 专业和业余两种状态
 		float ALCurrentRunSpeed = AIPlayerDifficulty.runSpeed + AIPlayerMove.highPressureAddSpeed;
-		// Flight is modelled with constant downward acceleration; 9.8 is also hard-coded in the
-		// bounce step further down, so changing it here alone makes the two predictions disagree.
-		float gremtation = 9.8f;
+		// Flight is modelled with constant downward acceleration: plain g unless a spin changes it.
+		float gremtation = PhysicsCalculate.g;
 		if (TennisScript.currentTennisFlyPattern == TennisScript.TennisFlyPattern.HIT_BACKSPIN) {
 			// Backspin's upward add-force reduces effective gravity by force over mass. For
 			// example, an add-force y of 0.5 on a 0.05 mass gives 9.8 - 10 = -0.2, a net lift, and
 			// every later divide by gremtation changes sign.
-			gremtation = 9.8f - TennisScript.backspinAddforce.y / GameControl.Tennis.mass;
+			gremtation = PhysicsCalculate.g - TennisScript.backspinAddforce.y / GameControl.Tennis.mass;
 		}
 		Vector3 tennisCurrentPosition = GameControl.Tennis.position;
 
@@ -35,7 +34,7 @@ public partial class TennisHitForce {
 		// Topspin swaps gravity only after the first segment, so the segment from middleMiddle to
 		// the hit plane uses the topspin value while the first segment kept 9.8.
 		if (TennisScript.currentTennisFlyPattern == TennisScript.TennisFlyPattern.HIT_TOPSPIN) {
-			gremtation = 9.8f - TennisScript.topspinAddforce.y / GameControl.Tennis.mass;
+			gremtation = PhysicsCalculate.g - TennisScript.topspinAddforce.y / GameControl.Tennis.mass;
 		}
 		float z = TennisSpace.closetHitZPosition_AIplayer;
 		Vector3 v3middle = v3;
@@ -407,7 +406,7 @@ public partial class TennisHitForce {
 		float backHigh = tennisVelocityToGround.y * tennisVelocityToGround.y / 19.6f;
 		//落地二次判断
 		if (backHigh >= high1) {
-			float A1 = 9.8f / 2;
+			float A1 = PhysicsCalculate.g / 2;
 			float B1 = -tennisVelocityToGround.y;
 			float C1 = high1;
 			// These are the two times the rebound passes height high1. The earlier root gives the
@@ -452,7 +451,7 @@ public partial class TennisHitForce {
 			if (t1Max >= t2Max - 0.05f && highPressureStandPosition.z > TennisSpace.middleTop.z) {
 				// This is the rebound height at the stand spot. It chooses the high or low smash
 				// animation against high6.
-				float HighPress1 = tennisVelocityToGround.y * tGroundMax - 9.8f * tGroundMax * tGroundMax / 2;
+				float HighPress1 = tennisVelocityToGround.y * tGroundMax - PhysicsCalculate.g * tGroundMax * tGroundMax / 2;
 				if (HighPress1 > high6) {
 					TennisScript.AIplayerCurrentHitMethod = TennisScript.AIplayerHitMethod.AIPLAYER_HIT_METHOD_HIGH_PRESSURE_HIGH;
 				} else {
@@ -470,11 +469,11 @@ public partial class TennisHitForce {
 	//获取 玩家坐在位置
 	public static Vector3 GetPlayerBlockStandPosition(Vector3 Force,float mass,float time,Vector3 currentPosition,TennisScript.TennisFlyPattern currentMethod,Vector3 tennisVelocity){
 		//和shidos1上的加速度一样，d模拟shidio1加速度的使用
-		float gremtation = 9.8f;
+		float gremtation = PhysicsCalculate.g;
 		// The same two-gravity model as the smash prediction. Force, mass, time and currentMethod
 		// are unused; the current fly pattern is read from TennisScript instead.
 		if (TennisScript.currentTennisFlyPattern == TennisScript.TennisFlyPattern.HIT_BACKSPIN) {
-			gremtation = 9.8f - TennisScript.backspinAddforce.y / GameControl.Tennis.mass;
+			gremtation = PhysicsCalculate.g - TennisScript.backspinAddforce.y / GameControl.Tennis.mass;
 		}
 		//当前网球球的位置
 		Vector3 tennisCurrentPosition = GameControl.Tennis.position;
@@ -490,7 +489,7 @@ public partial class TennisHitForce {
 		tennisToGroundVelocity.y = tennisVelocity.y - gremtation * t1;
 		//和AIplayer一样判断反弹接触高度大小
 		if (TennisScript.currentTennisFlyPattern == TennisScript.TennisFlyPattern.HIT_TOPSPIN) {
-			gremtation = 9.8f - TennisScript.topspinAddforce.y / GameControl.Tennis.mass;
+			gremtation = PhysicsCalculate.g - TennisScript.topspinAddforce.y / GameControl.Tennis.mass;
 		}
 		//玩家网球落地后位置
 		float zPlayer = TennisSpace.closetHitZPosition_player;
@@ -574,9 +573,9 @@ public partial class TennisHitForce {
 	public static Vector3 GetAIPlayerBlockStandPosition(Vector3 Force,float mass,float time,Vector3 currentPosition,TennisScript.TennisFlyPattern currentMethod,Vector3 tennisVelocity){
 
 		//和shidos1上的加速度一样，d模拟shidio1加速度的使用
-		float gremtation = 9.8f;
+		float gremtation = PhysicsCalculate.g;
 		if (TennisScript.currentTennisFlyPattern == TennisScript.TennisFlyPattern.HIT_BACKSPIN) {
-			gremtation = 9.8f - TennisScript.backspinAddforce.y / GameControl.Tennis.mass;
+			gremtation = PhysicsCalculate.g - TennisScript.backspinAddforce.y / GameControl.Tennis.mass;
 		}
 		//当前网球球的位置
 		Vector3 tennisCurrentPosition = GameControl.Tennis.position;
@@ -592,7 +591,7 @@ public partial class TennisHitForce {
 		tennisToGroundVelocity.y = tennisVelocity.y - gremtation * t1;
 		//和AIplayer一样判断反弹接触高度大小
 		if (TennisScript.currentTennisFlyPattern == TennisScript.TennisFlyPattern.HIT_TOPSPIN) {
-			gremtation = 9.8f - TennisScript.topspinAddforce.y / GameControl.Tennis.mass;
+			gremtation = PhysicsCalculate.g - TennisScript.topspinAddforce.y / GameControl.Tennis.mass;
 		}
 		//玩家网球落地后位置
 		float zPlayer = TennisSpace.closetHitZPosition_AIplayer;

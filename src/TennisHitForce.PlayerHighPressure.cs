@@ -7,13 +7,13 @@ public partial class TennisHitForce
 		// 计算玩家实际移动速度
 		float playerCurrentHitSpeed = PlayerMove.runSpeed + PlayerMove.highPressureAddspeed;
 
-		float g = 9.8f;
+		float g = PhysicsCalculate.g;
 
 		if (TennisScript.currentTennisFlyPattern == TennisScript.TennisFlyPattern.HIT_BACKSPIN) {
 
 			// Backspin's upward force is turned into a smaller effective gravity, g = 9.8 - F/m.
 			// For example, F.y = 0.98 and mass 0.2 give g = 4.9.
-			g = 9.8f - TennisScript.backspinAddforce.y / GameControl.Tennis.mass;
+			g = PhysicsCalculate.g - TennisScript.backspinAddforce.y / GameControl.Tennis.mass;
 		
 		}
 
@@ -42,7 +42,7 @@ public partial class TennisHitForce
 			// Topspin changes g only here, after the first flight segment is already computed, so
 			// it affects only the segment from middleMiddle to the bounce z. Moving this earlier
 			// changes the first segment too.
-			g = 9.8f - TennisScript.topspinAddforce.y / GameControl.Tennis.mass;
+			g = PhysicsCalculate.g - TennisScript.topspinAddforce.y / GameControl.Tennis.mass;
 
 		}
 
@@ -722,14 +722,14 @@ public partial class TennisHitForce
 		MinHitposition.y = -((PhysicsCalculate.tennisMaterialBounce + PhysicsCalculate.groundMaterialBounce) / 2) * MinHitposition.y;
 
 		// This is the peak height after the bounce, vy²/(2g). For example, 7²/19.6 = 2.5 m.
-		float highestPoint = MinHitposition.y * MinHitposition.y / (9.8f * 2.0f);
+		float highestPoint = MinHitposition.y * MinHitposition.y / (PhysicsCalculate.g * 2.0f);
 
 
 		if (highestPoint >= mixHitable ) {
 
 			// Unscaled gravity is used after the bounce, and heights are measured from the ground,
 			// so y0 = 0 and the target height is mixHitable.
-			float t1 = 9.8f / 2.0f;
+			float t1 = PhysicsCalculate.g / 2.0f;
 			float t2 = -MinHitposition.y;
 			float a = mixHitable;
 
@@ -806,7 +806,7 @@ public partial class TennisHitForce
 
 				// The height at the chosen point, measured from the ground, decides whether the
 				// smash is high or low.
-				float inpointHigh = MinHitposition.y * tennisReachInpointTime - 9.8f * tennisReachInpointTime * tennisReachInpointTime / 2.0f;
+				float inpointHigh = MinHitposition.y * tennisReachInpointTime - PhysicsCalculate.g * tennisReachInpointTime * tennisReachInpointTime / 2.0f;
 
 				if (inpointHigh > maxHitoutHigh) {
 					TennisScript.playerCurrentHitMethod = TennisScript.playerHitMethod.PLAYER_HIT_METHOD_HIGH_PRESSURE_HIGH;

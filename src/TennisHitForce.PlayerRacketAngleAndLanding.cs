@@ -94,8 +94,8 @@ public partial class TennisHitForce {
 		// deltaTime is the time until the vertical speed reaches zero, and tempHigh is the apex
 		// height, y + vy²/(2*9.8). For example, with vy = 4.9, deltaTime = 0.5 and the apex is y +
 		// 1.225.
-		float deltaTime = Mathf.Abs(tennisVelocity.y/9.8f);
-		float tempHigh = tennisPosition.y + Mathf.Pow(deltaTime,2)*9.8f/2;
+		float deltaTime = Mathf.Abs(tennisVelocity.y/PhysicsCalculate.g);
+		float tempHigh = tennisPosition.y + Mathf.Pow(deltaTime,2)*PhysicsCalculate.g/2;
 		float highestHitAngle = 98.0f;
 		float highHitAngle = 97.00f;
 		float middleHitAngle = 89.00f;
@@ -151,8 +151,8 @@ public partial class TennisHitForce {
 	}
 	public static float ServeBackspinSetAngle(Vector3 tennisPosition, Vector3 tennisVelocity)
 	{
-		float deltaTime = Mathf.Abs(tennisVelocity.y/9.8f);
-		float tempHigh = tennisPosition.y + Mathf.Pow(deltaTime,2)*9.8f/2;
+		float deltaTime = Mathf.Abs(tennisVelocity.y/PhysicsCalculate.g);
+		float tempHigh = tennisPosition.y + Mathf.Pow(deltaTime,2)*PhysicsCalculate.g/2;
 		float highestHitAngle = 95.0f;
 		float highHitAngle = 94.00f;
 		float middleHitAngle = 88.00f;

@@ -113,7 +113,7 @@ public partial class TennisHitForce {
 		
 		// Backspin's constant upward force lowers the effective gravity; with backspinAddforce.y =
 		// 1 the result is 9.8 - 1/mass.
-		float g = 9.8f - TennisScript.backspinAddforce.y/GameControl.Tennis.mass;
+		float g = PhysicsCalculate.g - TennisScript.backspinAddforce.y/GameControl.Tennis.mass;
 		float k_angle = 1.0f/Mathf.Tan(playerRacketAngle*Mathf.Deg2Rad);
 		float k_diffZ = longestPosition.z - tennisPosition.z;
 		float a = g/2.0f,b=(-(k_angle*hitAfterSpeed.z)-hitAfterSpeed.y),c=-tennisPosition.y+k_angle*k_diffZ;
@@ -152,7 +152,7 @@ public partial class TennisHitForce {
 		Vector3 forceOfRacket = PlayerSimulateTheTennisAntimissileWithLossingEnergyAndCancelXaxisVelocity(tennisVelocity,tennisMass,deltaTime,playerRacketAngle,RacketParameter.racketAntimissileRemainRadio);
 		Vector3 hitAfterSpeed = (forceOfRacket)*(deltaTime)/tennisMass+tennisVelocity;
 		
-		float g = 9.8f - TennisScript.backspinAddforce.y/GameControl.Tennis.mass;
+		float g = PhysicsCalculate.g - TennisScript.backspinAddforce.y/GameControl.Tennis.mass;
 		float k_angle = 1.0f/Mathf.Tan(playerRacketAngle*Mathf.Deg2Rad);
 		float k_diffZ = longestPosition.z - tennisPosition.z;
 		float a = g/2.0f,b=(-(k_angle*hitAfterSpeed.z)-hitAfterSpeed.y),c=-tennisPosition.y+k_angle*k_diffZ;
@@ -499,7 +499,7 @@ public partial class TennisHitForce {
 		Vector3 hitAfterSpeed = (forceOfRacket)*(deltaTime)/tennisMass+tennisVelocity;
 		
 		
-		float g = 9.8f - TennisScript.backspinAddforce.y/GameControl.Tennis.mass;
+		float g = PhysicsCalculate.g - TennisScript.backspinAddforce.y/GameControl.Tennis.mass;
 		float k_angle = 1.0f/Mathf.Tan(AIPlayerRacketAngle*Mathf.Deg2Rad);
 		float k_diffZ = longestPosition.z - tennisPosition.z;
 		float a = g/2.0f,b=(k_angle*hitAfterSpeed.z-hitAfterSpeed.y),c=-tennisPosition.y-k_angle*k_diffZ;

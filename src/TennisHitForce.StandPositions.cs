@@ -52,11 +52,11 @@ public partial class TennisHitForce
         }
         // This is the time from the bounce to the top of the rebound under plain gravity. For
         // example, vy = 4.9 gives 0.5 s and an apex of 9.8 * 0.25 / 2 = 1.225.
-        float upTime = (GroundVelocity.y) / 9.8f;
+        float upTime = (GroundVelocity.y) / PhysicsCalculate.g;
         float afterUptime = 0.0f;
         // If the apex is no higher than the best hitting height, the ball is hit at the apex.
         // Otherwise the time is taken where the rising ball first reaches that height.
-        if (9.8f * Mathf.Pow(upTime, 2) / 2 <= afterLandHightestHigh)
+        if (PhysicsCalculate.g * Mathf.Pow(upTime, 2) / 2 <= afterLandHightestHigh)
         {
             afterUptime = upTime;
         }
@@ -144,7 +144,7 @@ public partial class TennisHitForce
         {
             //立即撤退计算落地后的球的位置，在落地后到达的话，球会弹起来的。
             float lowestHigh = 0.6f;//人最低不超过站立的时候
-            float tempminHigh = 9.8f * Mathf.Pow(upTime, 2) / 2;
+            float tempminHigh = PhysicsCalculate.g * Mathf.Pow(upTime, 2) / 2;
             // This path only runs when the rebound apex lies between the standing height and the
             // best hitting height.
             if (tempminHigh <= afterLandHightestHigh && tempminHigh >= lowestHigh)
@@ -363,12 +363,12 @@ public partial class TennisHitForce
     public static Vector3 GetPlayerVolleyStandPosition(Vector3 tennisVelocity, Vector3 tennisPosition)
     {
         //首先求出最小加速度值
-        float tennisMinAccerlate = 9.8f;
+        float tennisMinAccerlate = PhysicsCalculate.g;
         if (TennisScript.currentTennisFlyPattern == TennisScript.TennisFlyPattern.HIT_BACKSPIN)
         {
             // Backspin lift works against gravity, so the downward acceleration is gravity minus
             // the lift force divided by the ball mass.
-            tennisMinAccerlate = 9.8f - TennisScript.backspinAddforce.y / GameControl.Tennis.mass;
+            tennisMinAccerlate = PhysicsCalculate.g - TennisScript.backspinAddforce.y / GameControl.Tennis.mass;
         }
         //首先求出网子的位置，然后反回，判断是否可以打到,以水平分量为底求计算时间。
         Vector3 netPosition = Vector3.zero;
@@ -386,7 +386,7 @@ public partial class TennisHitForce
         {
             // Topspin's extra force is applied only after the net, so the acceleration is switched
             // at this point and not before.
-            tennisMinAccerlate = 9.8f - TennisScript.topspinAddforce.y / GameControl.Tennis.mass;
+            tennisMinAccerlate = PhysicsCalculate.g - TennisScript.topspinAddforce.y / GameControl.Tennis.mass;
         }
 
         //求第二个落点，看是否会过界.
@@ -490,10 +490,10 @@ public partial class TennisHitForce
     public static Vector3 GetAIPlayerVolleyStandPosition(Vector3 tennisVelocity, Vector3 tennisPosition)
     {
         //首先求出最小加速度值
-        float tennisMinAccerlate = 9.8f;
+        float tennisMinAccerlate = PhysicsCalculate.g;
         if (TennisScript.currentTennisFlyPattern == TennisScript.TennisFlyPattern.HIT_BACKSPIN)
         {
-            tennisMinAccerlate = 9.8f - TennisScript.backspinAddforce.y / GameControl.Tennis.mass;
+            tennisMinAccerlate = PhysicsCalculate.g - TennisScript.backspinAddforce.y / GameControl.Tennis.mass;
         }
 
         //首先求出网子的位置，然后反回，判断是否可以打到,以水平分量为底求计算时间。
@@ -508,7 +508,7 @@ public partial class TennisHitForce
         //获取加速度
         if (TennisScript.currentTennisFlyPattern == TennisScript.TennisFlyPattern.HIT_TOPSPIN)
         {
-            tennisMinAccerlate = 9.8f - TennisScript.topspinAddforce.y / GameControl.Tennis.mass;
+            tennisMinAccerlate = PhysicsCalculate.g - TennisScript.topspinAddforce.y / GameControl.Tennis.mass;
         }
 
         //求第二个落点，看是否会过界.
@@ -610,7 +610,7 @@ public partial class TennisHitForce
     public static Vector3 GetLandPositionWithVelocity(Vector3 velocity, Vector3 currentPosition, bool getLandPosition)
     {
         //根据反拍还是正手来获取加速度，求出网子的位置，然后求出放置地方后的速度。
-        float tennisMinAccerlate = 9.8f;//加速度
+        float tennisMinAccerlate = PhysicsCalculate.g;//加速度
         // Topspin is flown under plain gravity up to the net. From there the flight restarts at
         // the net point with the topspin acceleration.
         if (TennisScript.currentTennisFlyPattern == TennisScript.TennisFlyPattern.HIT_TOPSPIN)
@@ -619,14 +619,14 @@ public partial class TennisHitForce
             float firstTime = (TennisSpace.middleMiddle.z - currentPosition.z) / velocity.z;
             netPosition.x = currentPosition.x + velocity.x * firstTime;
             netPosition.z = TennisSpace.middleMiddle.z;
-            netPosition.y = currentPosition.y + velocity.y * firstTime - 9.8f * Mathf.Pow(firstTime, 2) / 2;
-            velocity.y = velocity.y - 9.8f * firstTime;
+            netPosition.y = currentPosition.y + velocity.y * firstTime - PhysicsCalculate.g * Mathf.Pow(firstTime, 2) / 2;
+            velocity.y = velocity.y - PhysicsCalculate.g * firstTime;
             currentPosition = netPosition;
-            tennisMinAccerlate = 9.8f - TennisScript.topspinAddforce.y / GameControl.Tennis.mass;
+            tennisMinAccerlate = PhysicsCalculate.g - TennisScript.topspinAddforce.y / GameControl.Tennis.mass;
         }
         else if (TennisScript.currentTennisFlyPattern == TennisScript.TennisFlyPattern.HIT_BACKSPIN)
         {
-            tennisMinAccerlate = 9.8f - TennisScript.backspinAddforce.y / GameControl.Tennis.mass;
+            tennisMinAccerlate = PhysicsCalculate.g - TennisScript.backspinAddforce.y / GameControl.Tennis.mass;
         }
 
         Vector3 finalResult = Vector3.zero;

@@ -70,14 +70,14 @@ public partial class TennisHitForce {
 		tmpSpeedSrc+= AIPlayerDifficulty.serveSpeedAddForAI; //AI対戦でボールspeedを増加のが
 
 	//V0
-		float tmpT = tmpSpeedSrc/9.8f;
+		float tmpT = tmpSpeedSrc/PhysicsCalculate.g;
 		
 	//vt = 0
 
 	//所要時間
 		
 	//S=(0.5*g*t^2+v0*t)/2
-		float tmpS = Mathf.Sqrt( (0.5f * tmpT * tmpT * 9.8f + srcPosition.y) * 2 / 9.8f);
+		float tmpS = Mathf.Sqrt( (0.5f * tmpT * tmpT * PhysicsCalculate.g + srcPosition.y) * 2 / PhysicsCalculate.g);
 	//let vx = (s1-s0)/t		
 	//let vz = (s1-s0)/t		
 		tmeForce.x = (desPosition.x - srcPosition.x) / (tmpT + tmpS);
@@ -95,7 +95,7 @@ public partial class TennisHitForce {
 		// This is the impulse needed to change the current velocity into the target velocity over
 		// the given time. Adding m*g cancels gravity during that time.
 		tmeForce = (ball.mass * ballSpeed - ball.mass * (ball.rigidbody.velocity)) / time;
-		tmeForce.y += ball.mass * 9.8f;
+		tmeForce.y += ball.mass * PhysicsCalculate.g;
 		return tmeForce;
 	}
 
@@ -208,7 +208,7 @@ public partial class TennisHitForce {
 	{
 		// This is the peak height the ball reaches from its current vertical speed, found as y +
 		// vy^2 / (2g).
-		float tmpHeight = tennisHitPosition.y + Mathf.Pow( velocity.y , 2) / (9.8f * 2);
+		float tmpHeight = tennisHitPosition.y + Mathf.Pow( velocity.y , 2) / (PhysicsCalculate.g * 2);
 		float middleHitHifh = TennisSpace.game_hit_fail_high.serveLowestHigh;
 		float tmpSectionValue = tmpHeight - middleHitHifh;
 
