@@ -65,7 +65,7 @@ public class PhysicsCalculate
 	public static Vector3 turnVector3WithTheAngle (Vector3 vec, float angle, int whichPlane)
 	{
 		// Degrees to radians.
-		angle *= 0.017453292f;
+		angle *= Mathf.Deg2Rad;
 		Vector3 temp = Vector3.zero;
 		switch (whichPlane) {
 		case 1:

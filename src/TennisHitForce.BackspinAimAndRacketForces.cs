@@ -46,11 +46,11 @@ public partial class TennisHitForce {
             }
         }
 
-        // Swipe angle from the y axis, turned into degrees (57.2957795 is 180/pi). Atan only
+        // Swipe angle from the y axis, turned into degrees. Atan only
         // returns -90 to 90, so the sign of the angle gives the side. For example, x = 10 and y =
         // 10 gives 45.
         float fingerAngle = Mathf.Atan(fingerDirection.x / fingerDirection.y);
-        fingerAngle *= 57.2957795f;
+        fingerAngle *= Mathf.Rad2Deg;
 
         float touchNetModifyAngle = 0f;
 
