@@ -213,7 +213,7 @@ public partial class TennisHitForce {
 			// A serve struck in the low-but-clearing height band gets a fixed landing depth.
 			if(tennisPosition.y < lowestHitHifh && tennisPosition.y > TennisSpace.game_hit_fail_high.serveHitNetLowestHigh)
 			{
-				longestPosition.z = 12.49414f;
+				longestPosition.z = TennisSpace.middleMiddle.z;
 			}
 			
 		}else if(TennisScript.playerCurrentHitMethod == TennisScript.playerHitMethod.PLAYER_HIT_METHOD_BLOCK  && hitMethod != TennisScript.TennisFlyPattern.HIT_BACKSPIN) 
