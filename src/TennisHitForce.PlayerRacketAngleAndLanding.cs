@@ -305,7 +305,7 @@ public partial class TennisHitForce {
 			{
 				Vector3 topMiddlePosition = (TennisSpace.middleSecondTop + TennisSpace.middleTop)/2;
 				float topSubAngle = GetTheAngleByFingerDirection(fingerDirection,tennisPosition,topLeftPosition,topMiddlePosition,TennisSpace.rightSecondTop,angleMin,angleMax);
-				longestPosition = NewGetTheInsideTennisCourtDestination(topSubAngle,tennisPosition,topLeftPosition,(TennisSpace.middleSecondTop + TennisSpace.middleTop)/2,topRightPosition);
+				longestPosition = NewGetTheInsideTennisCourtDestination(topSubAngle,tennisPosition,topLeftPosition,topMiddlePosition,topRightPosition);
 			}else
 			{
 				longestPosition = New2GetTheInsideTennisCourtDestination(fingerDirection,tennisPosition,angleMin,angleMax);
