@@ -337,8 +337,8 @@ public partial class TennisHitForce {
 		float cz = TennisSpace.middleSecondTop.z;
 		float bValue = Mathf.Pow((TennisSpace.leftSecondTop.x - TennisSpace.middleSecondTop.x),2) + Mathf.Pow((TennisSpace.leftSecondTop.z - TennisSpace.middleSecondTop.z),2);
 		
-		float x = 0;
-		float z = 0;
+		float landZ = 0;
+		float landX = 0;
 		
 		if (Mathf.Abs(angleFinal) < 0.1)//　ほとんどxだけの場合（それでもネットこすれる感じがする）
 		{
@@ -350,10 +350,10 @@ public partial class TennisHitForce {
 			}
 			else
 			{
-				x = cz - Mathf.Sqrt(bValue - Mathf.Pow((tennisPosition.x - cx),2) );
+				landZ = cz - Mathf.Sqrt(bValue - Mathf.Pow((tennisPosition.x - cx),2) );
 				return new Vector3(tennisPosition.x,
 				                   0,
-				                   x);
+				                   landZ);
 			}
 		}
 		
@@ -369,19 +369,19 @@ public partial class TennisHitForce {
 		
 		if (deta < 0)
 		{
-			x = middlePosition.z;
-			z = (x - lValue)/kValue;
-			return new Vector3(z,
+			landZ = middlePosition.z;
+			landX = (landZ - lValue)/kValue;
+			return new Vector3(landX,
 			                   0,
-			                   x);
+			                   landZ);
 		}
 		else
 		{
-			x = ( -b - Mathf.Sqrt(deta) ) / (2 * a);
-			z = (x - lValue)/kValue;
-			return new Vector3(z,
+			landZ = ( -b - Mathf.Sqrt(deta) ) / (2 * a);
+			landX = (landZ - lValue)/kValue;
+			return new Vector3(landX,
 			                   0,
-			                   x);
+			                   landZ);
 		} 
 	}
 
@@ -746,8 +746,8 @@ public partial class TennisHitForce {
 			}
 			float bValue = Mathf.Pow((TennisSpace.leftSecondTop.x - TennisSpace.middleSecondTop.x - r),2) + Mathf.Pow((TennisSpace.leftSecondTop.z - TennisSpace.middleSecondTop.z),2);
 
-			float x = 0;
-			float z = 0;
+			float landZ = 0;
+			float landX = 0;
 			
 			// Below 0.1 degrees, cot would blow up, so the shot goes straight along
 			// tennisPosition.x.
@@ -761,10 +761,10 @@ public partial class TennisHitForce {
 				}
 				else
 				{
-					x = cz - Mathf.Sqrt(bValue - Mathf.Pow((tennisPosition.x - cx),2) );
+					landZ = cz - Mathf.Sqrt(bValue - Mathf.Pow((tennisPosition.x - cx),2) );
 					return new Vector3(tennisPosition.x,
 					                   0,
-					                   x);
+					                   landZ);
 				}
 			}
 			
@@ -772,8 +772,7 @@ public partial class TennisHitForce {
 			float lValue = tennisPosition.z - kValue * tennisPosition.x;
 			
 			// This intersects the swipe line z = k*x + l with a circle centred on middleSecondTop,
-			// whose squared radius is bValue. The root with -sqrt gives the smaller z. The result
-			// vector stores x in its z slot and z in its x slot.
+			// whose squared radius is bValue. The root with -sqrt gives the smaller z.
 			float a = 1 + 1 / ( kValue * kValue);
 			float b = - 2 * ( cz + lValue/ ( kValue * kValue ) + cx/kValue);
 			float c = Mathf.Pow( lValue / kValue + cx, 2) - bValue + cz * cz;
@@ -783,27 +782,27 @@ public partial class TennisHitForce {
 			// line. Its x is then clamped 0.5 inside the sidelines.
 			if (deta < 0)
 			{
-				x = middlePosition.z;
-				z = (x - lValue)/kValue;
-				if (z > TennisSpace.leftSecondTop.x - 0.5f)
+				landZ = middlePosition.z;
+				landX = (landZ - lValue)/kValue;
+				if (landX > TennisSpace.leftSecondTop.x - 0.5f)
 				{
-					z = TennisSpace.leftSecondTop.x - 0.5f;
+					landX = TennisSpace.leftSecondTop.x - 0.5f;
 				}
-				else if (z < TennisSpace.rightSecondTop.x + 0.5f)
+				else if (landX < TennisSpace.rightSecondTop.x + 0.5f)
 				{
-					z = TennisSpace.rightSecondTop.x + 0.5f; 
+					landX = TennisSpace.rightSecondTop.x + 0.5f; 
 				}
-				return new Vector3(z,
+				return new Vector3(landX,
 				                   0,
-				                   x);
+				                   landZ);
 			}
 			else
 			{
-				x = ( -b - Mathf.Sqrt(deta) ) / (2 * a);
-				z = (x - lValue)/kValue;
-				return new Vector3(z,
+				landZ = ( -b - Mathf.Sqrt(deta) ) / (2 * a);
+				landX = (landZ - lValue)/kValue;
+				return new Vector3(landX,
 				                   0,
-				                   x);
+				                   landZ);
 			}
 		}
 		// This is reached only when a side-end branch gets an angle outside its bands, such as a
@@ -828,8 +827,8 @@ public partial class TennisHitForce {
 		// shrinks the circle by area and not by width.
 		float bValue = Mathf.Pow((TennisSpace.leftSecondTop.x - TennisSpace.middleSecondTop.x),2) + Mathf.Pow((TennisSpace.leftSecondTop.z - TennisSpace.middleSecondTop.z),2) - r;
 		
-		float x = 0;
-		float z = 0;
+		float landZ = 0;
+		float landX = 0;
 		
 		if (Mathf.Abs(angleFinal) < 0.1)//　ほとんどxだけの場合 
 		{
@@ -841,10 +840,10 @@ public partial class TennisHitForce {
 			}
 			else
 			{
-				x = cz - Mathf.Sqrt(bValue - Mathf.Pow((tennisPosition.x - cx),2) );
+				landZ = cz - Mathf.Sqrt(bValue - Mathf.Pow((tennisPosition.x - cx),2) );
 				return new Vector3(tennisPosition.x,
 				                   0,
-				                   x);
+				                   landZ);
 			}
 		}
 		
@@ -858,8 +857,8 @@ public partial class TennisHitForce {
 		
 		if (deta < 0)
 		{
-			 x = middlePosition.z;
-			float tmpValue = (x - lValue) / kValue;
+			 landZ = middlePosition.z;
+			float tmpValue = (landZ - lValue) / kValue;
 			
 			// x is clamped 0.5 inside the sidelines.
 			if (tmpValue > TennisSpace.leftTop.x - 0.5f){
@@ -871,16 +870,16 @@ public partial class TennisHitForce {
 
 			return new Vector3(tmpValue,
 			                   0,
-			                   x);
+			                   landZ);
 
 		}
 		else
 		{
-			x = ( -b - Mathf.Sqrt(deta) ) / (2 * a);
-			z = (x - lValue)/kValue;
-			return new Vector3(z,
+			landZ = ( -b - Mathf.Sqrt(deta) ) / (2 * a);
+			landX = (landZ - lValue)/kValue;
+			return new Vector3(landX,
 			                   0,
-			                   x);
+			                   landZ);
 		}
 	}
 	
