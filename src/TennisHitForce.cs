@@ -461,34 +461,33 @@ public partial class TennisHitForce {
 				// from +(moveValue1+ox) to 0.
 				float tmpAngleX = Mathf.Abs((fingerAngle - maxAngle) / (maxAngle - minAngle) * 90);
 
-				bool isIn = true;
+				bool isEdgeOut = true;
 				float p1 = UnityEngine.Random.Range(0,100) / 100f; 
 				float p2 = 0;//actual error
 
 				if ( p1 < p_theoratical_out_edge) {//out
-					isIn = true;
+					isEdgeOut = true;
 					p2 = ( (float)outCount_edge + 1) / ((float)hitCount_edge + 1);
 				} else {//in
-					isIn = false;
+					isEdgeOut = false;
 					// This value is never above the rate unless the counts already are, so a roll
 					// that does not ask for an out always ends as in.
 					p2 = ( (float)outCount_edge ) / ((float)hitCount_edge + 1);
 				}
 				
 				if ( p2 > p_theoratical_out_edge){//力するアウト率より低いのセットから
-					isIn = false;
+					isEdgeOut = false;
 				}
 				
-				// isIn really marks an out here. When it is true, both counters go up and the
-				// landing spot is moved by p, which pushes it past the line.
-				if (isIn) {//outの場合でも1同時 分母分子増える
+				// An out raises both counters and moves the landing spot by p, past the line.
+				if (isEdgeOut) {//outの場合でも1同時 分母分子増える
 					outCount_edge ++;
 					hitCount_edge++;
 				} else {
 					hitCount_edge ++;
 				}
 
-				if (isIn){
+				if (isEdgeOut){
 					result.x += p;
 				}
 				result.z += (1 - Mathf.Sin(tmpAngleX * Mathf.Deg2Rad)) * (moveValue1 + ox);
@@ -524,23 +523,23 @@ public partial class TennisHitForce {
 				
 				float tmpAngleX = Mathf.Abs((fingerAngle - maxAngle) / (minAngle - maxAngle) * 90);
 
-				bool isIn = true;
+				bool isEdgeOut = true;
 				float p1 = UnityEngine.Random.Range(0,100) / 100f; 
 				float p2 = 0;//actual error
 				
 				if ( p1 < p_theoratical_out_edge) {//out
-					isIn = true;
+					isEdgeOut = true;
 					p2 = ( (float)outCount_edge + 1) / ((float)hitCount_edge + 1);
 				} else {//in
-					isIn = false;
+					isEdgeOut = false;
 					p2 = ( (float)outCount_edge ) / ((float)hitCount_edge + 1);
 				}
 				
 				if ( p2 > p_theoratical_out_edge){//力するアウト率より低いのセットから
-					isIn = false;
+					isEdgeOut = false;
 				}
 				
-				if (isIn) {//outの場合でも1同時 分母分子増える
+				if (isEdgeOut) {//outの場合でも1同時 分母分子増える
 					++outCount_edge;
 					++hitCount_edge;
 
@@ -548,7 +547,7 @@ public partial class TennisHitForce {
 					hitCount_edge ++;
 				}
 
-				if (isIn){
+				if (isEdgeOut){
 					result.x -= p;
 				}
 				result.z += (1 - Mathf.Sin(tmpAngleX * Mathf.Deg2Rad)) * (moveValue1 + ox);
