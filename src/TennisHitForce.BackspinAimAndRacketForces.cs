@@ -420,9 +420,9 @@ public partial class TennisHitForce {
                 //能进场
                 float p_x = TennisSpace.middleSecondTop.x;
                 float p_z = TennisSpace.middleSecondTop.z;
-                // The name is misleading: this holds the squared radius of a circle centred at
-                // middleSecondTop that passes through leftSecondTop. An in shot lands on that arc.
-                float radius = Mathf.Pow(TennisSpace.leftSecondTop.x - TennisSpace.middleSecondTop.x, 2) + Mathf.Pow(TennisSpace.leftSecondTop.z - TennisSpace.middleSecondTop.z, 2);
+                // The squared radius of a circle centred at middleSecondTop that passes through
+                // leftSecondTop. An in shot lands on that arc.
+                float radiusSquared = Mathf.Pow(TennisSpace.leftSecondTop.x - TennisSpace.middleSecondTop.x, 2) + Mathf.Pow(TennisSpace.leftSecondTop.z - TennisSpace.middleSecondTop.z, 2);
 
                 float destX = 0, destZ = 0;
                 // For a near-straight shot the line is almost parallel to z and k would blow up,
@@ -437,7 +437,7 @@ public partial class TennisHitForce {
                     }
                     else
                     {
-                        destZ = p_z - Mathf.Sqrt(radius - Mathf.Pow((tennisPosition.x - p_x), 2));
+                        destZ = p_z - Mathf.Sqrt(radiusSquared - Mathf.Pow((tennisPosition.x - p_x), 2));
                         return new Vector3(tennisPosition.x, 0, destZ);
                     }
                 }
@@ -448,7 +448,7 @@ public partial class TennisHitForce {
                 // in z, A z^2 + B z + C = 0.
                 float tempA_Num = 1 + 1 / (tempK * tempK);
                 float tempB_Num = -2 * (p_z + tempB / (tempK * tempK) + p_x / tempK);
-                float tempC_Num = Mathf.Pow((tempB / tempK + p_x), 2) - radius + p_z * p_z;
+                float tempC_Num = Mathf.Pow((tempB / tempK + p_x), 2) - radiusSquared + p_z * p_z;
 
                 float tempB2_4AC = Mathf.Pow(tempB_Num, 2) - 4 * tempA_Num * tempC_Num;
 
