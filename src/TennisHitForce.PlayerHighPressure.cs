@@ -19,19 +19,19 @@ public partial class TennisHitForce
 
 
 		Vector3 tennisHitPosition = GameControl.Tennis.position;
-		// This value is a time, not a distance: the z gap to middleMiddle divided by the z speed.
+		// The time to reach the net: the z gap to middleMiddle divided by the z speed.
 		// For example, the ball at z = -10, middle at z = 0 and vz = 20 give 0.5 s.
-		float moveDistance = (TennisSpace.middleMiddle.z - tennisHitPosition.z) / tennisVelocity.z;
+		float netMoveTime = (TennisSpace.middleMiddle.z - tennisHitPosition.z) / tennisVelocity.z;
 
 		Vector3 nextPosition = Vector3.zero;
-		nextPosition.x = tennisHitPosition.x + tennisVelocity.x * moveDistance;
+		nextPosition.x = tennisHitPosition.x + tennisVelocity.x * netMoveTime;
 		nextPosition.y = tennisHitPosition.y +
-		tennisVelocity.y * moveDistance - g * Mathf.Pow (moveDistance, 2) / 2.0f;
-		nextPosition.z = tennisHitPosition.z + tennisVelocity.z * moveDistance;
+		tennisVelocity.y * netMoveTime - g * Mathf.Pow (netMoveTime, 2) / 2.0f;
+		nextPosition.z = tennisHitPosition.z + tennisVelocity.z * netMoveTime;
 
 
 		Vector3 nextVelocity = tennisVelocity;
-		nextVelocity.y = tennisVelocity.y - g * moveDistance;
+		nextVelocity.y = tennisVelocity.y - g * netMoveTime;
 
 
 
@@ -52,14 +52,14 @@ public partial class TennisHitForce
 		Vector3 bounceVelocity = nextVelocity;
 		// Segment time again uses the original z speed, because x and z velocity are treated as
 		// constant through the whole flight.
-		float bounceMoveDistance = (bounceZPosition - TennisSpace.middleMiddle.z) / tennisVelocity.z;
+		float bounceZMoveTime = (bounceZPosition - TennisSpace.middleMiddle.z) / tennisVelocity.z;
 
-		bouncePosition.x = nextPosition.x + nextVelocity.x * bounceMoveDistance;
+		bouncePosition.x = nextPosition.x + nextVelocity.x * bounceZMoveTime;
 		bouncePosition.y = nextPosition.y +
-		nextVelocity.y * bounceMoveDistance - g* Mathf.Pow (bounceMoveDistance, 2) / 2.0f;
-		bouncePosition.z = nextPosition.z + nextVelocity.z * bounceMoveDistance;
+		nextVelocity.y * bounceZMoveTime - g* Mathf.Pow (bounceZMoveTime, 2) / 2.0f;
+		bouncePosition.z = nextPosition.z + nextVelocity.z * bounceZMoveTime;
 
-		bounceVelocity.y = nextVelocity.y - g * bounceMoveDistance;
+		bounceVelocity.y = nextVelocity.y - g * bounceZMoveTime;
 
 
 
