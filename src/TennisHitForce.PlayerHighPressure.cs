@@ -685,8 +685,8 @@ public partial class TennisHitForce
 
 
 		// 如果当前最高点和玩家当前可接到的最低点都不能满足条件，则检查落地点能否跑过去打到球
-		Vector3 MaxHitposition = GetLandPositionWithVelocity (tennisVelocity, tennisHitPosition,true);
-		Vector3 MinHitposition = GetLandPositionWithVelocity (tennisVelocity, tennisHitPosition,false);
+		Vector3 landPosition = GetLandPositionWithVelocity (tennisVelocity, tennisHitPosition,true);
+		Vector3 landVelocity = GetLandPositionWithVelocity (tennisVelocity, tennisHitPosition,false);
 
 		float ad_radio = 0.0f;
 		float ad_radio_x = 0.0f;
@@ -715,14 +715,14 @@ public partial class TennisHitForce
 
 		// Spin scales down the speed after the bounce. For example, a ratio of 0.2 leaves 80% of
 		// the z speed.
-		MinHitposition.z *=  1.0f-ad_radio;
-		MinHitposition.x *= 1.0f-ad_radio_x;
+		landVelocity.z *=  1.0f-ad_radio;
+		landVelocity.x *= 1.0f-ad_radio_x;
 		// The vertical speed is flipped and scaled by the mean of the two bounce factors. For
 		// example, factors 0.8 and 0.6 with vy = -10 give +7.
-		MinHitposition.y = -((PhysicsCalculate.tennisMaterialBounce + PhysicsCalculate.groundMaterialBounce) / 2) * MinHitposition.y;
+		landVelocity.y = -((PhysicsCalculate.tennisMaterialBounce + PhysicsCalculate.groundMaterialBounce) / 2) * landVelocity.y;
 
 		// This is the peak height after the bounce, vy²/(2g). For example, 7²/19.6 = 2.5 m.
-		float highestPoint = MinHitposition.y * MinHitposition.y / (PhysicsCalculate.g * 2.0f);
+		float highestPoint = landVelocity.y * landVelocity.y / (PhysicsCalculate.g * 2.0f);
 
 
 		if (highestPoint >= mixHitable ) {
@@ -730,7 +730,7 @@ public partial class TennisHitForce
 			// Unscaled gravity is used after the bounce, and heights are measured from the ground,
 			// so y0 = 0 and the target height is mixHitable.
 			float t1 = PhysicsCalculate.g / 2.0f;
-			float t2 = -MinHitposition.y;
+			float t2 = -landVelocity.y;
 			float a = mixHitable;
 
 			float lowestMoveTime = (-t2 + Mathf.Sqrt (
@@ -744,15 +744,15 @@ public partial class TennisHitForce
 
 			// Here the later (+) root belongs to HighestPointHigh and the earlier one to
 			// LowestPointHigh. That is why the clamp below puts LowestPointHigh first.
-			float HighestPointHigh = MaxHitposition.z + MinHitposition.z * lowestMoveTime;
-			float LowestPointHigh = MaxHitposition.z + MinHitposition.z * enterMoveTime;
+			float HighestPointHigh = landPosition.z + landVelocity.z * lowestMoveTime;
+			float LowestPointHigh = landPosition.z + landVelocity.z * enterMoveTime;
 
 
 			Vector3 Inpoint = Vector3.zero;
 
-			if (Mathf.Abs (MinHitposition.x) < 0.1f) {
+			if (Mathf.Abs (landVelocity.x) < 0.1f) {
 
-				Inpoint.x = MaxHitposition.x;
+				Inpoint.x = landPosition.x;
 				Inpoint.z = GameLogic.player.position.z;
 
 				if (Inpoint.z < LowestPointHigh) {
@@ -767,8 +767,8 @@ public partial class TennisHitForce
 			} else {
 
 
-				float t = MinHitposition.z / MinHitposition.x;
-				float d = MaxHitposition.z - t * MaxHitposition.x;
+				float t = landVelocity.z / landVelocity.x;
+				float d = landPosition.z - t * landPosition.x;
 
 				float a_1 = t;
 				float b_1 = -1;
@@ -793,8 +793,8 @@ public partial class TennisHitForce
 
 			// Total ball time is flight to the landing point plus the time after the bounce to the
 			// chosen point.
-			float tennisReachLandTime = Mathf.Abs ((MaxHitposition.z - tennisHitPosition.z) / tennisVelocity.z);
-			float tennisReachInpointTime = Mathf.Abs ((Inpoint.z - MaxHitposition.z) / MinHitposition.z);
+			float tennisReachLandTime = Mathf.Abs ((landPosition.z - tennisHitPosition.z) / tennisVelocity.z);
+			float tennisReachInpointTime = Mathf.Abs ((Inpoint.z - landPosition.z) / landVelocity.z);
 			float playerReachHighestPointTime = tennisReachLandTime + tennisReachInpointTime;
 			float playerReachEndPointTime = 1000.0f;
 
@@ -806,7 +806,7 @@ public partial class TennisHitForce
 
 				// The height at the chosen point, measured from the ground, decides whether the
 				// smash is high or low.
-				float inpointHigh = MinHitposition.y * tennisReachInpointTime - PhysicsCalculate.g * tennisReachInpointTime * tennisReachInpointTime / 2.0f;
+				float inpointHigh = landVelocity.y * tennisReachInpointTime - PhysicsCalculate.g * tennisReachInpointTime * tennisReachInpointTime / 2.0f;
 
 				if (inpointHigh > maxHitoutHigh) {
 					TennisScript.playerCurrentHitMethod = TennisScript.playerHitMethod.PLAYER_HIT_METHOD_HIGH_PRESSURE_HIGH;
