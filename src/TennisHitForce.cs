@@ -44,7 +44,7 @@ public partial class TennisHitForce {
 	//ボールを打ち返すためのSpeedを求める
 	public static Vector3 getTheSpeed(Vector3 srcPosition, Vector3 desPosition , TennisFlyPattern speedDegree , float mass)
 	{
-		Vector3 tmeForce = Vector3.zero;
+		Vector3 resultSpeed = Vector3.zero;
 		float tmpSpeedSrc = 0f;
 		switch (speedDegree) {
 			case TennisFlyPattern.HIT_FAQIU1:
@@ -80,11 +80,11 @@ public partial class TennisHitForce {
 		float tmpS = Mathf.Sqrt( (0.5f * tmpT * tmpT * PhysicsCalculate.g + srcPosition.y) * 2 / PhysicsCalculate.g);
 	//let vx = (s1-s0)/t		
 	//let vz = (s1-s0)/t		
-		tmeForce.x = (desPosition.x - srcPosition.x) / (tmpT + tmpS);
-		tmeForce.y = tmpSpeedSrc;
-		tmeForce.z = (desPosition.z - srcPosition.z)/ (tmpT + tmpS);
+		resultSpeed.x = (desPosition.x - srcPosition.x) / (tmpT + tmpS);
+		resultSpeed.y = tmpSpeedSrc;
+		resultSpeed.z = (desPosition.z - srcPosition.z)/ (tmpT + tmpS);
 
-		return tmeForce;
+		return resultSpeed;
 	}
 
 	//ボールを打ち返すためのhitForceを求める
