@@ -334,15 +334,15 @@ public class PhysicsCalculate
         {
             temp_g = g - TennisScript.backspinAddforce.y / GameControl.Tennis.mass;
         }
-        ParabolaEquationPara ff = CalculateParabolaEquation(point1, point2, point3);
+        ParabolaEquationPara parabola = CalculateParabolaEquation(point1, point2, point3);
         // Only a downward-opening parabola has a peak to fly through; anything else returns zero,
         // which callers must handle.
-        if (ff.a < 0)
+        if (parabola.a < 0)
         {
-            float safe_x = -ff.b / (2 * ff.a);
+            float safe_x = -parabola.b / (2 * parabola.a);
             // The apex height; if it lies below the start there is no rising arc, and zero is
             // returned.
-            float safe_y = (4 * ff.a * ff.c - ff.b * ff.b) / (4 * ff.a);
+            float safe_y = (4 * parabola.a * parabola.c - parabola.b * parabola.b) / (4 * parabola.a);
 
             if (safe_y < point1.y) return Vector3.zero;
 
@@ -387,11 +387,11 @@ public class PhysicsCalculate
         {
             temp_g = g - TennisScript.backspinAddforce.y / GameControl.Tennis.mass;
         }
-        ParabolaEquationPara ff = CalculateParabolaEquation(point1, point2, point3);
-        if (ff.a < 0)
+        ParabolaEquationPara parabola = CalculateParabolaEquation(point1, point2, point3);
+        if (parabola.a < 0)
         {
-            float safe_x = -ff.b / (2 * ff.a);
-            float safe_y = (4 * ff.a * ff.c - ff.b * ff.b) / (4 * ff.a);
+            float safe_x = -parabola.b / (2 * parabola.a);
+            float safe_y = (4 * parabola.a * parabola.c - parabola.b * parabola.b) / (4 * parabola.a);
 
             if (safe_y < point1.y) return Vector3.zero;
 
