@@ -488,9 +488,7 @@ public class PhysicsCalculate
         float pass_net_high = pass_net_min_high + Mathf.Abs(bestHitTime * (land_max_high - pass_net_min_high));
         pass_net__position.y = pass_net_high;
 
-        Vector3 passnet_speed = GetPlayerVelocityPassNetPositionAndReachDestination(tennisPosition, pass_net__position, landPosition);
-
-        return passnet_speed;
+        return GetPlayerVelocityPassNetPositionAndReachDestination(tennisPosition, pass_net__position, landPosition);
 
     }
 
@@ -549,9 +547,7 @@ public class PhysicsCalculate
             return Vector3.zero;
         }
         pass_net__position.y = pass_net_high;
-        Vector3 passnet_speed = GetAIPlayerVelocityPassNetPositionAndReachDestination(tennisPosition, pass_net__position, landPosition);
-
-        return passnet_speed;
+        return GetAIPlayerVelocityPassNetPositionAndReachDestination(tennisPosition, pass_net__position, landPosition);
     }
 
     public static float GetKMperHour(float mps)

@@ -541,8 +541,7 @@ public partial class TennisHitForce {
         finalRacquetForce.y = racquetHitForce.y * Mathf.Cos(finalAngle) - racquetHitForce.z * Mathf.Sin(finalAngle);
         // Subtract tempForce so that the returned force both cancels the incoming momentum and
         // adds the reflected one. No energy is lost.
-        Vector3 returnForce = finalRacquetForce - tempForce;
-        return returnForce;
+        return finalRacquetForce - tempForce;
     }
 
     /// <summary>
@@ -589,8 +588,7 @@ public partial class TennisHitForce {
         finalRacquetForce.y = racquetHitForce.y * Mathf.Cos(finalAngle) - racquetHitForce.z * Mathf.Sin(finalAngle);
         // Only the reflected part is scaled by remainRadio. The cancelling part stays in full, so
         // 0 gives a dead stop.
-        Vector3 returnForce = remainRadio * finalRacquetForce - tempForce;
-        return returnForce;
+        return remainRadio * finalRacquetForce - tempForce;
     }
 
     /// <summary>

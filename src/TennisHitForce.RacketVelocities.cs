@@ -410,8 +410,7 @@ public partial class TennisHitForce {
 		Vector3 returnOfForce = PhysicsCalculate.turnVector3WithTheAngle(-originF,addAngle,1);// - the returnOfForce is opposite to the originF
 		//calculate the forceOfRacquet
 		
-		Vector3 forceOffRacquet =  remainRadio*(returnOfForce)-originF;
-		return forceOffRacquet;
+		return remainRadio*(returnOfForce)-originF;
 	}
 	//球余留动能确定为原动能的0.25f，忽略球拍,不受反向合力冲量，垂直球拍面（所以没有x轴速度，横向摆动，合理）
 	public static Vector3 AIPlayerSimulateTheTennisAntimissileWithLossingEnergyAndCancelXaxisVelocity(Vector3 tennisSpeed,float tennisMass,float hitTime,float racquetAngleWithPlane,float remainRadio)

@@ -126,8 +126,7 @@ public partial class TennisHitForce {
 		float maxFingerLength = rightMaxFingerDirection - leftMaxFingerDirection;
 		// This maps the finger angle linearly from the [left, right] finger range onto the
 		// [leftMax, rightMax] court angle.
-		float fingerResultAngle = resultAngleByFinger / maxFingerLength * resultAngle + leftMaxAngle;
-		return fingerResultAngle;
+		return resultAngleByFinger / maxFingerLength * resultAngle + leftMaxAngle;
 	}
 
 	public static float GetTheAngleByFingerDirection(Vector3 fingerDirection, Vector3 tennisPosition , Vector3 leftMaxPosition , Vector3 middlePosition , Vector3 rightMaxPositions
