@@ -220,26 +220,26 @@ public partial class TennisHitForce {
 		{
 			float angleMin = -69;
 			float angleMax = 69;
-			float radianAngle = 0;	
+			float fingerAngle = 0;	
 			
 			// This is the swipe direction as an angle in degrees from the y axis. A zero y
 			// component gives ±90 through float infinity.
-			radianAngle = Mathf.Atan(GameLogic.finger_para.direction.x/GameLogic.finger_para.direction.y);
-			radianAngle = radianAngle * 180 / Mathf.PI;
+			fingerAngle = Mathf.Atan(GameLogic.finger_para.direction.x/GameLogic.finger_para.direction.y);
+			fingerAngle = fingerAngle * 180 / Mathf.PI;
 			
 			// Swipes steeper than the allowed range land on a side line, with depth growing by the
 			// excess. For example, -80 gives 11/21 of magnitudeLength past middleSecondTop.
-			if(radianAngle < angleMin)
+			if(fingerAngle < angleMin)
 			{
 				float magnitudeLength = (TennisSpace.middleMiddle.z - TennisSpace.middleSecondTop.z)/2;
 				longestPosition.x = TennisSpace.inCourtXMax;
-				longestPosition.z = (angleMin - radianAngle) * magnitudeLength/(90+angleMin) + TennisSpace.middleSecondTop.z;
+				longestPosition.z = (angleMin - fingerAngle) * magnitudeLength/(90+angleMin) + TennisSpace.middleSecondTop.z;
 				
-			}else if(radianAngle > angleMax)
+			}else if(fingerAngle > angleMax)
 			{
 				float magnitudeLength =(TennisSpace.middleMiddle.z - TennisSpace.middleSecondTop.z)/2;
 				longestPosition.x = TennisSpace.inCourtXMin;
-				longestPosition.z = (radianAngle - angleMax)*magnitudeLength/(90 - angleMax) + TennisSpace.middleSecondTop.z;
+				longestPosition.z = (fingerAngle - angleMax)*magnitudeLength/(90 - angleMax) + TennisSpace.middleSecondTop.z;
 				
 			}else
 			{
