@@ -206,8 +206,8 @@ public partial class TennisHitForce
 	//根据手指的滑动得到方向
 	public static TennisScript.TennisFlyPattern GetTennisFlyPattern ()
 	{
-		float volleyVelocity = 11.5f;
-		float topVelocity = 14.5f;
+		float leftTopspinVelocity = 11.5f;
+		float rightTopspinVelocity = 14.5f;
 
 		// Touch time is checked for zero here, so the speed divisions below never divide by it.
 		if ((GameLogic.finger_para.actualLength < 0.2f)||(GameLogic.finger_para.touchTime == 0.0f))
@@ -223,14 +223,14 @@ public partial class TennisHitForce
 				// Swipe speed is length / touchTime; a leftward swipe needs more than 11.5 for
 				// topspin, a rightward one more than 14.5. For example, 3 over 0.25 s is 12, which
 				// is topspin leftward and zhengpai rightward.
-				if(GameLogic.finger_para.actualLength/GameLogic.finger_para.touchTime > volleyVelocity)
+				if(GameLogic.finger_para.actualLength/GameLogic.finger_para.touchTime > leftTopspinVelocity)
 					return TennisScript.TennisFlyPattern.HIT_TOPSPIN;
 				else
 					return TennisScript.TennisFlyPattern.HIT_ZHENGPAI;
 			}
 			else
 			{
-				if(GameLogic.finger_para.actualLength/GameLogic.finger_para.touchTime > topVelocity)
+				if(GameLogic.finger_para.actualLength/GameLogic.finger_para.touchTime > rightTopspinVelocity)
 					return TennisScript.TennisFlyPattern.HIT_TOPSPIN;
 				else
 					return TennisScript.TennisFlyPattern.HIT_ZHENGPAI;
