@@ -454,7 +454,7 @@ public partial class TennisHitForce {
 			}
 			else if (fingerAngle >= minAngle)
 			{
-				float p = 0.70f;
+				float outModifyX = 0.70f;
 				
 				// Between -70 and -90 degrees, the swipe is mapped to 0..90. sin then runs z back
 				// from +(moveValue1+ox) to 0.
@@ -478,7 +478,7 @@ public partial class TennisHitForce {
 					isEdgeOut = false;
 				}
 				
-				// An out raises both counters and moves the landing spot by p, past the line.
+				// An out raises both counters and moves the landing spot by outModifyX, past the line.
 				if (isEdgeOut) {//outの場合でも1同時 分母分子増える
 					outCount_edge ++;
 					hitCount_edge++;
@@ -487,7 +487,7 @@ public partial class TennisHitForce {
 				}
 
 				if (isEdgeOut){
-					result.x += p;
+					result.x += outModifyX;
 				}
 				result.z += (1 - Mathf.Sin(tmpAngleX * Mathf.Deg2Rad)) * (moveValue1 + ox);
 				return result;
@@ -518,7 +518,7 @@ public partial class TennisHitForce {
 			}
 			else if (fingerAngle <= minAngle)
 			{
-				float p = 0.70f;
+				float outModifyX = 0.70f;
 				
 				float tmpAngleX = Mathf.Abs((fingerAngle - maxAngle) / (minAngle - maxAngle) * 90);
 
@@ -547,7 +547,7 @@ public partial class TennisHitForce {
 				}
 
 				if (isEdgeOut){
-					result.x -= p;
+					result.x -= outModifyX;
 				}
 				result.z += (1 - Mathf.Sin(tmpAngleX * Mathf.Deg2Rad)) * (moveValue1 + ox);
 				return result;
