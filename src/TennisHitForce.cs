@@ -281,7 +281,7 @@ public partial class TennisHitForce {
 	{
 		float leftMaxAngle = GetTheAngleWithNegative(middlePosition - tennisPosition, leftPosition - tennisPosition);
 		float rightMaxAngle = GetTheAngleWithNegative(middlePosition - tennisPosition, rightPosition - tennisPosition);
-		float resultAngle = TennisSpace.middleSecondTop.z - middlePosition.z;
+		float depthToServiceLine = TennisSpace.middleSecondTop.z - middlePosition.z;
 		
 		// The outer thresholds scale each side angle by 80 over the screen-edge angle, and past
 		// them the shot is pinned to the corner.
@@ -299,7 +299,7 @@ public partial class TennisHitForce {
 		{
 			return new Vector3(leftPosition.x,
 			                   0,
-			                   (leftMaxAngle - angle) / (leftMaxAngle- tempLeft) * resultAngle + middlePosition.z);
+			                   (leftMaxAngle - angle) / (leftMaxAngle- tempLeft) * depthToServiceLine + middlePosition.z);
 		}
 		else if (angle < rightMaxAngle)
 		{
@@ -314,7 +314,7 @@ public partial class TennisHitForce {
 		{
 			return new Vector3(rightPosition.x,
 			                   0,
-			                   (angle - rightMaxAngle ) / (tempRight- rightMaxAngle) * resultAngle + middlePosition.z );			
+			                   (angle - rightMaxAngle ) / (tempRight- rightMaxAngle) * depthToServiceLine + middlePosition.z );			
 		}
 		
 		return new Vector3(rightPosition.x,
