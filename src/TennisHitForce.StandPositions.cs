@@ -421,9 +421,7 @@ public partial class TennisHitForce
         float maxZ = 0.0f;
         if (netPosition.y < downHigh)
         {
-            // Vector2.zero converts implicitly to the zero Vector3, with the same "no volley"
-            // meaning.
-            return Vector2.zero;
+            return Vector3.zero;
         }
         else
         {		                //找到对应的高度，求出两个解
@@ -539,7 +537,7 @@ public partial class TennisHitForce
         float maxZ = 0.0f;
         if (netPosition.y < downHigh)
         {
-            return Vector2.zero;
+            return Vector3.zero;
         }
         else
         {		                //找到对应的高度，求出两个解
