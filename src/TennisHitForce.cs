@@ -44,7 +44,7 @@ public partial class TennisHitForce {
 	//ボールを打ち返すためのSpeedを求める
 	public static Vector3 getTheSpeed(Vector3 srcPosition, Vector3 desPosition , TennisFlyPattern speedDegree , float mass)
 	{
-		Vector3 tmeForce = Vector3.zero;
+		Vector3 resultSpeed = Vector3.zero;
 		float tmpSpeedSrc = 0f;
 		switch (speedDegree) {
 			case TennisFlyPattern.HIT_FAQIU1:
@@ -70,21 +70,21 @@ public partial class TennisHitForce {
 		tmpSpeedSrc+= AIPlayerDifficulty.serveSpeedAddForAI; //AI対戦でボールspeedを増加のが
 
 	//V0
-		float tmpT = tmpSpeedSrc/9.8f;
+		float tmpT = tmpSpeedSrc/PhysicsCalculate.g;
 		
 	//vt = 0
 
 	//所要時間
 		
 	//S=(0.5*g*t^2+v0*t)/2
-		float tmpS = Mathf.Sqrt( (0.5f * tmpT * tmpT * 9.8f + srcPosition.y) * 2 / 9.8f);
+		float tmpS = Mathf.Sqrt( (0.5f * tmpT * tmpT * PhysicsCalculate.g + srcPosition.y) * 2 / PhysicsCalculate.g);
 	//let vx = (s1-s0)/t		
 	//let vz = (s1-s0)/t		
-		tmeForce.x = (desPosition.x - srcPosition.x) / (tmpT + tmpS);
-		tmeForce.y = tmpSpeedSrc;
-		tmeForce.z = (desPosition.z - srcPosition.z)/ (tmpT + tmpS);
+		resultSpeed.x = (desPosition.x - srcPosition.x) / (tmpT + tmpS);
+		resultSpeed.y = tmpSpeedSrc;
+		resultSpeed.z = (desPosition.z - srcPosition.z)/ (tmpT + tmpS);
 
-		return tmeForce;
+		return resultSpeed;
 	}
 
 	//ボールを打ち返すためのhitForceを求める
@@ -95,7 +95,7 @@ public partial class TennisHitForce {
 		// This is the impulse needed to change the current velocity into the target velocity over
 		// the given time. Adding m*g cancels gravity during that time.
 		tmeForce = (ball.mass * ballSpeed - ball.mass * (ball.rigidbody.velocity)) / time;
-		tmeForce.y += ball.mass * 9.8f;
+		tmeForce.y += ball.mass * PhysicsCalculate.g;
 		return tmeForce;
 	}
 
@@ -126,8 +126,7 @@ public partial class TennisHitForce {
 		float maxFingerLength = rightMaxFingerDirection - leftMaxFingerDirection;
 		// This maps the finger angle linearly from the [left, right] finger range onto the
 		// [leftMax, rightMax] court angle.
-		float fingerResultAngle = resultAngleByFinger / maxFingerLength * resultAngle + leftMaxAngle;
-		return fingerResultAngle;
+		return resultAngleByFinger / maxFingerLength * resultAngle + leftMaxAngle;
 	}
 
 	public static float GetTheAngleByFingerDirection(Vector3 fingerDirection, Vector3 tennisPosition , Vector3 leftMaxPosition , Vector3 middlePosition , Vector3 rightMaxPositions
@@ -208,7 +207,7 @@ public partial class TennisHitForce {
 	{
 		// This is the peak height the ball reaches from its current vertical speed, found as y +
 		// vy^2 / (2g).
-		float tmpHeight = tennisHitPosition.y + Mathf.Pow( velocity.y , 2) / (9.8f * 2);
+		float tmpHeight = tennisHitPosition.y + Mathf.Pow( velocity.y , 2) / (PhysicsCalculate.g * 2);
 		float middleHitHifh = TennisSpace.game_hit_fail_high.serveLowestHigh;
 		float tmpSectionValue = tmpHeight - middleHitHifh;
 
@@ -282,7 +281,7 @@ public partial class TennisHitForce {
 	{
 		float leftMaxAngle = GetTheAngleWithNegative(middlePosition - tennisPosition, leftPosition - tennisPosition);
 		float rightMaxAngle = GetTheAngleWithNegative(middlePosition - tennisPosition, rightPosition - tennisPosition);
-		float resultAngle = TennisSpace.middleSecondTop.z - middlePosition.z;
+		float depthToServiceLine = TennisSpace.middleSecondTop.z - middlePosition.z;
 		
 		// The outer thresholds scale each side angle by 80 over the screen-edge angle, and past
 		// them the shot is pinned to the corner.
@@ -300,7 +299,7 @@ public partial class TennisHitForce {
 		{
 			return new Vector3(leftPosition.x,
 			                   0,
-			                   (leftMaxAngle - angle) / (leftMaxAngle- tempLeft) * resultAngle + middlePosition.z);
+			                   (leftMaxAngle - angle) / (leftMaxAngle- tempLeft) * depthToServiceLine + middlePosition.z);
 		}
 		else if (angle < rightMaxAngle)
 		{
@@ -315,7 +314,7 @@ public partial class TennisHitForce {
 		{
 			return new Vector3(rightPosition.x,
 			                   0,
-			                   (angle - rightMaxAngle ) / (tempRight- rightMaxAngle) * resultAngle + middlePosition.z );			
+			                   (angle - rightMaxAngle ) / (tempRight- rightMaxAngle) * depthToServiceLine + middlePosition.z );			
 		}
 		
 		return new Vector3(rightPosition.x,
@@ -337,8 +336,8 @@ public partial class TennisHitForce {
 		float cz = TennisSpace.middleSecondTop.z;
 		float bValue = Mathf.Pow((TennisSpace.leftSecondTop.x - TennisSpace.middleSecondTop.x),2) + Mathf.Pow((TennisSpace.leftSecondTop.z - TennisSpace.middleSecondTop.z),2);
 		
-		float x = 0;
-		float z = 0;
+		float landZ = 0;
+		float landX = 0;
 		
 		if (Mathf.Abs(angleFinal) < 0.1)//　ほとんどxだけの場合（それでもネットこすれる感じがする）
 		{
@@ -350,10 +349,10 @@ public partial class TennisHitForce {
 			}
 			else
 			{
-				x = cz - Mathf.Sqrt(bValue - Mathf.Pow((tennisPosition.x - cx),2) );
+				landZ = cz - Mathf.Sqrt(bValue - Mathf.Pow((tennisPosition.x - cx),2) );
 				return new Vector3(tennisPosition.x,
 				                   0,
-				                   x);
+				                   landZ);
 			}
 		}
 		
@@ -369,19 +368,19 @@ public partial class TennisHitForce {
 		
 		if (deta < 0)
 		{
-			x = middlePosition.z;
-			z = (x - lValue)/kValue;
-			return new Vector3(z,
+			landZ = middlePosition.z;
+			landX = (landZ - lValue)/kValue;
+			return new Vector3(landX,
 			                   0,
-			                   x);
+			                   landZ);
 		}
 		else
 		{
-			x = ( -b - Mathf.Sqrt(deta) ) / (2 * a);
-			z = (x - lValue)/kValue;
-			return new Vector3(z,
+			landZ = ( -b - Mathf.Sqrt(deta) ) / (2 * a);
+			landX = (landZ - lValue)/kValue;
+			return new Vector3(landX,
 			                   0,
-			                   x);
+			                   landZ);
 		} 
 	}
 
@@ -455,41 +454,40 @@ public partial class TennisHitForce {
 			}
 			else if (fingerAngle >= minAngle)
 			{
-				float p = 0.70f;
+				float outModifyX = 0.70f;
 				
 				// Between -70 and -90 degrees, the swipe is mapped to 0..90. sin then runs z back
 				// from +(moveValue1+ox) to 0.
 				float tmpAngleX = Mathf.Abs((fingerAngle - maxAngle) / (maxAngle - minAngle) * 90);
 
-				bool isIn = true;
+				bool isEdgeOut = true;
 				float p1 = UnityEngine.Random.Range(0,100) / 100f; 
 				float p2 = 0;//actual error
 
 				if ( p1 < p_theoratical_out_edge) {//out
-					isIn = true;
+					isEdgeOut = true;
 					p2 = ( (float)outCount_edge + 1) / ((float)hitCount_edge + 1);
 				} else {//in
-					isIn = false;
+					isEdgeOut = false;
 					// This value is never above the rate unless the counts already are, so a roll
 					// that does not ask for an out always ends as in.
 					p2 = ( (float)outCount_edge ) / ((float)hitCount_edge + 1);
 				}
 				
 				if ( p2 > p_theoratical_out_edge){//力するアウト率より低いのセットから
-					isIn = false;
+					isEdgeOut = false;
 				}
 				
-				// isIn really marks an out here. When it is true, both counters go up and the
-				// landing spot is moved by p, which pushes it past the line.
-				if (isIn) {//outの場合でも1同時 分母分子増える
+				// An out raises both counters and moves the landing spot by outModifyX, past the line.
+				if (isEdgeOut) {//outの場合でも1同時 分母分子増える
 					outCount_edge ++;
 					hitCount_edge++;
 				} else {
 					hitCount_edge ++;
 				}
 
-				if (isIn){
-					result.x += p;
+				if (isEdgeOut){
+					result.x += outModifyX;
 				}
 				result.z += (1 - Mathf.Sin(tmpAngleX * Mathf.Deg2Rad)) * (moveValue1 + ox);
 				return result;
@@ -520,27 +518,27 @@ public partial class TennisHitForce {
 			}
 			else if (fingerAngle <= minAngle)
 			{
-				float p = 0.70f;
+				float outModifyX = 0.70f;
 				
 				float tmpAngleX = Mathf.Abs((fingerAngle - maxAngle) / (minAngle - maxAngle) * 90);
 
-				bool isIn = true;
+				bool isEdgeOut = true;
 				float p1 = UnityEngine.Random.Range(0,100) / 100f; 
 				float p2 = 0;//actual error
 				
 				if ( p1 < p_theoratical_out_edge) {//out
-					isIn = true;
+					isEdgeOut = true;
 					p2 = ( (float)outCount_edge + 1) / ((float)hitCount_edge + 1);
 				} else {//in
-					isIn = false;
+					isEdgeOut = false;
 					p2 = ( (float)outCount_edge ) / ((float)hitCount_edge + 1);
 				}
 				
 				if ( p2 > p_theoratical_out_edge){//力するアウト率より低いのセットから
-					isIn = false;
+					isEdgeOut = false;
 				}
 				
-				if (isIn) {//outの場合でも1同時 分母分子増える
+				if (isEdgeOut) {//outの場合でも1同時 分母分子増える
 					++outCount_edge;
 					++hitCount_edge;
 
@@ -548,8 +546,8 @@ public partial class TennisHitForce {
 					hitCount_edge ++;
 				}
 
-				if (isIn){
-					result.x -= p;
+				if (isEdgeOut){
+					result.x -= outModifyX;
 				}
 				result.z += (1 - Mathf.Sin(tmpAngleX * Mathf.Deg2Rad)) * (moveValue1 + ox);
 				return result;
@@ -746,8 +744,8 @@ public partial class TennisHitForce {
 			}
 			float bValue = Mathf.Pow((TennisSpace.leftSecondTop.x - TennisSpace.middleSecondTop.x - r),2) + Mathf.Pow((TennisSpace.leftSecondTop.z - TennisSpace.middleSecondTop.z),2);
 
-			float x = 0;
-			float z = 0;
+			float landZ = 0;
+			float landX = 0;
 			
 			// Below 0.1 degrees, cot would blow up, so the shot goes straight along
 			// tennisPosition.x.
@@ -761,10 +759,10 @@ public partial class TennisHitForce {
 				}
 				else
 				{
-					x = cz - Mathf.Sqrt(bValue - Mathf.Pow((tennisPosition.x - cx),2) );
+					landZ = cz - Mathf.Sqrt(bValue - Mathf.Pow((tennisPosition.x - cx),2) );
 					return new Vector3(tennisPosition.x,
 					                   0,
-					                   x);
+					                   landZ);
 				}
 			}
 			
@@ -772,8 +770,7 @@ public partial class TennisHitForce {
 			float lValue = tennisPosition.z - kValue * tennisPosition.x;
 			
 			// This intersects the swipe line z = k*x + l with a circle centred on middleSecondTop,
-			// whose squared radius is bValue. The root with -sqrt gives the smaller z. The result
-			// vector stores x in its z slot and z in its x slot.
+			// whose squared radius is bValue. The root with -sqrt gives the smaller z.
 			float a = 1 + 1 / ( kValue * kValue);
 			float b = - 2 * ( cz + lValue/ ( kValue * kValue ) + cx/kValue);
 			float c = Mathf.Pow( lValue / kValue + cx, 2) - bValue + cz * cz;
@@ -783,27 +780,27 @@ public partial class TennisHitForce {
 			// line. Its x is then clamped 0.5 inside the sidelines.
 			if (deta < 0)
 			{
-				x = middlePosition.z;
-				z = (x - lValue)/kValue;
-				if (z > TennisSpace.leftSecondTop.x - 0.5f)
+				landZ = middlePosition.z;
+				landX = (landZ - lValue)/kValue;
+				if (landX > TennisSpace.leftSecondTop.x - 0.5f)
 				{
-					z = TennisSpace.leftSecondTop.x - 0.5f;
+					landX = TennisSpace.leftSecondTop.x - 0.5f;
 				}
-				else if (z < TennisSpace.rightSecondTop.x + 0.5f)
+				else if (landX < TennisSpace.rightSecondTop.x + 0.5f)
 				{
-					z = TennisSpace.rightSecondTop.x + 0.5f; 
+					landX = TennisSpace.rightSecondTop.x + 0.5f; 
 				}
-				return new Vector3(z,
+				return new Vector3(landX,
 				                   0,
-				                   x);
+				                   landZ);
 			}
 			else
 			{
-				x = ( -b - Mathf.Sqrt(deta) ) / (2 * a);
-				z = (x - lValue)/kValue;
-				return new Vector3(z,
+				landZ = ( -b - Mathf.Sqrt(deta) ) / (2 * a);
+				landX = (landZ - lValue)/kValue;
+				return new Vector3(landX,
 				                   0,
-				                   x);
+				                   landZ);
 			}
 		}
 		// This is reached only when a side-end branch gets an angle outside its bands, such as a
@@ -828,8 +825,8 @@ public partial class TennisHitForce {
 		// shrinks the circle by area and not by width.
 		float bValue = Mathf.Pow((TennisSpace.leftSecondTop.x - TennisSpace.middleSecondTop.x),2) + Mathf.Pow((TennisSpace.leftSecondTop.z - TennisSpace.middleSecondTop.z),2) - r;
 		
-		float x = 0;
-		float z = 0;
+		float landZ = 0;
+		float landX = 0;
 		
 		if (Mathf.Abs(angleFinal) < 0.1)//　ほとんどxだけの場合 
 		{
@@ -841,10 +838,10 @@ public partial class TennisHitForce {
 			}
 			else
 			{
-				x = cz - Mathf.Sqrt(bValue - Mathf.Pow((tennisPosition.x - cx),2) );
+				landZ = cz - Mathf.Sqrt(bValue - Mathf.Pow((tennisPosition.x - cx),2) );
 				return new Vector3(tennisPosition.x,
 				                   0,
-				                   x);
+				                   landZ);
 			}
 		}
 		
@@ -858,8 +855,8 @@ public partial class TennisHitForce {
 		
 		if (deta < 0)
 		{
-			 x = middlePosition.z;
-			float tmpValue = (x - lValue) / kValue;
+			 landZ = middlePosition.z;
+			float tmpValue = (landZ - lValue) / kValue;
 			
 			// x is clamped 0.5 inside the sidelines.
 			if (tmpValue > TennisSpace.leftTop.x - 0.5f){
@@ -871,16 +868,16 @@ public partial class TennisHitForce {
 
 			return new Vector3(tmpValue,
 			                   0,
-			                   x);
+			                   landZ);
 
 		}
 		else
 		{
-			x = ( -b - Mathf.Sqrt(deta) ) / (2 * a);
-			z = (x - lValue)/kValue;
-			return new Vector3(z,
+			landZ = ( -b - Mathf.Sqrt(deta) ) / (2 * a);
+			landX = (landZ - lValue)/kValue;
+			return new Vector3(landX,
 			                   0,
-			                   x);
+			                   landZ);
 		}
 	}
 	

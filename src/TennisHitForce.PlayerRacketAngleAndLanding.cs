@@ -94,8 +94,8 @@ public partial class TennisHitForce {
 		// deltaTime is the time until the vertical speed reaches zero, and tempHigh is the apex
 		// height, y + vy²/(2*9.8). For example, with vy = 4.9, deltaTime = 0.5 and the apex is y +
 		// 1.225.
-		float deltaTime = Mathf.Abs(tennisVelocity.y/9.8f);
-		float tempHigh = tennisPosition.y + Mathf.Pow(deltaTime,2)*9.8f/2;
+		float deltaTime = Mathf.Abs(tennisVelocity.y/PhysicsCalculate.g);
+		float tempHigh = tennisPosition.y + Mathf.Pow(deltaTime,2)*PhysicsCalculate.g/2;
 		float highestHitAngle = 98.0f;
 		float highHitAngle = 97.00f;
 		float middleHitAngle = 89.00f;
@@ -151,8 +151,8 @@ public partial class TennisHitForce {
 	}
 	public static float ServeBackspinSetAngle(Vector3 tennisPosition, Vector3 tennisVelocity)
 	{
-		float deltaTime = Mathf.Abs(tennisVelocity.y/9.8f);
-		float tempHigh = tennisPosition.y + Mathf.Pow(deltaTime,2)*9.8f/2;
+		float deltaTime = Mathf.Abs(tennisVelocity.y/PhysicsCalculate.g);
+		float tempHigh = tennisPosition.y + Mathf.Pow(deltaTime,2)*PhysicsCalculate.g/2;
 		float highestHitAngle = 95.0f;
 		float highHitAngle = 94.00f;
 		float middleHitAngle = 88.00f;
@@ -213,33 +213,33 @@ public partial class TennisHitForce {
 			// A serve struck in the low-but-clearing height band gets a fixed landing depth.
 			if(tennisPosition.y < lowestHitHifh && tennisPosition.y > TennisSpace.game_hit_fail_high.serveHitNetLowestHigh)
 			{
-				longestPosition.z = 12.49414f;
+				longestPosition.z = TennisSpace.middleMiddle.z;
 			}
 			
 		}else if(TennisScript.playerCurrentHitMethod == TennisScript.playerHitMethod.PLAYER_HIT_METHOD_BLOCK  && hitMethod != TennisScript.TennisFlyPattern.HIT_BACKSPIN) 
 		{
 			float angleMin = -69;
 			float angleMax = 69;
-			float radianAngle = 0;	
+			float fingerAngle = 0;	
 			
 			// This is the swipe direction as an angle in degrees from the y axis. A zero y
 			// component gives ±90 through float infinity.
-			radianAngle = Mathf.Atan(GameLogic.finger_para.direction.x/GameLogic.finger_para.direction.y);
-			radianAngle = radianAngle * 180 / Mathf.PI;
+			fingerAngle = Mathf.Atan(GameLogic.finger_para.direction.x/GameLogic.finger_para.direction.y);
+			fingerAngle = fingerAngle * 180 / Mathf.PI;
 			
 			// Swipes steeper than the allowed range land on a side line, with depth growing by the
 			// excess. For example, -80 gives 11/21 of magnitudeLength past middleSecondTop.
-			if(radianAngle < angleMin)
+			if(fingerAngle < angleMin)
 			{
 				float magnitudeLength = (TennisSpace.middleMiddle.z - TennisSpace.middleSecondTop.z)/2;
 				longestPosition.x = TennisSpace.inCourtXMax;
-				longestPosition.z = (angleMin - radianAngle) * magnitudeLength/(90+angleMin) + TennisSpace.middleSecondTop.z;
+				longestPosition.z = (angleMin - fingerAngle) * magnitudeLength/(90+angleMin) + TennisSpace.middleSecondTop.z;
 				
-			}else if(radianAngle > angleMax)
+			}else if(fingerAngle > angleMax)
 			{
 				float magnitudeLength =(TennisSpace.middleMiddle.z - TennisSpace.middleSecondTop.z)/2;
 				longestPosition.x = TennisSpace.inCourtXMin;
-				longestPosition.z = (radianAngle - angleMax)*magnitudeLength/(90 - angleMax) + TennisSpace.middleSecondTop.z;
+				longestPosition.z = (fingerAngle - angleMax)*magnitudeLength/(90 - angleMax) + TennisSpace.middleSecondTop.z;
 				
 			}else
 			{
@@ -305,7 +305,7 @@ public partial class TennisHitForce {
 			{
 				Vector3 topMiddlePosition = (TennisSpace.middleSecondTop + TennisSpace.middleTop)/2;
 				float topSubAngle = GetTheAngleByFingerDirection(fingerDirection,tennisPosition,topLeftPosition,topMiddlePosition,TennisSpace.rightSecondTop,angleMin,angleMax);
-				longestPosition = NewGetTheInsideTennisCourtDestination(topSubAngle,tennisPosition,topLeftPosition,(TennisSpace.middleSecondTop + TennisSpace.middleTop)/2,topRightPosition);
+				longestPosition = NewGetTheInsideTennisCourtDestination(topSubAngle,tennisPosition,topLeftPosition,topMiddlePosition,topRightPosition);
 			}else
 			{
 				longestPosition = New2GetTheInsideTennisCourtDestination(fingerDirection,tennisPosition,angleMin,angleMax);

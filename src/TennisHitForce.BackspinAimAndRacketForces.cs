@@ -46,11 +46,11 @@ public partial class TennisHitForce {
             }
         }
 
-        // Swipe angle from the y axis, turned into degrees (57.2957795 is 180/pi). Atan only
+        // Swipe angle from the y axis, turned into degrees. Atan only
         // returns -90 to 90, so the sign of the angle gives the side. For example, x = 10 and y =
         // 10 gives 45.
         float fingerAngle = Mathf.Atan(fingerDirection.x / fingerDirection.y);
-        fingerAngle *= 57.2957795f;
+        fingerAngle *= Mathf.Rad2Deg;
 
         float touchNetModifyAngle = 0f;
 
@@ -420,9 +420,9 @@ public partial class TennisHitForce {
                 //能进场
                 float p_x = TennisSpace.middleSecondTop.x;
                 float p_z = TennisSpace.middleSecondTop.z;
-                // The name is misleading: this holds the squared radius of a circle centred at
-                // middleSecondTop that passes through leftSecondTop. An in shot lands on that arc.
-                float radius = Mathf.Pow(TennisSpace.leftSecondTop.x - TennisSpace.middleSecondTop.x, 2) + Mathf.Pow(TennisSpace.leftSecondTop.z - TennisSpace.middleSecondTop.z, 2);
+                // The squared radius of a circle centred at middleSecondTop that passes through
+                // leftSecondTop. An in shot lands on that arc.
+                float radiusSquared = Mathf.Pow(TennisSpace.leftSecondTop.x - TennisSpace.middleSecondTop.x, 2) + Mathf.Pow(TennisSpace.leftSecondTop.z - TennisSpace.middleSecondTop.z, 2);
 
                 float destX = 0, destZ = 0;
                 // For a near-straight shot the line is almost parallel to z and k would blow up,
@@ -437,7 +437,7 @@ public partial class TennisHitForce {
                     }
                     else
                     {
-                        destZ = p_z - Mathf.Sqrt(radius - Mathf.Pow((tennisPosition.x - p_x), 2));
+                        destZ = p_z - Mathf.Sqrt(radiusSquared - Mathf.Pow((tennisPosition.x - p_x), 2));
                         return new Vector3(tennisPosition.x, 0, destZ);
                     }
                 }
@@ -448,7 +448,7 @@ public partial class TennisHitForce {
                 // in z, A z^2 + B z + C = 0.
                 float tempA_Num = 1 + 1 / (tempK * tempK);
                 float tempB_Num = -2 * (p_z + tempB / (tempK * tempK) + p_x / tempK);
-                float tempC_Num = Mathf.Pow((tempB / tempK + p_x), 2) - radius + p_z * p_z;
+                float tempC_Num = Mathf.Pow((tempB / tempK + p_x), 2) - radiusSquared + p_z * p_z;
 
                 float tempB2_4AC = Mathf.Pow(tempB_Num, 2) - 4 * tempA_Num * tempC_Num;
 
@@ -541,8 +541,7 @@ public partial class TennisHitForce {
         finalRacquetForce.y = racquetHitForce.y * Mathf.Cos(finalAngle) - racquetHitForce.z * Mathf.Sin(finalAngle);
         // Subtract tempForce so that the returned force both cancels the incoming momentum and
         // adds the reflected one. No energy is lost.
-        Vector3 returnForce = finalRacquetForce - tempForce;
-        return returnForce;
+        return finalRacquetForce - tempForce;
     }
 
     /// <summary>
@@ -589,8 +588,7 @@ public partial class TennisHitForce {
         finalRacquetForce.y = racquetHitForce.y * Mathf.Cos(finalAngle) - racquetHitForce.z * Mathf.Sin(finalAngle);
         // Only the reflected part is scaled by remainRadio. The cancelling part stays in full, so
         // 0 gives a dead stop.
-        Vector3 returnForce = remainRadio * finalRacquetForce - tempForce;
-        return returnForce;
+        return remainRadio * finalRacquetForce - tempForce;
     }
 
     /// <summary>
