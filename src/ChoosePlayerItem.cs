@@ -54,13 +54,13 @@ public class ChoosePlayerItem : MonoBehaviour {
 		// so isInScreen can compare it with viewport positions.
 		if(renderCamera == null)
 		{
-			relativeWidthHeight = new Vector2((float)mainChildTexture.pixelInset.width/Screen.width,
-				(float)mainChildTexture.pixelInset.height/Screen.height);
+			relativeWidthHeight = new Vector2(mainChildTexture.pixelInset.width/Screen.width,
+				mainChildTexture.pixelInset.height/Screen.height);
 		}
 		else
 		{
-			relativeWidthHeight = new Vector2((float)mainChildTexture.pixelInset.width/renderCamera.pixelWidth,
-				(float)mainChildTexture.pixelInset.height/renderCamera.pixelHeight);
+			relativeWidthHeight = new Vector2(mainChildTexture.pixelInset.width/renderCamera.pixelWidth,
+				mainChildTexture.pixelInset.height/renderCamera.pixelHeight);
 		}
 		
 	}

@@ -87,7 +87,7 @@ public class UI_ChoosePlayerList : MonoBehaviour
 			if(Input.GetTouch(0).phase == TouchPhase.Moved && touchPictureArea)
 			{
 				touchTime += Time.deltaTime;
-				touchDeltaPosition.x = (float)Input.GetTouch(0).deltaPosition.x / Screen.width;
+				touchDeltaPosition.x = Input.GetTouch(0).deltaPosition.x / Screen.width;
 				// Physical swipe length in inches; tiny jitters below 0.006 do not move the row,
 				// and over 0.1 the touch no longer counts as a tap.
 				float tmpLength = Input.GetTouch(0).deltaPosition.magnitude/GlobalDefine.GetDPI(); //物理上滑动距离,不能一滑动就弹出!

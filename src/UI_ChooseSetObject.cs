@@ -20,7 +20,7 @@ public class UI_ChooseSetObject : MonoBehaviour {
 	public Texture[] guis4VS4=new Texture2D[2];
 	public Texture[] guisSets3=new Texture2D[2];
 	public Texture[] guisSets5=new Texture2D[2];
-	public UI_MoveTheButton[] MoveButtons=new UI_MoveTheButton[(int)UI_ChooseSetObject.MoveButtonsNumber];
+	public UI_MoveTheButton[] MoveButtons=new UI_MoveTheButton[UI_ChooseSetObject.MoveButtonsNumber];
 
 	// Update is called once per frame
 	void  Update() {
