@@ -97,18 +97,16 @@ public class ChoosePlayerItem : MonoBehaviour {
 	/// </returns>
 	bool isInScreen()
 	{
-		// The x scale feeds halfHeight and the y scale halfWidth; both are only used as padding on
-		// the matching axis.
-		float halfHeight = mainChildTexture.transform.localScale.x * 0.5f;
-		float halfWidth = mainChildTexture.transform.localScale.y * 0.5f;
+		float halfWidth = mainChildTexture.transform.localScale.x * 0.5f;
+		float halfHeight = mainChildTexture.transform.localScale.y * 0.5f;
 		// y+height/2 , with texture gui y is the bottom 
-		if((mainChildTexture.transform.position.x - halfHeight) > 1.2 || 
-			(mainChildTexture.transform.position.y - halfWidth) > 1.2)
+		if((mainChildTexture.transform.position.x - halfWidth) > 1.2 || 
+			(mainChildTexture.transform.position.y - halfHeight) > 1.2)
 		{
 			return false;
 		}
-		if((mainChildTexture.transform.position.x + relativeWidthHeight.x + halfHeight)< -0.2 || 
-			(mainChildTexture.transform.position.y + relativeWidthHeight.y +halfWidth)< -0.2)
+		if((mainChildTexture.transform.position.x + relativeWidthHeight.x + halfWidth)< -0.2 || 
+			(mainChildTexture.transform.position.y + relativeWidthHeight.y +halfHeight)< -0.2)
 		{
 			return false;
 		}
