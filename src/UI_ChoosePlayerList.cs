@@ -316,13 +316,13 @@ public class UI_ChoosePlayerList : MonoBehaviour
 	/// </summary>
 	public void SetGrid()
 	{
-		float tmp = Mathf.Abs(setItemList[0].transform.position.x - showPicturePos[0].x);
+		float nearestDistance = Mathf.Abs(setItemList[0].transform.position.x - showPicturePos[0].x);
 		currentLeftNumber = 1;
 		for(int i = 1; i < PLAYERNUMBER; i++)
 		{
-			if( Mathf.Abs(setItemList[i].transform.position.x - showPicturePos[0].x) < tmp)
+			if( Mathf.Abs(setItemList[i].transform.position.x - showPicturePos[0].x) < nearestDistance)
 			{
-				tmp = Mathf.Abs(setItemList[i].transform.position.x - showPicturePos[0].x);
+				nearestDistance = Mathf.Abs(setItemList[i].transform.position.x - showPicturePos[0].x);
 				currentLeftNumber = i+1;
 			}
 		}
@@ -371,26 +371,26 @@ public class UI_ChoosePlayerList : MonoBehaviour
 	
 	public int GetLeftMoveObject()
 	{
-		int tmppp = currentLowestNum;
+		int cardNumber = currentLowestNum;
 		// Skips cards already at or left of the first slot; the 0.01 tolerance absorbs float error
 		// after snapping.
-		while(setItemList[(tmppp-1+ setNumber)% setNumber].transform.position.x < showPicturePos[0].x+0.01f)
+		while(setItemList[(cardNumber-1+ setNumber)% setNumber].transform.position.x < showPicturePos[0].x+0.01f)
 		{
-			tmppp++;
+			cardNumber++;
 		}
 		// Adding 2 * setNumber keeps the modulo non-negative, then the result is turned back to
 		// 1-based.
-		return (tmppp - 1 + 2*setNumber)% setNumber + 1; 
+		return (cardNumber - 1 + 2*setNumber)% setNumber + 1; 
 	}
 	
 	public int GetRigntMoveObject()
 	{
-		int tmppp = (setNumber + currentLowestNum - 1)% setNumber;
-		while(setItemList[(tmppp - 1 + 2*setNumber)% setNumber].transform.position.x > showPicturePos[0].x-0.01f)
+		int cardNumber = (setNumber + currentLowestNum - 1)% setNumber;
+		while(setItemList[(cardNumber - 1 + 2*setNumber)% setNumber].transform.position.x > showPicturePos[0].x-0.01f)
 		{
-			tmppp--;
+			cardNumber--;
 		}
-		return (tmppp - 1 + 2*setNumber)% setNumber + 1; 
+		return (cardNumber - 1 + 2*setNumber)% setNumber + 1; 
 	}
 	
 	public void InitCurrentTexture(bool isBoy)
@@ -469,9 +469,9 @@ public class UI_ChoosePlayerList : MonoBehaviour
 	{
 		// Camera rect is in 0..1 viewport units, so it is scaled to pixels before comparing with
 		// the touch.
-		Vector2 A_pos = new Vector2(setCam.rect.x * Screen.width,setCam.rect.y * Screen.height);
-		Vector2 B_pos = new Vector2((setCam.rect.x + setCam.rect.width)*Screen.width,(setCam.rect.y+setCam.rect.height)*Screen.height);
-		if(pos.x >= A_pos.x && pos.x <= B_pos.x && pos.y >= A_pos.y && pos.y <= B_pos.y)
+		Vector2 leftDown = new Vector2(setCam.rect.x * Screen.width,setCam.rect.y * Screen.height);
+		Vector2 rightUp = new Vector2((setCam.rect.x + setCam.rect.width)*Screen.width,(setCam.rect.y+setCam.rect.height)*Screen.height);
+		if(pos.x >= leftDown.x && pos.x <= rightUp.x && pos.y >= leftDown.y && pos.y <= rightUp.y)
 		{
 			return true;
 		}
