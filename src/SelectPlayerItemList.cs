@@ -405,9 +405,9 @@ public class SelectPlayerItemList : MonoBehaviour
 		// each of randNum[0..30] is used once.
 		for(int i=30;i>=0;i--)
 		{
-			int num = Random.Range(0,i+1);//get random number from 0 to i
-			AI_rand[i] = randNum[num];
-			randNum[num] = randNum[i];
+			int randIndex = Random.Range(0,i+1);//get random number from 0 to i
+			AI_rand[i] = randNum[randIndex];
+			randNum[randIndex] = randNum[i];
 		}
 	}
 	
@@ -449,26 +449,26 @@ public class SelectPlayerItemList : MonoBehaviour
 	
 	public int GetLeftMoveObject()
 	{
-		int num = currentLowestNum ;
+		int cardNumber = currentLowestNum ;
 		// Walks right from the leftmost card past every card at or left of centre. The 0.01 margin
 		// keeps the centred card from counting.
-		while(playerItemList[(num-1  + AINumber)%AINumber].transform.position.x < showPicturePos[0].x + 0.01f)
+		while(playerItemList[(cardNumber-1  + AINumber)%AINumber].transform.position.x < showPicturePos[0].x + 0.01f)
 		{
-			num ++;
+			cardNumber ++;
 		}
-		// Folds num back into 1..31: 32 gives 1.
-		return (num-1+2*AINumber)%AINumber+1;	
+		// Folds cardNumber back into 1..31: 32 gives 1.
+		return (cardNumber-1+2*AINumber)%AINumber+1;	
 	}
 	public int GetRigntMoveObject()
 	{
 		// Starts at the card ring-before the leftmost, the rightmost one. 0 here stands for card
 		// 31.
-		int num = (AINumber + currentLowestNum-1)%AINumber ;
-		while(playerItemList[(num-1+2*AINumber)%AINumber].transform.position.x > showPicturePos[0].x - 0.01f)
+		int cardNumber = (AINumber + currentLowestNum-1)%AINumber ;
+		while(playerItemList[(cardNumber-1+2*AINumber)%AINumber].transform.position.x > showPicturePos[0].x - 0.01f)
 		{
-			num --;
+			cardNumber --;
 		}
-		return (num-1+2*AINumber)%AINumber+1;
+		return (cardNumber-1+2*AINumber)%AINumber+1;
 	}
 	
 	/*-------------------------------------------------------------
