@@ -451,15 +451,15 @@ public class UI_ChooseSetList : MonoBehaviour
 	
 	public int GetLeftMoveObject()
 	{
-		int temp = 1;
+		int leftNumber = 1;
 		// Finds the first card still to the right of slot 0 (with a 0.01 tolerance); the result is
 		// clamped to 1..setNumber-showNumber+1.
-		while(temp <= setNumber-showNumber+1 && setItemList[temp-1].transform.position.x < showPicturePos[0].x + 0.01f)
+		while(leftNumber <= setNumber-showNumber+1 && setItemList[leftNumber-1].transform.position.x < showPicturePos[0].x + 0.01f)
 		{
-			temp ++;
+			leftNumber ++;
 		}
 
-		int returnLeftNumber = temp;
+		int returnLeftNumber = leftNumber;
 		if(returnLeftNumber < 1)
 		{
 			returnLeftNumber = 1;
@@ -473,17 +473,16 @@ public class UI_ChooseSetList : MonoBehaviour
 	public int GetRigntMoveObject()
 	{
 		
-		int temp = 1;
-		temp = setNumber-showNumber+1;
+		int leftNumber = setNumber-showNumber+1;
 		// Walks back from the last valid leftmost position to the first card left of slot 0; can
 		// reach 0, hence the clamp to 1.
-		while(temp >= 1 && setItemList[temp-1].transform.position.x > showPicturePos[0].x - 0.01f)
+		while(leftNumber >= 1 && setItemList[leftNumber-1].transform.position.x > showPicturePos[0].x - 0.01f)
 		{
-			temp --;
+			leftNumber --;
 		}
 		
 		
-		int returnLeftNumber = temp;
+		int returnLeftNumber = leftNumber;
 		if(returnLeftNumber < 1)
 		{
 			returnLeftNumber = 1;
