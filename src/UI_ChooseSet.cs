@@ -89,33 +89,33 @@ public class UI_ChooseSet : MonoInstance<UI_ChooseSet>
 			}
 			if (btNext.isClicked)
 			{
-				int tmp = 0;
+				int tourSumCoin = 0;
 				// Resets match progress before a new tournament begins.
 				GameRule.GSCurrentMatch = 0;
 				GameRule.WT1000CurrentMatch = 1;
 				if(GameRule.WorldTourMode[GameData.readWorldTourMode()] == false)
 				{
 					GameRule.SaveGameMode(GameRule.GameMode.GRAND_SLIM);
-					tmp = GameRule.WorldTourSumCoin[GameData.readWorldTourMode()];
+					tourSumCoin = GameRule.WorldTourSumCoin[GameData.readWorldTourMode()];
 					// Grand slam prizes as shares of the total; with 1280 coins they are 320, 160,
 					// 80, 40, 30 and 15. Integer division rounds down.
-					GameRule.coinGSChampionPlace = tmp / 4;
-					GameRule.coinGSSecondPlace = tmp / 8;
-					GameRule.coinGSFourPlace = tmp / 16;
-					GameRule.coinGSEightPlace = tmp / 32;
-					GameRule.coinGSSixteenPlace = 3*tmp/128;
-					GameRule.coinGSThirtyTwoPlace = 3*tmp/256;
+					GameRule.coinGSChampionPlace = tourSumCoin / 4;
+					GameRule.coinGSSecondPlace = tourSumCoin / 8;
+					GameRule.coinGSFourPlace = tourSumCoin / 16;
+					GameRule.coinGSEightPlace = tourSumCoin / 32;
+					GameRule.coinGSSixteenPlace = 3*tourSumCoin/128;
+					GameRule.coinGSThirtyTwoPlace = 3*tourSumCoin/256;
 				}
 				else if(GameRule.WorldTourMode[GameData.readWorldTourMode()] == true)
 				{
 					GameRule.SaveGameMode(GameRule.GameMode.WT_1000);
-					tmp = GameRule.WorldTourSumCoin[GameData.readWorldTourMode()];
+					tourSumCoin = GameRule.WorldTourSumCoin[GameData.readWorldTourMode()];
 					// WT_1000 prizes; with 480 coins they are 160, 80, 40, 20 and 10.
-					GameRule.coinWTChampionPlace = tmp/3;
-					GameRule.coinWTSecondPlace = tmp / 6;
-					GameRule.coinWTFourPlace = tmp / 12;
-					GameRule.coinWTEightPlace = tmp / 24;
-					GameRule.coinWTSixteenPlace = tmp / 48;
+					GameRule.coinWTChampionPlace = tourSumCoin/3;
+					GameRule.coinWTSecondPlace = tourSumCoin / 6;
+					GameRule.coinWTFourPlace = tourSumCoin / 12;
+					GameRule.coinWTEightPlace = tourSumCoin / 24;
+					GameRule.coinWTSixteenPlace = tourSumCoin / 48;
 				}
 				GameData.saveWorldTourMode(GameData.readWorldTourMode());
 				GameData.saveNumberOfCourt(GameRule.WorldTourGroud[GameData.readWorldTourMode()]);
