@@ -186,8 +186,7 @@ public class UI_ChooseSet : MonoInstance<UI_ChooseSet>
 		SetButtonEnable(false);
 		chooseSetList.Hide();
 		gameObject.SetActiveRecursively(false);
-		UI_Set_Creator tmp=gameObject.transform.parent.gameObject.GetComponent("UI_Set_Creator") as UI_Set_Creator;
-		tmp.hide();
+		(gameObject.transform.parent.gameObject.GetComponent("UI_Set_Creator") as UI_Set_Creator).hide();
 	}
 	
 	public void SetButtonEnable(bool enable)
