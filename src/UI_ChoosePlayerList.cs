@@ -307,7 +307,7 @@ public class UI_ChoosePlayerList : MonoBehaviour
 		}
 		// Only the four visible cards, starting at the left one and wrapping past index 31, stay
 		// clickable.
-		for(int i = startIndex; i < startIndex + 4; i ++)
+		for(int i = startIndex; i < startIndex + showNumber; i ++)
 			setItemList[i%setNumber].btChoose.button_state = MyButton.ButtonState.NORMAL;
 	}
 	
