@@ -48,8 +48,8 @@ public class UI_ChoosePlayerList : MonoBehaviour
 	private int currentLowestNum = 1;
     public static runObject currentRunObject = runObject.NULL;
     /// <summary>
-    /// Must stay below half the loop width (8 / 2 = 4 would be too small is not the case here); 5.1
-    /// past either side triggers a wrap of 8 units.
+    /// Must stay above half the loop width (8 / 2 = 4), or a wrapped card would wrap straight back;
+    /// 5.1 past either side triggers a wrap of 8 units.
     /// </summary>
     private float distance = 5.1f;
 	private Vector3 touchDeltaPosition = Vector3.zero;
