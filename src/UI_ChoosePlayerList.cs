@@ -456,13 +456,13 @@ public class UI_ChoosePlayerList : MonoBehaviour
 		}
 	}
 	
-	private void ShowChoosed(int chooseWorldTourNumber)
+	private void ShowChoosed(int playerIndex)
 	{
 		for(int i = 0; i < setNumber; i++)
 		{
 			setItemList[i].Choosed(false);
 		}
-        setItemList[chooseWorldTourNumber].Choosed(true);
+        setItemList[playerIndex].Choosed(true);
 	}
 
 	public bool JudgeIfTouchInCamera(Vector3 pos)
