@@ -353,8 +353,7 @@ public class MyButton : MonoBehaviour {
 
     bool IsPosIn(Vector2 pos, Camera cam)
     {
-        Vector3 pos3 = new Vector3(pos.x, pos.y, 0);
-        return IsPosIn(pos3, cam);
+        return IsPosIn(new Vector3(pos.x, pos.y, 0), cam);
     }
     #endregion
 
