@@ -54,13 +54,13 @@ public class ChoosePlayerItem : MonoBehaviour {
 		// so isInScreen can compare it with viewport positions.
 		if(renderCamera == null)
 		{
-			relativeWidthHeight = new Vector2((float)mainChildTexture.pixelInset.width/Screen.width,
-				(float)mainChildTexture.pixelInset.height/Screen.height);
+			relativeWidthHeight = new Vector2(mainChildTexture.pixelInset.width/Screen.width,
+				mainChildTexture.pixelInset.height/Screen.height);
 		}
 		else
 		{
-			relativeWidthHeight = new Vector2((float)mainChildTexture.pixelInset.width/renderCamera.pixelWidth,
-				(float)mainChildTexture.pixelInset.height/renderCamera.pixelHeight);
+			relativeWidthHeight = new Vector2(mainChildTexture.pixelInset.width/renderCamera.pixelWidth,
+				mainChildTexture.pixelInset.height/renderCamera.pixelHeight);
 		}
 		
 	}
@@ -97,18 +97,16 @@ public class ChoosePlayerItem : MonoBehaviour {
 	/// </returns>
 	bool isInScreen()
 	{
-		// The x scale feeds halfHeight and the y scale halfWidth; both are only used as padding on
-		// the matching axis.
-		float halfHeight = mainChildTexture.transform.localScale.x * 0.5f;
-		float halfWidth = mainChildTexture.transform.localScale.y * 0.5f;
+		float halfWidth = mainChildTexture.transform.localScale.x * 0.5f;
+		float halfHeight = mainChildTexture.transform.localScale.y * 0.5f;
 		// y+height/2 , with texture gui y is the bottom 
-		if((mainChildTexture.transform.position.x - halfHeight) > 1.2 || 
-			(mainChildTexture.transform.position.y - halfWidth) > 1.2)
+		if((mainChildTexture.transform.position.x - halfWidth) > 1.2 || 
+			(mainChildTexture.transform.position.y - halfHeight) > 1.2)
 		{
 			return false;
 		}
-		if((mainChildTexture.transform.position.x + relativeWidthHeight.x + halfHeight)< -0.2 || 
-			(mainChildTexture.transform.position.y + relativeWidthHeight.y +halfWidth)< -0.2)
+		if((mainChildTexture.transform.position.x + relativeWidthHeight.x + halfWidth)< -0.2 || 
+			(mainChildTexture.transform.position.y + relativeWidthHeight.y +halfHeight)< -0.2)
 		{
 			return false;
 		}

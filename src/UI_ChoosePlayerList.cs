@@ -48,8 +48,8 @@ public class UI_ChoosePlayerList : MonoBehaviour
 	private int currentLowestNum = 1;
     public static runObject currentRunObject = runObject.NULL;
     /// <summary>
-    /// Must stay below half the loop width (8 / 2 = 4 would be too small is not the case here); 5.1
-    /// past either side triggers a wrap of 8 units.
+    /// Must stay above half the loop width (8 / 2 = 4), or a wrapped card would wrap straight back;
+    /// 5.1 past either side triggers a wrap of 8 units.
     /// </summary>
     private float distance = 5.1f;
 	private Vector3 touchDeltaPosition = Vector3.zero;
@@ -87,7 +87,7 @@ public class UI_ChoosePlayerList : MonoBehaviour
 			if(Input.GetTouch(0).phase == TouchPhase.Moved && touchPictureArea)
 			{
 				touchTime += Time.deltaTime;
-				touchDeltaPosition.x = (float)Input.GetTouch(0).deltaPosition.x / Screen.width;
+				touchDeltaPosition.x = Input.GetTouch(0).deltaPosition.x / Screen.width;
 				// Physical swipe length in inches; tiny jitters below 0.006 do not move the row,
 				// and over 0.1 the touch no longer counts as a tap.
 				float tmpLength = Input.GetTouch(0).deltaPosition.magnitude/GlobalDefine.GetDPI(); //物理上滑动距离,不能一滑动就弹出!
@@ -307,7 +307,7 @@ public class UI_ChoosePlayerList : MonoBehaviour
 		}
 		// Only the four visible cards, starting at the left one and wrapping past index 31, stay
 		// clickable.
-		for(int i = startIndex; i < startIndex + 4; i ++)
+		for(int i = startIndex; i < startIndex + showNumber; i ++)
 			setItemList[i%setNumber].btChoose.button_state = MyButton.ButtonState.NORMAL;
 	}
 	
@@ -316,13 +316,13 @@ public class UI_ChoosePlayerList : MonoBehaviour
 	/// </summary>
 	public void SetGrid()
 	{
-		float tmp = Mathf.Abs(setItemList[0].transform.position.x - showPicturePos[0].x);
+		float nearestDistance = Mathf.Abs(setItemList[0].transform.position.x - showPicturePos[0].x);
 		currentLeftNumber = 1;
 		for(int i = 1; i < PLAYERNUMBER; i++)
 		{
-			if( Mathf.Abs(setItemList[i].transform.position.x - showPicturePos[0].x) < tmp)
+			if( Mathf.Abs(setItemList[i].transform.position.x - showPicturePos[0].x) < nearestDistance)
 			{
-				tmp = Mathf.Abs(setItemList[i].transform.position.x - showPicturePos[0].x);
+				nearestDistance = Mathf.Abs(setItemList[i].transform.position.x - showPicturePos[0].x);
 				currentLeftNumber = i+1;
 			}
 		}
@@ -371,26 +371,26 @@ public class UI_ChoosePlayerList : MonoBehaviour
 	
 	public int GetLeftMoveObject()
 	{
-		int tmppp = currentLowestNum;
+		int cardNumber = currentLowestNum;
 		// Skips cards already at or left of the first slot; the 0.01 tolerance absorbs float error
 		// after snapping.
-		while(setItemList[(tmppp-1+ setNumber)% setNumber].transform.position.x < showPicturePos[0].x+0.01f)
+		while(setItemList[(cardNumber-1+ setNumber)% setNumber].transform.position.x < showPicturePos[0].x+0.01f)
 		{
-			tmppp++;
+			cardNumber++;
 		}
 		// Adding 2 * setNumber keeps the modulo non-negative, then the result is turned back to
 		// 1-based.
-		return (tmppp - 1 + 2*setNumber)% setNumber + 1; 
+		return (cardNumber - 1 + 2*setNumber)% setNumber + 1; 
 	}
 	
 	public int GetRigntMoveObject()
 	{
-		int tmppp = (setNumber + currentLowestNum - 1)% setNumber;
-		while(setItemList[(tmppp - 1 + 2*setNumber)% setNumber].transform.position.x > showPicturePos[0].x-0.01f)
+		int cardNumber = (setNumber + currentLowestNum - 1)% setNumber;
+		while(setItemList[(cardNumber - 1 + 2*setNumber)% setNumber].transform.position.x > showPicturePos[0].x-0.01f)
 		{
-			tmppp--;
+			cardNumber--;
 		}
-		return (tmppp - 1 + 2*setNumber)% setNumber + 1; 
+		return (cardNumber - 1 + 2*setNumber)% setNumber + 1; 
 	}
 	
 	public void InitCurrentTexture(bool isBoy)
@@ -456,22 +456,22 @@ public class UI_ChoosePlayerList : MonoBehaviour
 		}
 	}
 	
-	private void ShowChoosed(int chooseWorldTourNumber)
+	private void ShowChoosed(int playerIndex)
 	{
 		for(int i = 0; i < setNumber; i++)
 		{
 			setItemList[i].Choosed(false);
 		}
-        setItemList[chooseWorldTourNumber].Choosed(true);
+        setItemList[playerIndex].Choosed(true);
 	}
 
 	public bool JudgeIfTouchInCamera(Vector3 pos)
 	{
 		// Camera rect is in 0..1 viewport units, so it is scaled to pixels before comparing with
 		// the touch.
-		Vector2 A_pos = new Vector2(setCam.rect.x * Screen.width,setCam.rect.y * Screen.height);
-		Vector2 B_pos = new Vector2((setCam.rect.x + setCam.rect.width)*Screen.width,(setCam.rect.y+setCam.rect.height)*Screen.height);
-		if(pos.x >= A_pos.x && pos.x <= B_pos.x && pos.y >= A_pos.y && pos.y <= B_pos.y)
+		Vector2 leftDown = new Vector2(setCam.rect.x * Screen.width,setCam.rect.y * Screen.height);
+		Vector2 rightUp = new Vector2((setCam.rect.x + setCam.rect.width)*Screen.width,(setCam.rect.y+setCam.rect.height)*Screen.height);
+		if(pos.x >= leftDown.x && pos.x <= rightUp.x && pos.y >= leftDown.y && pos.y <= rightUp.y)
 		{
 			return true;
 		}
