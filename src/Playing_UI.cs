@@ -251,16 +251,16 @@ public class Playing_UI : MonoInstance<Playing_UI>
                 BigScoresShow.text = "Out";
                 break;
             case middleGUITextState.ADVANTAGE:
-                bool b = false;
+                bool serverHasAdvantage = false;
 
-                // A count of 4 means that side holds advantage. b records whether the advantage
-                // belongs to the current server, choosing the follow-up call.
+                // A count of 4 means that side holds advantage. serverHasAdvantage records whether
+                // the advantage belongs to the current server, choosing the follow-up call.
                 if (GameInning.player_scores == 4)
                 {
                     BigScoresShow.text = "AD-40";
                     if (GameRule.serve_player == GameRule.servePlayer.PLAYER)
                     {
-                        b = true;
+                        serverHasAdvantage = true;
                     }
                 }
                 else if (GameInning.AI_player_scores == 4)
@@ -268,7 +268,7 @@ public class Playing_UI : MonoInstance<Playing_UI>
                     BigScoresShow.text = "40-AD";
                     if (GameRule.serve_player == GameRule.servePlayer.AI_PLAYER)
                     {
-                        b = true;
+                        serverHasAdvantage = true;
                     }
                 }
                 else
@@ -278,7 +278,7 @@ public class Playing_UI : MonoInstance<Playing_UI>
                 AudioController.instance.PlaySound(AudioName.Advatange);
                 // One second lets the "advantage" clip finish before the server or receiver word
                 // plays.
-                StartCoroutine(SecondAdvantageVoice(1f, b));
+                StartCoroutine(SecondAdvantageVoice(1f, serverHasAdvantage));
                 break;
             case middleGUITextState.ACE:
                 BigScoresShow.text = "ACE";
