@@ -498,20 +498,20 @@ public class Playing_UI : MonoInstance<Playing_UI>
     }
 
     /// <summary>
-    /// The local names are swapped: the first number spoken is the player's score and the second is
+    /// The first number spoken is the player's score and the second is
     /// the AI's. Only counts 0 to 3 have clips; any other value skips the first call and uses a
     /// delay of 0.
     /// </summary>
     public void PlayScoresVoice()
     {
-        int AIScores = GameInning.player_scores;
-        int PlayerScores = GameInning.AI_player_scores;
+        int playerPoints = GameInning.player_scores;
+        int AIPoints = GameInning.AI_player_scores;
 
         float delayTime = 0f;
         // Level scores say the number once, then "all", e.g. 1-1 becomes "fifteen all".
         if (GameInning.player_scores == GameInning.AI_player_scores)
         {
-            switch (AIScores)
+            switch (playerPoints)
             {
                 case 0:
                     AudioController.instance.PlaySound(AudioName.Scores0);
@@ -536,7 +536,7 @@ public class Playing_UI : MonoInstance<Playing_UI>
         }
         else
         {
-            switch (AIScores)
+            switch (playerPoints)
             {
                 case 0:
                     AudioController.instance.PlaySound(AudioName.Scores0);
@@ -555,15 +555,15 @@ public class Playing_UI : MonoInstance<Playing_UI>
                     delayTime = 1f;
                     break;
             }
-            StartCoroutine(SecondVoice(PlayerScores, delayTime));
+            StartCoroutine(SecondVoice(AIPoints, delayTime));
         }
     }
 
 
-    IEnumerator SecondVoice(int AIScores, float waitTime)
+    IEnumerator SecondVoice(int AIPoints, float waitTime)
     {
         yield return new WaitForSeconds(waitTime);
-        switch (AIScores)
+        switch (AIPoints)
         {
             case 0:
                 AudioController.instance.PlaySound(AudioName.Scores0);
