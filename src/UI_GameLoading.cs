@@ -106,11 +106,11 @@ public class UI_GameLoading : MonoBehaviour {
         part11.animation.CrossFade("LoadingDisappear", 0.1f);
         
         // Deactivation waits the full clip length measured in Show.
-        StartCoroutine(EnableLoading(disapperTime));
+        StartCoroutine(DisableLoading(disapperTime));
 
     }
 
-    IEnumerator EnableLoading(float time)
+    IEnumerator DisableLoading(float time)
     {
         
         yield return new WaitForSeconds(time);
