@@ -139,12 +139,12 @@ public class UI_Ranking : MonoBehaviour {
 				// Fling speed is screen heights per second. Example: a 600 px swipe on a 1200 px
 				// screen over 0.25 s gives 0.5/0.25 = 2, which counts as a fling because it is
 				// above 1.
-				float temp=Mathf.Abs(touchEndPosition.y-touchBeginPosition.y)/Screen.height/touchTime;
-				if(temp>1.0f)
+				float flingSpeed=Mathf.Abs(touchEndPosition.y-touchBeginPosition.y)/Screen.height/touchTime;
+				if(flingSpeed>1.0f)
 				{
-					// Starting speed is 0.5 + temp/10 in the swipe's direction. With temp 2 that
-					// is 0.6, and with a of 2 it stops after 0.3 s.
-					accSpeed.y=(touchEndPosition.y-touchBeginPosition.y)>0?(0.5f+temp/10f):-(0.5f+temp/10f);
+					// Starting speed is 0.5 + flingSpeed/10 in the swipe's direction. With flingSpeed
+					// 2 that is 0.6, and with a of 2 it stops after 0.3 s.
+					accSpeed.y=(touchEndPosition.y-touchBeginPosition.y)>0?(0.5f+flingSpeed/10f):-(0.5f+flingSpeed/10f);
 					if(accSpeed.y< 0.0f)
 					{
 						acc.y=(float)Mathf.Abs(acc.y);
@@ -297,7 +297,7 @@ public class UI_Ranking : MonoBehaviour {
 		bool boyTrigger=GameData.readIsBoyPlaying();
 		int[] rankingScoresTemp = GameData.readRankingScores() ;
 		int[] scoresRankingBeforeTemp = GameData.readScoresRankingBefore() ;
-		int currentPlayerRank=GameData.readChooseWhichPlayer();
+		int currentPlayer=GameData.readChooseWhichPlayer();
 		for(int i=0;i<32;i++)
 		{
 
@@ -319,7 +319,7 @@ public class UI_Ranking : MonoBehaviour {
 				rankingItemList[i].name.text=AIPlayerInfo.AI_Girl_Name[scoresRank[i]];
 			}
 			// The row whose player index matches the chosen player is labelled "You".
-			if(scoresRank[i]==currentPlayerRank)
+			if(scoresRank[i]==currentPlayer)
 			{
 				rankingItemList[i].name.text="You";
 				rankingItemList[i].ShowPlayer();
