@@ -147,13 +147,13 @@ public class UI_Ranking : MonoBehaviour {
 					accSpeed.y=(touchEndPosition.y-touchBeginPosition.y)>0?(0.5f+flingSpeed/10f):-(0.5f+flingSpeed/10f);
 					if(accSpeed.y< 0.0f)
 					{
-						acc.y=(float)Mathf.Abs(acc.y);
+						acc.y=Mathf.Abs(acc.y);
 					}
 					else
 					{
-						acc.y=-(float)Mathf.Abs(acc.y);
+						acc.y=-Mathf.Abs(acc.y);
 					}
-					accTime=(float)Mathf.Abs(accSpeed.y/acc.y);
+					accTime=Mathf.Abs(accSpeed.y/acc.y);
 					accCurrentTime=0.0f;
 					beginAccRunTrigger=true;
 				}
