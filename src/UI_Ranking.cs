@@ -298,7 +298,7 @@ public class UI_Ranking : MonoBehaviour {
 		int[] rankingScoresTemp = GameData.readRankingScores() ;
 		int[] scoresRankingBeforeTemp = GameData.readScoresRankingBefore() ;
 		int currentPlayer=GameData.readChooseWhichPlayer();
-		for(int i=0;i<32;i++)
+		for(int i=0;i<GlobalDefine.AI_NUMBER;i++)
 		{
 
 			rankingItemList[i]=Instantiate(rankingItem) as RankingItem;
@@ -329,7 +329,7 @@ public class UI_Ranking : MonoBehaviour {
 				rankingItemList[i].ShowAI();
 			}
 		}
-		for(int i=0;i<32;i++)
+		for(int i=0;i<GlobalDefine.AI_NUMBER;i++)
 		{
 		
 			// rankingScoresTemp[i] is a 1-based rank, so the -1 turns it into a row index. A lower
@@ -351,7 +351,7 @@ public class UI_Ranking : MonoBehaviour {
 
 	private void DestroyRankingItem()
 	{
-		for(int i=0;i<32;i++)
+		for(int i=0;i<GlobalDefine.AI_NUMBER;i++)
 		{
 			Destroy(rankingItemList[i].gameObject);
 		}
