@@ -179,9 +179,9 @@ public Withdraw uiWithdraw;
 		// playerVsAI has 16 rows of two. Column 0 goes to indices 0-15 and column 1 to 16-31, so
 		// each slot holds 32 entries. The array is filled first and then persisted by
 		// saveWorldTourSaveAIPlayers.
-		for (int rightIndex=0; rightIndex<16; rightIndex++) {
-			GameData.worldTourSaveAIPLayers [savePos, rightIndex] = UI_TourInfo.playerVsAI [rightIndex, 0];
-			GameData.worldTourSaveAIPLayers [savePos, rightIndex + 16] = UI_TourInfo.playerVsAI [rightIndex, 1];
+		for (int i=0; i<16; i++) {
+			GameData.worldTourSaveAIPLayers [savePos, i] = UI_TourInfo.playerVsAI [i, 0];
+			GameData.worldTourSaveAIPLayers [savePos, i + 16] = UI_TourInfo.playerVsAI [i, 1];
 		}
 		GameData.saveWorldTourSaveAIPlayers (savePos);
 		// The server is stored as 1 for the player and -1 for the AI.

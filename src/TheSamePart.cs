@@ -36,17 +36,17 @@ public class TheSamePart : MonoBehaviour {
 
 		guiName_AI.text = scoresNameAI.text;
 		
-		// tmpSets is the index of the last set to list. If the current set has no games yet (0:0,
+		// lastSet is the index of the last set to list. If the current set has no games yet (0:0,
 		// or 4:4 when readNumberOfGames is true), step back one so an empty set is not shown.
 		// Example: currentSetsNumber 2 at 0:0 lists sets 0 and 1, then dashes.
-		int tmpSets = GameInning.currentSetsNumber;
+		int lastSet = GameInning.currentSetsNumber;
 		if (GameData.readNumberOfGames ()) {
 			if(GameInning.AIPlayerWinSmallInningNum == 4 && GameInning.PlayerWinSmallInningNum == 4){
-				tmpSets--;
+				lastSet--;
 			}
 		} else {
 			if(GameInning.AIPlayerWinSmallInningNum == 0 && GameInning.PlayerWinSmallInningNum == 0){
-				tmpSets--;
+				lastSet--;
 			}
 		}
 
@@ -60,11 +60,11 @@ public class TheSamePart : MonoBehaviour {
 			guiSetsAI.text = string.Empty;
 			guiSetsPlayer.text = string.Empty;
 			// The row always has five columns: played sets first, then '-' up to index 4.
-			for(int rightIndex=0; rightIndex<=tmpSets; rightIndex++){
-				guiSetsAI.text += "   " + GameInning.SetsStatistic_AI[rightIndex].ToString ();
-				guiSetsPlayer.text += "   " + GameInning.SetsStatistic_player[rightIndex].ToString ();
+			for(int setIndex=0; setIndex<=lastSet; setIndex++){
+				guiSetsAI.text += "   " + GameInning.SetsStatistic_AI[setIndex].ToString ();
+				guiSetsPlayer.text += "   " + GameInning.SetsStatistic_player[setIndex].ToString ();
 			}
-			for(int rightIndex=tmpSets+1; rightIndex<5; rightIndex++){
+			for(int setIndex=lastSet+1; setIndex<5; setIndex++){
 				guiSetsAI.text += "   " + '-';
 				guiSetsPlayer.text += "   " + '-';
 			}
