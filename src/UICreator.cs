@@ -20,14 +20,14 @@ public class UICreator  {
 	//UIPrefabName : /Resources/UI/**/***  you should add your path to special circumstances
 	public GameObject createUI(Transform transform,string UIPrefabName){
 		// A missing prefab is only logged; Instantiate then receives null.
-		Object obj = Resources.Load(UIPrefabName);
-		if( obj == null){
+		Object prefab = Resources.Load(UIPrefabName);
+		if( prefab == null){
 			Debug.LogWarning("forget make a "+ UIPrefabName + " prefab in Resources folder");
 
 		}
 		// The latest created object replaces the stored one, so desdroyUI only destroys the most
 		// recent.
-		ojUI=GameObject.Instantiate(obj) as GameObject;
+		ojUI=GameObject.Instantiate(prefab) as GameObject;
 		if( ojUI!=null){
 			ojUI.transform.parent=transform;
 		}else{
