@@ -9,13 +9,13 @@ public class UI_CancelWorldTour : MonoBehaviour
 	public MyButton btYes;
 	public MyButton btNo;
 
-	/// <summary>
-	/// Static so the dialog remembers which screen opened it across instances.
-	/// </summary>
 	public enum WhoShowMe
 	{
 		UI_SERVE_CHOOSE
 	};
+	/// <summary>
+	/// Static so the dialog remembers which screen opened it across instances.
+	/// </summary>
 	public static WhoShowMe currentWhoShowMe;
 	
 	// Update is called once per frame
